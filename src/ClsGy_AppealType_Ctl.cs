@@ -1,0 +1,90 @@
+using System;
+using System.Data;
+using Pub_Control;
+using Pub_Class;
+using Model;
+using DBUtility;
+using SQLHelper;
+namespace DAL
+{
+	/// <summary>
+	/// 投诉分类(控制类)
+	/// </summary>
+	public class ClsGy_AppealType_Ctl:ClsGy_Base_Ctl
+	{
+	    private ClsCN oCn=new ClsCN();
+        public ClsGy_AppealType_Model oModel =new ClsGy_AppealType_Model();
+
+		public ClsGy_AppealType_Ctl()
+		{
+			MvarItemKey ="Gy_AppealType";
+			MvarReportTitle="投诉分类设置"; 
+			oModel =new ClsGy_AppealType_Model();
+		}
+
+		public string HOldNumber;
+
+		private static string SqlStr(string sValue)
+		{
+			return sValue == null ? "" : sValue.Replace("'", "''");
+		}
+
+		public override bool AddNew()
+		{
+			try
+			{
+				oCn.BeginTran();
+				oCn.RunProc("Insert into "+MvarItemKey+"  (HNumber,HName,HHelpCode,HShortNumber,HParentID,HLevel,HEndFlag,HStopflag,HRemark)  "+
+				"Values('"+SqlStr(oModel.HNumber)+"','"+SqlStr(oModel.HName)+"','"+SqlStr(oModel.HHelpCode)+"','"+SqlStr(oModel.HShortNumber)+"',"+oModel.HParentID.ToString()+","+
+                oModel.HLevel.ToString() + "," + Convert.ToString(oModel.HEndFlag ? 1 : 0) + "," + Convert.ToString(oModel.HStopflag ? 1 : 0) + ",'" + SqlStr(oModel.HRemark) + "')",ref ClsPub.sExeReturnInfo);
+                
+                oCn.RunProc("Update " + MvarItemKey + " set HEndflag=0 where HItemID=" + oModel.HParentID,ref ClsPub.sExeReturnInfo);
+				oCn.Commit();
+				return true;
+			}
+			catch(Exception  error)
+			{
+				oCn.RollBack();
+				throw(error);
+			}
+		}	
+		
+		//修改
+		public override bool ModifyByID(Int64 sItemID)
+		{	
+			try
+			{
+				oCn.BeginTran();
+				oCn.RunProc("Update "+MvarItemKey+" set  HNumber='"+SqlStr(oModel.HNumber)+"',HName='"+SqlStr(oModel.HName)+"',HShortNumber='"+SqlStr(oModel.HShortNumber)+"',HHelpCode='"+SqlStr(oModel.HHelpCode)+"',HLevel="+
+					oModel.HLevel.ToString()+",HParentID="+oModel.HParentID.ToString()+",HEndflag="+Convert.ToString(oModel.HEndFlag ? 1 : 0)+",HStopflag="+
+					Convert.ToString(oModel.HStopflag ? 1 : 0)+",HRemark= '"+SqlStr(oModel.HRemark)+"' Where HItemID="+sItemID,ref ClsPub.sExeReturnInfo);
+
+                oCn.RunProc("exec h_p_Gy_UpdateNumber '" + MvarItemKey + "','" + SqlStr(oModel.HNumber) + ".','" + SqlStr(HOldNumber) + ".'",ref ClsPub.sExeReturnInfo);
+                oCn.RunProc("Update " + MvarItemKey + " set HEndflag=0 where HItemID=" + oModel.HParentID,ref ClsPub.sExeReturnInfo);
+				oCn.Commit();
+				return true;
+			}
+			catch(Exception  error)
+			{
+				oCn.RollBack();
+				throw(error);
+			}
+		}
+
+		public override bool HavParentCode(string sCode,Int64 sItemID)
+		{
+			 try
+			 {
+			    DataSet Ds=oCn.RunProcReturn("Select * from "+MvarItemKey+" Where HStopflag=0 and HNumber='"+SqlStr(sCode)+"' and HItemID<>"+sItemID+"",MvarItemKey,ref ClsPub.sExeReturnInfo);
+				if (Ds.Tables[0].Rows.Count==0) return false;
+				oModel.HItemID=Convert.ToInt64(Ds.Tables[0].Rows[0]["HItemID"]);
+				return true;
+			 }
+			 catch( Exception  error)
+			 {
+			     throw(error);
+			 }
+		}
+
+	}
+}

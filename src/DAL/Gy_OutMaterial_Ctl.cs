@@ -1,0 +1,101 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+using Model;
+using Pub_Class;
+using SQLHelper;
+
+namespace DAL
+{
+    /// <summary>
+    ///ClsGy_OutMaterial_Ctl	 包面材质
+    /// </summary>
+    public class ClsGy_OutMaterial_Ctl : DBUtility.ClsGy_Base_Ctl
+    {
+		ClsCN oCn=new ClsCN();
+          public ClsGy_OutMaterial_Model oModel = new ClsGy_OutMaterial_Model();
+
+          public string HOldNumber;
+          public ClsGy_OutMaterial_Ctl()
+        {
+            MvarItemKey="Gy_OutMaterial";
+            MvarReportTitle = "包面材质";
+            oModel = new ClsGy_OutMaterial_Model();
+
+        }
+
+        private static string SqlText(string sValue)
+        {
+            return sValue == null ? null : sValue.Replace("'", "''");
+        }
+
+        public override bool AddNew()
+        {
+            try
+            {
+                oCn.BeginTran();
+                oCn.RunProc("Insert into " + MvarItemKey
+                    + "  (HNumber,HName,HHelpCode,HShortNumber,HParentID,HLevel,HEndFlag,HStopflag,HRemark) "
+                    +" Values('" + SqlText(oModel.HNumber) + "','" + SqlText(oModel.HName) + "','" + SqlText(oModel.HHelpCode) + "','" + SqlText(oModel.HShortNumber)
+                    + "'," + oModel.HParentID + "," + oModel.HLevel + "," + Convert.ToString(oModel.HEndFlag ? 1 : 0) + "," + Convert.ToString(oModel.HStopflag ? 1 : 0) + ",'" + SqlText(oModel.HRemark) + "')", ref Pub_Class.ClsPub.sExeReturnInfo);
+               
+
+                oCn.RunProc("Update " + MvarItemKey +" set HEndflag=0 where HItemID=" + oModel.HParentID, ref Pub_Class.ClsPub.sExeReturnInfo);    
+                oCn.Commit();
+                return true;
+            }
+            catch (Exception er)
+            {
+                oCn.RollBack();
+                throw er;
+
+            }
+
+        }
+
+        public   override bool ModifyByID(long sItemID)
+        {
+            try
+            {
+                oCn.BeginTran();
+                oCn.RunProc("Update " + MvarItemKey
+                    + " set  HNumber='" + SqlText(oModel.HNumber) + "',HName='" + SqlText(oModel.HName) + "',HShortNumber='" + SqlText(oModel.HShortNumber) + "',HHelpCode='" + SqlText(oModel.HHelpCode)
+                    + "',HLevel=" + oModel.HLevel.ToString() + ",HParentID=" + oModel.HParentID.ToString() + ",HEndflag=" + Convert.ToString(oModel.HEndFlag ? 1 : 0)
+                    + ",HStopflag=" + Convert.ToString(oModel.HStopflag ? 1 : 0) + ",HRemark= '" + SqlText(oModel.HRemark)
+                    + "' Where HItemID=" + sItemID, ref Pub_Class.ClsPub.sExeReturnInfo);
+
+                oCn.RunProc("exec h_p_Gy_UpdateNumber '" + MvarItemKey + "','" + SqlText(oModel.HNumber) + ".','" + SqlText(HOldNumber) + ".'", ref Pub_Class.ClsPub.sExeReturnInfo);
+                oCn.RunProc("Update " + MvarItemKey + " set HEndflag=0 where HItemID=" + oModel.HParentID, ref Pub_Class.ClsPub.sExeReturnInfo);    
+
+                oCn.Commit();
+                return true;
+            }
+            catch (Exception er)
+            {
+                oCn.RollBack();
+
+                throw er;
+
+            }
+        }
+
+        public override bool HavParentCode(string sCode, long sItemID)
+        {
+            try
+            {
+                DataSet Ds = oCn.RunProcReturn("Select * from " + MvarItemKey
+                 + " Where HStopflag=0 and HNumber='" + SqlText(sCode) + "' and HItemID<>" + sItemID, MvarItemKey, ref Pub_Class.ClsPub.sExeReturnInfo);
+                if (Ds.Tables[0].Rows.Count == 0) return false;
+
+                oModel.HItemID = Convert.ToInt64(Ds.Tables[0].Rows[0]["HItemID"]);
+                return true;
+            }
+            catch (Exception er)
+            {
+                throw er;
+            }
+
+        }
+
+    }
+}

@@ -1,0 +1,84 @@
+using System;
+using System.Data;
+using Pub_Class;
+using Model;
+using SQLHelper;
+using DBUtility;
+namespace DAL
+{
+    public class ClsGy_SellStyle_Ctl : ClsGy_Base_Ctl
+    {
+        private ClsCN oCn = new ClsCN();
+        public ClsGy_SellStyle_Model oModel = new ClsGy_SellStyle_Model();
+        public string HOldNumber;
+
+        public ClsGy_SellStyle_Ctl()
+            : base()
+        {
+            MvarItemKey = "Gy_SellStyle";
+            MvarReportTitle = "销售方式设置";
+            oModel = new ClsGy_SellStyle_Model();
+        }
+
+        private static string SqlText(string sValue)
+        {
+            return sValue == null ? "" : sValue.Replace("'", "''");
+        }
+
+        public override bool AddNew()
+        {
+            try
+            {
+                oCn.BeginTran();
+                oCn.RunProc("Insert into " + MvarItemKey + "  (HNumber,HName,HHelpCode,HShortNumber,HParentID,HLevel,HEndFlag,HStopflag,HRemark)  Values('"
+                            + SqlText(oModel.HNumber) + "','" + SqlText(oModel.HName) + "','" + SqlText(oModel.HHelpCode) + "','" + SqlText(oModel.HShortNumber) + "'," + oModel.HParentID.ToString() + "," + oModel.HLevel.ToString() + ","
+                            + Convert.ToString(oModel.HEndFlag ? 1 : 0) + "," + Convert.ToString(oModel.HStopflag ? 1 : 0) + ",'" + SqlText(oModel.HRemark) + "')", ref ClsPub.sExeReturnInfo);
+                oCn.RunProc("Update " + MvarItemKey + " set HEndflag=0 where HItemID=" + oModel.HParentID, ref ClsPub.sExeReturnInfo);
+                oCn.Commit();
+                return true;
+            }
+            catch (Exception e)
+            {
+                oCn.RollBack();
+                throw e;
+            }
+        }
+
+        public override bool ModifyByID(Int64 sItemID)
+        {
+            try
+            {
+                oCn.BeginTran();
+                oCn.RunProc("Update " + MvarItemKey + " set  HNumber='" + SqlText(oModel.HNumber) +
+                    "',HName='" + SqlText(oModel.HName) + "',HShortNumber='" + SqlText(oModel.HShortNumber) +
+                    "',HHelpCode='" + SqlText(oModel.HHelpCode) + "',HLevel=" + oModel.HLevel.ToString() + ",HParentID=" + oModel.HParentID.ToString() +
+                    ",HEndflag=" + Convert.ToString(oModel.HEndFlag ? 1 : 0) + ",HStopflag=" + Convert.ToString(oModel.HStopflag ? 1 : 0) +
+                    ",HRemark= '" + SqlText(oModel.HRemark) + "' Where HItemID=" + sItemID, ref ClsPub.sExeReturnInfo);
+                oCn.RunProc("exec h_p_Gy_UpdateNumber '" + MvarItemKey + "','" + SqlText(oModel.HNumber) + ".','" + SqlText(HOldNumber) + ".'", ref ClsPub.sExeReturnInfo);
+                oCn.RunProc("Update " + MvarItemKey + " set HEndflag=0 where HItemID=" + oModel.HParentID, ref ClsPub.sExeReturnInfo);
+                oCn.Commit();
+                return true;
+            }
+            catch (Exception e)
+            {
+                oCn.RollBack();
+                throw e;
+            }
+        }
+
+        public override bool HavParentCode(string sCode, Int64 sItemID)
+        {
+            try
+            {
+                DataSet DS = oCn.RunProcReturn("Select * from " + MvarItemKey + " Where HStopflag=0 and HNumber='" + SqlText(sCode) + "' and HItemID<>" + sItemID, MvarItemKey, ref ClsPub.sExeReturnInfo);
+                if (DS.Tables[0].Rows.Count == 0) return false;
+                oModel.HItemID = Convert.ToInt64(DS.Tables[0].Rows[0]["HItemID"]);
+                return true;
+            }
+            catch (Exception e)
+            {
+                throw e;
+            }
+        }
+    }
+}

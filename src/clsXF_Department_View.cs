@@ -103,7 +103,7 @@ namespace DAL
                 fr.grdShow.SuspendLayout();
                 fr.grdShow.Columns[0].Visible = false;
                 fr.ShowDialog();
-                if (fr.OKTag == ClsPub.Enum_OKTag.OKGet)
+                if (fr.OKTag == ClsPub.Enum_OKTag.OK)
                 {
                     this.oModel = new DBUtility.ClsGy_Base_Model();
                     this.oModel.HNumber = ClsPub.isStrNull(fr.grdShow.Rows[fr.grdShow.CurrentRow.Index].Cells[0].Value);

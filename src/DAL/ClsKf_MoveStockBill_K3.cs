@@ -214,7 +214,7 @@ namespace DAL
                 try
                 {
                     string sSql = "";
-                    if (oBillStatus == Pub_Class.ClsPub.Enum_BillStatus.BillAdd)
+                    if (oBillStatus == Pub_Class.ClsPub.Enum_BillStatus.Add)
                     {
                         sSql = "Select FInterID from ICStockBill where FTranType='" + this.MvarItemKey + "' and FBillNo ='" + SqlText(sBillNo) + "'";
                     }

@@ -217,7 +217,7 @@ namespace DAL
             try
             {
                 string sSQLBillNo = "";
-                if (oBillStatus == Pub_Class.ClsPub.Enum_BillStatus.bsAdd)
+                if (oBillStatus == Pub_Class.ClsPub.Enum_BillStatus.Add)
                 {
                     sSQLBillNo = "Select FInterID from ICStockBill where FTranType='" + this.BillType + "' and FBillNo ='" + SqlText(sBillNo) + "'";
                 }

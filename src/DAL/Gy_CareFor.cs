@@ -8,7 +8,7 @@ using DBUtility;
 
 namespace DAL
 {
-    internal static class ClsSqlText
+    internal static partial class ClsSqlText
     {
         /// <summary>
         /// 转义 SQL 字符串中的单引号

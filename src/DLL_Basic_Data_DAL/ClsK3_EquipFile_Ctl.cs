@@ -39,7 +39,7 @@ namespace DAL
                 DeleteByID(oModel.HItemID);
 
                 oCn.RunProc("Insert into " + MvarItemKey + "  (HItemID,HNumber,HBarCode)" + 
-                    "  Values(" + oModel.HItemID +  ",'" + (oModel.HNumber ?? "").Replace("'", "''") + "','" + (oModel.HBarCode ?? "").Replace("'", "''") + "')", out ClsPub.sExeReturnInfo);
+                    "  Values(" + oModel.HItemID +  ",'" + (oModel.HNumber ?? "").Replace("'", "''") + "','" + (oModel.HBarCode ?? "").Replace("'", "''") + "')", ref ClsPub.sExeReturnInfo);
 
                 oCn.Commit();
                 return true;

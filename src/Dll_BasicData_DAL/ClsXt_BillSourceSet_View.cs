@@ -46,7 +46,7 @@ namespace DAL
         {
             try
             {
-                DataSet DS = oCn.RunProcReturn("Select * from " + MvarItemKey + " Where HItemID='" + sItemID + "'",MvarItemKey, out ClsPub.sExeReturnInfo);
+                DataSet DS = oCn.RunProcReturn("Select * from " + MvarItemKey + " Where HItemID='" + sItemID + "'",MvarItemKey, ref ClsPub.sExeReturnInfo);
                 if (DS.Tables[0].Rows.Count == 0) return false;
 
                 return GetInfo(DS);
@@ -67,7 +67,7 @@ namespace DAL
             try
             {
 
-                DataSet DS = oCn.RunProcReturn("Select * from " + MvarItemKey +  " Where HNumber='" + (sNumber ?? "").Replace("'", "''") + "'",MvarItemKey, out ClsPub.sExeReturnInfo);
+                DataSet DS = oCn.RunProcReturn("Select * from " + MvarItemKey +  " Where HNumber='" + (sNumber ?? "").Replace("'", "''") + "'",MvarItemKey, ref ClsPub.sExeReturnInfo);
                 if (DS.Tables[0].Rows.Count == 0) return false;
 
                 return GetInfo(DS);

@@ -11,7 +11,7 @@ namespace DAL
     /// <summary>
     /// SQL 文本处理
     /// </summary>
-    internal static class ClsSqlText
+    internal static partial class ClsSqlText
     {
         /// <summary>
         /// 转义字符串中的单引号

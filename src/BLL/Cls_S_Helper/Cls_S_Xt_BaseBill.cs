@@ -1,3 +1,4 @@
+using Pub_Control;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

@@ -39,7 +39,7 @@ namespace DAL
         }
 
         //修改单据-可以是其他子类的修改
-        public override bool ModifyBill(long lngBillKey, out string sReturn)
+        public override bool ModifyBill(long lngBillKey, ref string sReturn)
         {
             try
             {
@@ -62,7 +62,7 @@ namespace DAL
                          + "',HYear=" + omodel.HYear 
                          + ",HPeriod=" + omodel.HPeriod 
                          + ",HRemark='" + SafeSql(omodel.HRemark) + "',HUpDater='" + SafeSql(ClsPub.CurUserName) + "',HUpDateDate=getdate() where HInterID=" + lngBillKey);
-                this.DeleteRelation(out sReturn, lngBillKey);
+                this.DeleteRelation(ref sReturn, lngBillKey);
                 sReturn = "修改单据成功！";
                 ((ClsSqlHelper)this.oCn).Commit();
                 return true;
@@ -77,11 +77,11 @@ namespace DAL
 
 
         //保存单据-可以是子类的保存
-        public override bool AddBill(out string sReturn)
+        public override bool AddBill(ref string sReturn)
         {
             try
             {
-                omodel.HInterID = ClsPub.CreateBillID(this.BillType, out ClsPub.sExeReturnInfo);
+                omodel.HInterID = ClsPub.CreateBillID(this.BillType, ref ClsPub.sExeReturnInfo);
 
                 if (omodel.HMaker.Trim() == "")
                 {
@@ -108,7 +108,7 @@ namespace DAL
             }
         }
         //显示单据
-        public override bool ShowBill(long lngBillKey, out string sReturn)
+        public override bool ShowBill(long lngBillKey, ref string sReturn)
         {
             try
             {

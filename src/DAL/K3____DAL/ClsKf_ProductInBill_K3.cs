@@ -245,7 +245,7 @@ namespace DAL
             try
             {
                 string sSql = "";
-                if (oBillStatus == ClsPub.Enum_BillStatus.作废)
+                if (oBillStatus == ClsPub.Enum_BillStatus.Add)
                 {
                     sSql = "Select FInterID from ICStockBill where FTranType='" + this.MvarItemKey + "' and FBillNo ='" +
                         SqlText(sBillNo) + "'";

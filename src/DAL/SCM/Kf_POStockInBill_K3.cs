@@ -340,7 +340,7 @@ namespace DAL
             try
             {
                 string sSQL = "";
-                if (oBillStatus == Pub_Class.ClsPub.Enum_BillStatus.AddStatus)
+                if (oBillStatus == Pub_Class.ClsPub.Enum_BillStatus.Add)
                 {
                     sSQL = "Select FInterID from ICStockBill where FTranType='" + MvarItemKey + "' and FBillNo ='" + SqlStr(sBillNo) + "'";
                 }

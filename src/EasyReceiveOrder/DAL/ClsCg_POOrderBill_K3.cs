@@ -40,7 +40,7 @@ namespace DAL
                 string sSql = "";
                 DataSet oDataSet;
 
-                if (oBillStatus == ClsPub.Enum_BillStatus.新增状态)
+                if (oBillStatus == ClsPub.Enum_BillStatus.Add)
                 {
                     sSql = "Select FInterID from POOrder where FTranType='" + BillType + "' and FBillNo ='" + QuoteSafe(sBillNo) + "'";
                 }

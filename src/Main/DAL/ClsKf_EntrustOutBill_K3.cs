@@ -317,7 +317,7 @@ namespace DAL
             try
             {
                 string sSql = "";
-                if (oBillStatus == ClsPub.Enum_BillStatus.AddBill)
+                if (oBillStatus == ClsPub.Enum_BillStatus.Add)
                 {
                     sSql = "Select FInterID from ICStockBill where FTranType='" + BillType + "' and FBillNo ='" + SqlText(sBillNo) + "'";
                 }

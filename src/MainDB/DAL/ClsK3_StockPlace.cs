@@ -149,7 +149,7 @@ namespace DAL
                 int SItemID = 0;
                 int SNumber = 1;
                 int SName = 2;
-                if (oFrm.OKTag == ClsPub.Enum_OKTag.Submit)
+                if (oFrm.OKTag == ClsPub.Enum_OKTag.OK)
                 {
                     oModel = new ClsGy_Base_Model();
                     oModel.HItemID = ClsPub.isLong(oFrm.grdShow.Rows[

@@ -37,8 +37,8 @@ namespace DAL
                 ((ClsSqlHelper)oCn).RunProc("Insert into " + MvarItemKey + "  (HNumber,HName,HHelpCode,HShortNumber,HParentID,HLevel,HEndFlag,HStopflag,HRemark,HAddress) " +
                       " Values('" + SafeSql(oModel.HNumber) + "','" + SafeSql(oModel.HName) + "','" + SafeSql(oModel.HHelpCode) + "','" + SafeSql(oModel.HShortNumber) + "'," + oModel.HParentID + "," + oModel.HLevel + "," +
                          Convert.ToString(oModel.HEndFlag ? 1 : 0) + "," + Convert.ToString(oModel.HStopflag ? 1 : 0) + ",'"
-                         + SafeSql(oModel.HRemark) + "','" + SafeSql(oModel.HAddress) + "')", out ClsPub.sExeReturnInfo);
-                ((ClsSqlHelper)oCn).RunProc("Update " + MvarItemKey + " set HEndflag=0 where HItemID=" + oModel.HParentID, out ClsPub.sExeReturnInfo);
+                         + SafeSql(oModel.HRemark) + "','" + SafeSql(oModel.HAddress) + "')", ref ClsPub.sExeReturnInfo);
+                ((ClsSqlHelper)oCn).RunProc("Update " + MvarItemKey + " set HEndflag=0 where HItemID=" + oModel.HParentID, ref ClsPub.sExeReturnInfo);
                 ((ClsSqlHelper)oCn).Commit();
                 return true;
             }
@@ -58,10 +58,10 @@ namespace DAL
                     + "',HLevel=" + oModel.HLevel  + ",HParentID=" + oModel.HParentID 
                     + ",HEndflag=" + Convert.ToString(oModel.HEndFlag ? 1 : 0) + ",HStopflag=" + Convert.ToString(oModel.HStopflag ? 1 : 0) 
                     + ",HAddress='" + SafeSql(oModel.HAddress) + "',HRemark= '" + SafeSql(oModel.HRemark)
-                    + "' Where HItemID=" + sItemID, out ClsPub.sExeReturnInfo);
+                    + "' Where HItemID=" + sItemID, ref ClsPub.sExeReturnInfo);
 
-                ((ClsSqlHelper)oCn).RunProc("exec h_p_Gy_UpdateNumber '" + MvarItemKey + "','" + SafeSql(oModel.HNumber) + ".','" + SafeSql(HOldNumber) + ".'", out ClsPub.sExeReturnInfo);
-                ((ClsSqlHelper)oCn).RunProc("Update " + MvarItemKey + " set HEndflag=0 where HItemID=" + oModel.HParentID, out ClsPub.sExeReturnInfo);
+                ((ClsSqlHelper)oCn).RunProc("exec h_p_Gy_UpdateNumber '" + MvarItemKey + "','" + SafeSql(oModel.HNumber) + ".','" + SafeSql(HOldNumber) + ".'", ref ClsPub.sExeReturnInfo);
+                ((ClsSqlHelper)oCn).RunProc("Update " + MvarItemKey + " set HEndflag=0 where HItemID=" + oModel.HParentID, ref ClsPub.sExeReturnInfo);
                 ((ClsSqlHelper)oCn).Commit();
                 return true;
             }
@@ -75,7 +75,7 @@ namespace DAL
         {
             try
             {
-                DataSet Ds = ((ClsSqlHelper)oCn).RunProcReturn("Select * from " + MvarItemKey + " Where HStopflag=0 and HNumber='" + SafeSql(sCode) + "' and HItemID<>" + sItemID + "", MvarItemKey, out ClsPub.sExeReturnInfo);
+                DataSet Ds = ((ClsSqlHelper)oCn).RunProcReturn("Select * from " + MvarItemKey + " Where HStopflag=0 and HNumber='" + SafeSql(sCode) + "' and HItemID<>" + sItemID + "", MvarItemKey, ref ClsPub.sExeReturnInfo);
                 if (Ds.Tables[0].Rows.Count == 0)
                     return false;
                 oModel.HItemID = Convert.ToInt64(((DataSet)Ds).Tables[0].Rows[0]["HItemID"]);

@@ -33,7 +33,7 @@ namespace DAL
         {
             try
             {
-                DataSet Ds = ((ClsSqlHelper)oCn).RunProcReturn("Select * from " + MvarItemKey + " Where HItemID='" + sItemID + "'", MvarItemKey, out ClsPub.sExeReturnInfo);
+                DataSet Ds = ((ClsSqlHelper)oCn).RunProcReturn("Select * from " + MvarItemKey + " Where HItemID='" + sItemID + "'", MvarItemKey, ref ClsPub.sExeReturnInfo);
                 if (Ds.Tables[0].Rows.Count == 0)
                     return false;
 
@@ -49,7 +49,7 @@ namespace DAL
             try
             {
 
-                DataSet Ds = ((ClsSqlHelper)oCn).RunProcReturn("Select * from " + MvarItemKey + " Where HNumber='" + SafeSql(sNumber) + "'", MvarItemKey, out ClsPub.sExeReturnInfo);
+                DataSet Ds = ((ClsSqlHelper)oCn).RunProcReturn("Select * from " + MvarItemKey + " Where HNumber='" + SafeSql(sNumber) + "'", MvarItemKey, ref ClsPub.sExeReturnInfo);
                 if (Ds.Tables[0].Rows.Count == 0)
                     return false;
 

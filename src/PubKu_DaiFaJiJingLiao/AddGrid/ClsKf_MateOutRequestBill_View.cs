@@ -36,7 +36,7 @@ namespace DAL
         {
             try
             {
-                DataSet Ds = ((ClsSqlHelper)oCn).RunProcReturn("Select * from " + MvarItemKey + " Where hmainid='" + sItemID + "'", MvarItemKey, out ClsPub.sExeReturnInfo);
+                DataSet Ds = ((ClsSqlHelper)oCn).RunProcReturn("Select * from " + MvarItemKey + " Where hmainid='" + sItemID + "'", MvarItemKey, ref ClsPub.sExeReturnInfo);
                 if (Ds.Tables[0].Rows.Count == 0)
                     return false;
 
@@ -52,7 +52,7 @@ namespace DAL
             try
             {
 
-                DataSet Ds = ((ClsSqlHelper)oCn).RunProcReturn("Select * from " + MvarItemKey + " Where 单据号='" + SafeSql(sNumber) + "'", MvarItemKey, out ClsPub.sExeReturnInfo);
+                DataSet Ds = ((ClsSqlHelper)oCn).RunProcReturn("Select * from " + MvarItemKey + " Where 单据号='" + SafeSql(sNumber) + "'", MvarItemKey, ref ClsPub.sExeReturnInfo);
                 if (Ds.Tables[0].Rows.Count == 0)
                     return false;
 

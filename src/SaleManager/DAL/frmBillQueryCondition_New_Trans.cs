@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using DBUtility;
 using Model;
 using SQLHelper;
+using Pub_Control;
 
 namespace DAL
 {

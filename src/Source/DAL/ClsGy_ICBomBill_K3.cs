@@ -42,7 +42,7 @@ namespace DAL
             try
             {
                 string SQLText = "";
-                if (oBillStatus == ClsPub.Enum_BillStatus.New)
+                if (oBillStatus == ClsPub.Enum_BillStatus.Add)
                 {
                     SQLText = "Select FInterID from ICBom where FTranType='" + this.BillType + "' and FBomNumber ='" + EscapeSqlText(sBillNo) + "'";
                 }

@@ -49,7 +49,7 @@ namespace DAL
             {                
                 string sSql = "";
 
-                if (oBillStatus == Pub_Class.ClsPub.Enum_BillStatus.iAdd)
+                if (oBillStatus == Pub_Class.ClsPub.Enum_BillStatus.Add)
                 {
                     sSql = "Select FInterID from SEOrder where FTranType='" + BillType + "' and FBillNo ='" + SqlStr(sBillNo) + "'";
                 }

@@ -38,7 +38,7 @@ namespace DAL
             try
             {
                 string sql = "";
-                if (oBillStatus == Pub_Class.ClsPub.Enum_BillStatus.bsAdd)
+                if (oBillStatus == Pub_Class.ClsPub.Enum_BillStatus.Add)
                 {
                     sql = "Select FInterID from PPOrder where FTranType='" + this.BillType + "' and FBillNo ='" + SqlText(sBillNo) + "'";
                 }

@@ -74,7 +74,7 @@ namespace DAL
                 omodel.HNumber = DS.Tables[0].Rows[0]["hcusnumber"].ToString().Trim();
                 omodel.HName = DS.Tables[0].Rows[0]["hcusname"].ToString().Trim();
                 omodel.HStopflag = ClsPub.isBool(DS.Tables[0].Rows[0]["HStopflag"]);
-                omodel.HUserID = ClsPub.isLong(DS.Tables[0].Rows[0]["FuserID"]);
+                omodel.HUserID = ClsPub.isStrNull(DS.Tables[0].Rows[0]["FuserID"]);
                 omodel.HPassWord = DS.Tables[0].Rows[0]["hpassword"].ToString().Trim();
                 return true;
             }

@@ -277,7 +277,7 @@ namespace DAL
             try
             {
                 string s = "";
-                if (oBillStatus == ClsPub.Enum_BillStatus.ADD)
+                if (oBillStatus == ClsPub.Enum_BillStatus.Add)
                     s = "Select FInterID from ICStockBill where FTranType='" + BillType + "' and FBillNo ='" + EscapeSql(sBillNo) + "'";
                 else
                     s = "Select FInterID from ICStockBill where FTranType='" + BillType + "' and FBillNo ='" + EscapeSql(sBillNo) + "' and FInterID<>" + lngBillKey.ToString();

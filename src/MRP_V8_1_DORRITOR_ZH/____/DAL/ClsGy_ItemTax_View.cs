@@ -43,7 +43,7 @@ namespace DAL
             {
                 DataSet DS = new DataSet();
 
-                DS = oCn.RunProcReturn("Select * from " + MvarItemKey + " Where HItemID='" + sItemID + "'", MvarItemKey, out  ClsPub.sExeReturnInfo);
+                DS = oCn.RunProcReturn("Select * from " + MvarItemKey + " Where HItemID='" + sItemID + "'", MvarItemKey, ref ClsPub.sExeReturnInfo);
                 if (DS.Tables[0].Rows.Count == 0)
                     return false;
                 return GetInfo(DS);
@@ -64,7 +64,7 @@ namespace DAL
             {
                 DataSet DS = new DataSet();
 
-                DS = oCn.RunProcReturn("Select * from " + MvarItemKey + " Where HNumber='" + (sNumber ?? "").Replace("'", "''") + "'", MvarItemKey, out  ClsPub.sExeReturnInfo);
+                DS = oCn.RunProcReturn("Select * from " + MvarItemKey + " Where HNumber='" + (sNumber ?? "").Replace("'", "''") + "'", MvarItemKey, ref ClsPub.sExeReturnInfo);
                 if (DS.Tables[0].Rows.Count == 0)
                     return false;
                 return GetInfo(DS);
@@ -85,7 +85,7 @@ namespace DAL
             {
                 DataSet DS = new DataSet();
 
-                DS = oCn.RunProcReturn("Select * from " + MvarItemKey + " Where HName='" + (sName ?? "").Replace("'", "''") + "'", MvarItemKey, out  ClsPub.sExeReturnInfo);
+                DS = oCn.RunProcReturn("Select * from " + MvarItemKey + " Where HName='" + (sName ?? "").Replace("'", "''") + "'", MvarItemKey, ref ClsPub.sExeReturnInfo);
                 if (DS.Tables[0].Rows.Count == 0)
                     return false;
                 return GetInfo(DS);

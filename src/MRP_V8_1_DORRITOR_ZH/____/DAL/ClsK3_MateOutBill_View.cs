@@ -46,7 +46,7 @@ namespace DAL
             {
                 DataSet DS = new DataSet();
 
-                DS = oCn.RunProcReturn("Select * from " + MvarItemKey + " Where hmainid='" + sItemID + "'", MvarItemKey, out  ClsPub.sExeReturnInfo);
+                DS = oCn.RunProcReturn("Select * from " + MvarItemKey + " Where hmainid='" + sItemID + "'", MvarItemKey, ref ClsPub.sExeReturnInfo);
                 if (DS.Tables[0].Rows.Count == 0)
                     return false;
                 return GetInfo(DS);
@@ -67,7 +67,7 @@ namespace DAL
             {
                 DataSet DS = new DataSet();
 
-                DS = oCn.RunProcReturn("Select * from " + MvarItemKey + " Where 单据号='" + (sNumber ?? "").Replace("'", "''") + "'", MvarItemKey, out  ClsPub.sExeReturnInfo);
+                DS = oCn.RunProcReturn("Select * from " + MvarItemKey + " Where 单据号='" + (sNumber ?? "").Replace("'", "''") + "'", MvarItemKey, ref ClsPub.sExeReturnInfo);
                 if (DS.Tables[0].Rows.Count == 0)
                     return false;
                 return GetInfo(DS);

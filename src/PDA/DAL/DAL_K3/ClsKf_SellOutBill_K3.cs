@@ -306,7 +306,7 @@ namespace DAL
             {
                 string strSql = "";
                 DataSet dsTemp = null;
-                if (oBillStatus == Pub_Class.ClsPub.Enum_BillStatus.AddNew)//新增单据
+                if (oBillStatus == Pub_Class.ClsPub.Enum_BillStatus.Add)//新增单据
                 {
                     strSql = "Select FInterID from ICStockBill where FTranType='" + MvarItemKey + "' and " + "FBillNo ='" + SqlText(sBillNo) + "'";
                 }

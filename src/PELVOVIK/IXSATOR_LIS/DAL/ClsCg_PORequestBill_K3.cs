@@ -59,7 +59,7 @@ namespace DAL
             try
             {
                 string sSQL = "";
-                if (oBillStatus == ClsPub.Enum_BillStatus.isAdd)
+                if (oBillStatus == ClsPub.Enum_BillStatus.Add)
                 {
                     sSQL = "Select FInterID from PORequest where FTranType='" + BillType + "' and FBillNo ='" + SqlStr(sBillNo) + "'";
                 }

@@ -64,6 +64,18 @@ namespace DAL
             return SQLStr;
         }
 
+        /// <summary>
+        /// 获取添加K3单据-出入库-生产入库-子表保存语句
+        /// </summary>
+        public static string Fun_GetAddBillSubSQL_ProdIn(ClsKf_ProductInBillSub_K3 oSub, string VNum)
+        {
+            return "Insert into ICStockBillEntry (FInterID,FEntryID,FBrNo,FItemID,FBatchNo,FQty,FUnitID,Fauxqty,Fauxprice,Famount,Fnote,FDCStockID,FDCSPID,FICMOBillNo,FICMOInterID,FSourceBillNo,FSourceTranType,FSourceInterId,FSourceEntryID)"
+                + " values(" + oSub.HInterID.ToString() + "," + oSub.HEntryID.ToString() + ",'0'," + oSub.FItemID.ToString() + ",'" + SqlText(oSub.FBatchNo) + "'," + oSub.Fauxqty.ToString() + ","
+                + oSub.FUnitID.ToString() + "," + oSub.Fauxqty.ToString() + "," + oSub.Fauxprice.ToString() + "," + oSub.Famount.ToString() + ",'" + SqlText(oSub.Fnote) + "',"
+                + oSub.FDCStockID.ToString() + "," + oSub.HSPID.ToString() + ",'" + SqlText(oSub.FICMOBillNo) + "'," + oSub.FICMOInterID.ToString() + ",'"
+                + SqlText(oSub.HSourceBillNo) + "','" + SqlText(oSub.HSourceBillType) + "'," + oSub.HSourceInterID.ToString() + "," + oSub.HSourceEntryID.ToString() + ")";
+        }
+
          /// <summary>
         /// 获取添加K3单据-出入库-采购入库-子表保存语句
         /// </summary>

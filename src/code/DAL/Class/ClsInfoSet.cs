@@ -6,7 +6,7 @@ namespace DAL
     /// <summary>
     /// SQL文本转义
     /// </summary>
-    internal static class ClsSqlText
+    internal static partial class ClsSqlText
     {
         public static string Escape(object value)
         {

@@ -246,7 +246,7 @@ namespace DAL
             try
             {
                 string s = "";
-                if (oBillStatus == ClsPub.Enum_BillStatus.BillAdd)
+                if (oBillStatus == ClsPub.Enum_BillStatus.Add)
                     s = "Select FInterID from ICStockBill where FTranType='" + MvarItemKey + "' and FBillNo ='" + SqlText(sBillNo) + "'";
                 else
                     s = "Select FInterID from ICStockBill where FTranType='" + MvarItemKey + "' and FBillNo ='" + SqlText(sBillNo) + "' and FInterID<>" + lngBillKey.ToString();

@@ -1,0 +1,197 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data;
+using Pub_Class;
+
+namespace DBUtility
+{
+    /// <summary>
+    /// 单据基类：MvarItemKey 为主表，MvarItemKeySub…Sub4 为明细表，按 HInterID 关联；
+    /// 子类的表头为 omodel，明细为 DetailColl，未重写的方法按表名与实体同名列处理
+    /// </summary>
+    public class ClsXt_BaseBill
+    {
+        //表名及报表标题
+        public string MvarItemKey = "";
+        public string MvarItemKeySub = "";
+        public string MvarItemKeySub2 = "";
+        public string MvarItemKeySub3 = "";
+        public string MvarItemKeySub4 = "";
+        public string MvarReportTitle = "";
+        //网页端使用的表头、表体视图名
+        public string MvarItemKeyForWeb = "";
+        public string MvarItemKeySubForWeb = "";
+        //单据类型
+        public string BillType = "";
+        public string HBillSubType = "";
+        public SQLHelper.ClsCN oCn = new SQLHelper.ClsCN();
+        public SQLHelper.ClsCNK3 oK3Cn = new SQLHelper.ClsCNK3();
+        //同 oK3Cn（部分子类的写法）
+        public SQLHelper.ClsCNK3 oCnK3 { get { return oK3Cn; } }
+
+        private object Main
+        {
+            get { return ClsModelSql.Field(this, "omodel", "oModel"); }
+        }
+
+        private DataColumnCollection TableColumns(string sTable)
+        {
+            return oCn.RunProcReturn("Select * from " + sTable + " Where 1=0", sTable).Tables[0].Columns;
+        }
+
+        private void InsertBill(long lngBillKey)
+        {
+            Dictionary<string, object> oValues = ClsModelSql.Values(Main, TableColumns(MvarItemKey));
+            oValues["HInterID"] = lngBillKey;
+            oCn.RunProc(ClsModelSql.InsertSql(MvarItemKey, oValues), ref ClsPub.sExeReturnInfo);
+            IList oDetail = ClsModelSql.List(this, "DetailColl");
+            if (oDetail == null || MvarItemKeySub == "") return;
+            DataColumnCollection oCols = TableColumns(MvarItemKeySub);
+            for (int i = 0; i < oDetail.Count; i++)
+            {
+                oValues = ClsModelSql.Values(oDetail[i], oCols);
+                oValues["HInterID"] = lngBillKey;
+                if (ClsPub.isLong(ClsModelSql.GetValue(oDetail[i], "HEntryID")) == 0 && oCols.Contains("HEntryID")) oValues["HEntryID"] = i + 1;
+                oCn.RunProc(ClsModelSql.InsertSql(MvarItemKeySub, oValues), ref ClsPub.sExeReturnInfo);
+            }
+        }
+
+        private void DeleteRows(long lngBillKey)
+        {
+            DeleteBillSub(lngBillKey);
+            DeleteBillMain(lngBillKey);
+        }
+
+        /// <summary>
+        /// 删除单据明细（各明细表）
+        /// </summary>
+        public virtual void DeleteBillSub(long lngBillKey)
+        {
+            foreach (string sTable in new string[] { MvarItemKeySub, MvarItemKeySub2, MvarItemKeySub3, MvarItemKeySub4 })
+                if (!string.IsNullOrEmpty(sTable))
+                    oCn.RunProc("Delete from " + sTable + " Where HInterID=" + lngBillKey, ref ClsPub.sExeReturnInfo);
+        }
+
+        /// <summary>
+        /// 删除单据表头
+        /// </summary>
+        public virtual void DeleteBillMain(long lngBillKey)
+        {
+            oCn.RunProc("Delete from " + MvarItemKey + " Where HInterID=" + lngBillKey, ref ClsPub.sExeReturnInfo);
+        }
+
+        /// <summary>
+        /// 新增单据（新内码取自 CreateBillID）
+        /// </summary>
+        public virtual bool AddBill(ref string sReturn)
+        {
+            try
+            {
+                long lngBillKey = ClsPub.isLong(ClsModelSql.GetValue(Main, "HInterID"));
+                if (lngBillKey == 0) lngBillKey = ClsPub.CreateBillID(BillType, ref sReturn);
+                oCn.BeginTran();
+                InsertBill(lngBillKey);
+                AddNewRelation(ref sReturn, lngBillKey);
+                oCn.Commit();
+                sReturn = "新增单据成功！";
+                return true;
+            }
+            catch (Exception e)
+            {
+                sReturn = "新增单据失败！" + e.Message;
+                oCn.RollBack();
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// 修改单据：删除原有表头明细后按原内码重新写入
+        /// </summary>
+        public virtual bool ModifyBill(long lngBillKey, ref string sReturn)
+        {
+            try
+            {
+                oCn.BeginTran();
+                DeleteRelation(ref sReturn, lngBillKey);
+                DeleteRows(lngBillKey);
+                InsertBill(lngBillKey);
+                AddNewRelation(ref sReturn, lngBillKey);
+                oCn.Commit();
+                sReturn = "修改单据成功！";
+                return true;
+            }
+            catch (Exception e)
+            {
+                sReturn = "修改单据失败！" + e.Message;
+                oCn.RollBack();
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// 显示单据：读表头到 omodel、明细到 DetailColl
+        /// </summary>
+        public virtual bool ShowBill(long lngBillKey, ref string sReturn)
+        {
+            DataSet Ds = oCn.RunProcReturn("Select * from " + MvarItemKey + " Where HInterID=" + lngBillKey, MvarItemKey);
+            if (Ds.Tables[0].Rows.Count == 0)
+            {
+                sReturn = "单据未找到！";
+                return false;
+            }
+            ClsModelSql.Fill(Main, Ds.Tables[0].Rows[0]);
+            IList oDetail = ClsModelSql.List(this, "DetailColl");
+            if (oDetail != null && MvarItemKeySub != "")
+            {
+                oDetail.Clear();
+                Type oType = oDetail.GetType().GetGenericArguments()[0];
+                Ds = oCn.RunProcReturn("Select * from " + MvarItemKeySub + " Where HInterID=" + lngBillKey + " Order by HEntryID", MvarItemKeySub);
+                foreach (DataRow oRow in Ds.Tables[0].Rows)
+                {
+                    object oSub = Activator.CreateInstance(oType);
+                    ClsModelSql.Fill(oSub, oRow);
+                    oDetail.Add(oSub);
+                }
+            }
+            sReturn = "显示单据成功！";
+            return true;
+        }
+
+        /// <summary>
+        /// 删除单据（先撤销关联）
+        /// </summary>
+        public virtual bool DeleteBill(long lngBillKey, ref string sReturn)
+        {
+            try
+            {
+                oCn.BeginTran();
+                DeleteRelation(ref sReturn, lngBillKey);
+                DeleteRows(lngBillKey);
+                oCn.Commit();
+                sReturn = "删除单据成功！";
+                return true;
+            }
+            catch (Exception e)
+            {
+                sReturn = "删除单据失败！" + e.Message;
+                oCn.RollBack();
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// 撤销单据对源单的关联（子类按需重写）
+        /// </summary>
+        public virtual void DeleteRelation(ref string sReturn, long lngBillKey)
+        {
+        }
+
+        /// <summary>
+        /// 写入单据对源单的关联（子类按需重写）
+        /// </summary>
+        public virtual void AddNewRelation(ref string sReturn, long lngBillKey)
+        {
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using DBUtility;
+
+namespace Model
+{
+    /// <summary>
+    ///ClsK3_Customer_Model  客户设置
+    /// </summary>
+    public class ClsK3_Customer_Model : ClsGy_Base_Model
+    {
+        #region Model
+
+        public string HBarCode { get; set; }
+
+        #endregion Model
+    }
+}

@@ -1,0 +1,15 @@
+using DBUtility;
+
+namespace Model
+{
+    /// <summary>
+    ///ClsK3_MaterType_Model  物料分类设置
+    /// </summary>
+    public class ClsK3_MaterType_Model : ClsGy_Base_Model
+    {
+        #region Model
+
+
+        #endregion Model
+    }
+}

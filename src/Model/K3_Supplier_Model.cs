@@ -1,0 +1,16 @@
+using DBUtility;
+
+namespace Model
+{
+    /// <summary>
+    ///ClsK3_Supplier_Model  供应商设置
+    /// </summary>
+    public class ClsK3_Supplier_Model : ClsGy_Base_Model
+    {
+        #region Model
+
+        public string HBarCode { get; set; }
+
+        #endregion Model
+    }
+}

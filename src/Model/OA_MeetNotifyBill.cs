@@ -1,0 +1,76 @@
+using System;
+
+namespace Model
+{
+    /// <summary>
+    ///ClsOA_MeetNotifyBillMain  会议通知 表头
+    /// </summary>
+    public class ClsOA_MeetNotifyBillMain
+    {
+        #region Model
+
+        public string HAddr { get; set; }
+        public string HBackDate { get; set; }
+        public string HBacker { get; set; }
+        public DateTime HBeginDate { get; set; }
+        public string HBillNo { get; set; }
+        public int HBillStatus { get; set; }
+        public string HBillSubType { get; set; }
+        public string HBillType { get; set; }
+        public string HCheckDate { get; set; }
+        public long HCheckFlowID { get; set; }
+        public long HCheckItemNextID { get; set; }
+        public long HCheckItemNowID { get; set; }
+        public string HChecker { get; set; }
+        public string HCloseDate { get; set; }
+        public string HCloseMan { get; set; }
+        public bool HCloseType { get; set; }
+        public string HContext { get; set; }
+        public DateTime HDate { get; set; }
+        public string HDeleteDate { get; set; }
+        public string HDeleteMan { get; set; }
+        public long HDeptID { get; set; }
+        public string HDescription { get; set; }
+        public DateTime HEndDate { get; set; }
+        public long HInterID { get; set; }
+        public string HMakeDate { get; set; }
+        public string HMaker { get; set; }
+        public long HManager { get; set; }
+        public long HNoteMan { get; set; }
+        public long HPeriod { get; set; }
+        public string HReceiveMan { get; set; }
+        public string HRemark { get; set; }
+        public long HSendMan { get; set; }
+        public string HSummary { get; set; }
+        public string HUpDateDate { get; set; }
+        public string HUpDater { get; set; }
+        public long HYear { get; set; }
+
+        #endregion Model
+    }
+
+    /// <summary>
+    ///ClsOA_MeetNotifyBillSub  会议通知 表体
+    /// </summary>
+    public class ClsOA_MeetNotifyBillSub
+    {
+        #region Model
+
+        public string HCloseMan { get; set; }
+        public bool HCloseType { get; set; }
+        public DateTime HEntryCloseDate { get; set; }
+        public long HEntryID { get; set; }
+        public long HInterID { get; set; }
+        public bool HReadFlag { get; set; }
+        public long HReceiveMan { get; set; }
+        public double HRelationMoney { get; set; }
+        public double HRelationQty { get; set; }
+        public string HRemark { get; set; }
+        public string HSourceBillNo { get; set; }
+        public string HSourceBillType { get; set; }
+        public long HSourceEntryID { get; set; }
+        public long HSourceInterID { get; set; }
+
+        #endregion Model
+    }
+}

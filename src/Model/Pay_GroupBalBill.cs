@@ -1,0 +1,126 @@
+using System;
+
+namespace Model
+{
+    /// <summary>
+    ///ClsPay_GroupBalBillEmp  工资结算单（班组）
+    /// </summary>
+    public class ClsPay_GroupBalBillEmp
+    {
+        #region Model
+
+        public bool HAvgFlag { get; set; }
+        public double HBaseDays { get; set; }
+        public double HBaseTimes { get; set; }
+        public long HCTPrjID { get; set; }
+        public string HCloseMan { get; set; }
+        public bool HCloseType { get; set; }
+        public long HEmpID { get; set; }
+        public double HEmpRate { get; set; }
+        public DateTime HEntryCloseDate { get; set; }
+        public long HEntryID { get; set; }
+        public long HInterID { get; set; }
+        public bool HIsPay { get; set; }
+        public double HLeaveDays { get; set; }
+        public double HLeaveTimes { get; set; }
+        public double HMoney { get; set; }
+        public double HOtherDeduct { get; set; }
+        public double HOtherSubsidy { get; set; }
+        public double HOverDays { get; set; }
+        public double HOverTimes { get; set; }
+        public double HRelationMoney { get; set; }
+        public double HRelationQty { get; set; }
+        public string HRemark { get; set; }
+        public string HSourceBillNo { get; set; }
+        public string HSourceBillType { get; set; }
+        public long HSourceEntryID { get; set; }
+        public long HSourceInterID { get; set; }
+
+        #endregion Model
+    }
+
+    /// <summary>
+    ///ClsPay_GroupBalBillMain  工资结算单（班组） 表头
+    /// </summary>
+    public class ClsPay_GroupBalBillMain
+    {
+        #region Model
+
+        public string HBackDate { get; set; }
+        public string HBacker { get; set; }
+        public string HBillNo { get; set; }
+        public int HBillStatus { get; set; }
+        public string HBillSubType { get; set; }
+        public string HBillType { get; set; }
+        public string HCheckDate { get; set; }
+        public long HCheckFlowID { get; set; }
+        public long HCheckItemNextID { get; set; }
+        public long HCheckItemNowID { get; set; }
+        public string HChecker { get; set; }
+        public string HCloseDate { get; set; }
+        public string HCloseMan { get; set; }
+        public bool HCloseType { get; set; }
+        public DateTime HDate { get; set; }
+        public string HDeleteDate { get; set; }
+        public string HDeleteMan { get; set; }
+        public long HDeptID { get; set; }
+        public string HExplanation { get; set; }
+        public long HGroupID { get; set; }
+        public string HInnerBillNo { get; set; }
+        public long HInterID { get; set; }
+        public string HMakeDate { get; set; }
+        public string HMaker { get; set; }
+        public double HOtherDeduct { get; set; }
+        public double HOtherSubsidy { get; set; }
+        public double HPayMoney { get; set; }
+        public long HPayType { get; set; }
+        public long HPeriod { get; set; }
+        public string HRemark { get; set; }
+        public double HSumMoney { get; set; }
+        public string HUpDateDate { get; set; }
+        public string HUpDater { get; set; }
+        public long HYear { get; set; }
+
+        #endregion Model
+    }
+
+    /// <summary>
+    ///ClsPay_GroupBalBillSub  工资结算单（班组） 表体
+    /// </summary>
+    public class ClsPay_GroupBalBillSub
+    {
+        #region Model
+
+        public string HCloseMan { get; set; }
+        public bool HCloseType { get; set; }
+        public DateTime HEntryCloseDate { get; set; }
+        public long HEntryID { get; set; }
+        public string HICMOBillNo { get; set; }
+        public long HICMOInterID { get; set; }
+        public long HInterID { get; set; }
+        public long HMaterID { get; set; }
+        public double HMoney { get; set; }
+        public double HPrice { get; set; }
+        public long HProcID { get; set; }
+        public string HProcPlanBillNo { get; set; }
+        public long HProcPlanEntryID { get; set; }
+        public long HProcPlanInterID { get; set; }
+        public string HProcReportBillNo { get; set; }
+        public long HProcReportEntryID { get; set; }
+        public long HProcReportInterID { get; set; }
+        public double HQty { get; set; }
+        public double HRelationMoney { get; set; }
+        public double HRelationQty { get; set; }
+        public string HRemark { get; set; }
+        public string HSourceBillNo { get; set; }
+        public string HSourceBillType { get; set; }
+        public long HSourceEntryID { get; set; }
+        public long HSourceID { get; set; }
+        public long HSourceInterID { get; set; }
+        public double HSqty { get; set; }
+        public double HTimes { get; set; }
+        public long HUnitID { get; set; }
+
+        #endregion Model
+    }
+}

@@ -1,0 +1,76 @@
+using System;
+
+namespace Model
+{
+    /// <summary>
+    ///ClsPay_OutApplyBillMain  请假申请单 表头
+    /// </summary>
+    public class ClsPay_OutApplyBillMain
+    {
+        #region Model
+
+        public string HBackDate { get; set; }
+        public string HBacker { get; set; }
+        public string HBillNo { get; set; }
+        public int HBillStatus { get; set; }
+        public string HBillSubType { get; set; }
+        public string HBillType { get; set; }
+        public string HCheckDate { get; set; }
+        public long HCheckFlowID { get; set; }
+        public long HCheckItemNextID { get; set; }
+        public long HCheckItemNowID { get; set; }
+        public string HChecker { get; set; }
+        public string HCloseDate { get; set; }
+        public string HCloseMan { get; set; }
+        public bool HCloseType { get; set; }
+        public DateTime HDate { get; set; }
+        public string HDeleteDate { get; set; }
+        public string HDeleteMan { get; set; }
+        public long HDeptID { get; set; }
+        public string HExplanation { get; set; }
+        public long HGroupID { get; set; }
+        public string HInnerBillNo { get; set; }
+        public long HInterID { get; set; }
+        public long HLeaveID { get; set; }
+        public string HMakeDate { get; set; }
+        public string HMaker { get; set; }
+        public long HMangerID { get; set; }
+        public long HPeriod { get; set; }
+        public string HRemark { get; set; }
+        public string HUpDateDate { get; set; }
+        public string HUpDater { get; set; }
+        public long HYear { get; set; }
+
+        #endregion Model
+    }
+
+    /// <summary>
+    ///ClsPay_OutApplyBillSub  请假申请单 表体
+    /// </summary>
+    public class ClsPay_OutApplyBillSub
+    {
+        #region Model
+
+        public string HBTimes { get; set; }
+        public string HCloseMan { get; set; }
+        public bool HCloseType { get; set; }
+        public string HETimes { get; set; }
+        public long HEmpID { get; set; }
+        public DateTime HEntryCloseDate { get; set; }
+        public long HEntryID { get; set; }
+        public long HInterID { get; set; }
+        public double HRelTimes { get; set; }
+        public double HRelationMoney { get; set; }
+        public double HRelationQty { get; set; }
+        public string HRemark { get; set; }
+        public bool HRestFlag { get; set; }
+        public double HRestTimes { get; set; }
+        public string HSourceBillNo { get; set; }
+        public string HSourceBillType { get; set; }
+        public long HSourceEntryID { get; set; }
+        public long HSourceInterID { get; set; }
+        public double HTimes { get; set; }
+
+        #endregion Model
+    }
+}

@@ -1,0 +1,76 @@
+using System;
+
+namespace Model
+{
+    /// <summary>
+    ///ClsPay_ProcPriceRequestBillMain  定额申请表 表头
+    /// </summary>
+    public class ClsPay_ProcPriceRequestBillMain
+    {
+        #region Model
+
+        public string HBackDate { get; set; }
+        public string HBacker { get; set; }
+        public string HBillNo { get; set; }
+        public int HBillStatus { get; set; }
+        public string HBillSubType { get; set; }
+        public string HBillType { get; set; }
+        public string HCheckDate { get; set; }
+        public long HCheckFlowID { get; set; }
+        public long HCheckItemNextID { get; set; }
+        public long HCheckItemNowID { get; set; }
+        public string HChecker { get; set; }
+        public string HCloseDate { get; set; }
+        public string HCloseMan { get; set; }
+        public bool HCloseType { get; set; }
+        public DateTime HDate { get; set; }
+        public string HDeleteDate { get; set; }
+        public string HDeleteMan { get; set; }
+        public long HDeptID { get; set; }
+        public string HExplanation { get; set; }
+        public string HInnerBillNo { get; set; }
+        public long HInterID { get; set; }
+        public string HMakeDate { get; set; }
+        public string HMaker { get; set; }
+        public long HPeriod { get; set; }
+        public string HRemark { get; set; }
+        public string HUpDateDate { get; set; }
+        public string HUpDater { get; set; }
+        public long HYear { get; set; }
+
+        #endregion Model
+    }
+
+    /// <summary>
+    ///ClsPay_ProcPriceRequestBillSub  定额申请表 表体
+    /// </summary>
+    public class ClsPay_ProcPriceRequestBillSub
+    {
+        #region Model
+
+        public DateTime HBeginDate { get; set; }
+        public string HCloseMan { get; set; }
+        public bool HCloseType { get; set; }
+        public bool HCostFlag { get; set; }
+        public DateTime HEndDate { get; set; }
+        public DateTime HEntryCloseDate { get; set; }
+        public long HEntryID { get; set; }
+        public double HFixPrice { get; set; }
+        public long HInterID { get; set; }
+        public long HMaterID { get; set; }
+        public double HOldFixPrice { get; set; }
+        public double HOldPrice { get; set; }
+        public double HPrice { get; set; }
+        public long HProcID { get; set; }
+        public double HRelationMoney { get; set; }
+        public double HRelationQty { get; set; }
+        public string HRemark { get; set; }
+        public string HSourceBillNo { get; set; }
+        public string HSourceBillType { get; set; }
+        public long HSourceEntryID { get; set; }
+        public long HSourceID { get; set; }
+        public long HSourceInterID { get; set; }
+
+        #endregion Model
+    }
+}

@@ -1,0 +1,75 @@
+using System;
+
+namespace Model
+{
+    /// <summary>
+    ///ClsSc_MouldDotCheckRuleBillMain  模具点检规程单 表头
+    /// </summary>
+    public class ClsSc_MouldDotCheckRuleBillMain
+    {
+        #region Model
+
+        public string HBackDate { get; set; }
+        public string HBacker { get; set; }
+        public DateTime HBeginDate { get; set; }
+        public string HBillNo { get; set; }
+        public int HBillStatus { get; set; }
+        public string HBillSubType { get; set; }
+        public string HBillType { get; set; }
+        public long HCheckCycle { get; set; }
+        public string HCheckDate { get; set; }
+        public long HCheckFlowID { get; set; }
+        public long HCheckItemNextID { get; set; }
+        public long HCheckItemNowID { get; set; }
+        public string HChecker { get; set; }
+        public string HCloseDate { get; set; }
+        public string HCloseMan { get; set; }
+        public bool HCloseType { get; set; }
+        public string HCycleUnit { get; set; }
+        public DateTime HDate { get; set; }
+        public string HDeleteDate { get; set; }
+        public string HDeleteMan { get; set; }
+        public DateTime HEndDate { get; set; }
+        public string HExplanation { get; set; }
+        public string HInnerBillNo { get; set; }
+        public long HInterID { get; set; }
+        public string HMakeDate { get; set; }
+        public string HMaker { get; set; }
+        public long HMouldID { get; set; }
+        public long HPeriod { get; set; }
+        public string HRemark { get; set; }
+        public string HUpDateDate { get; set; }
+        public string HUpDater { get; set; }
+        public long HYear { get; set; }
+
+        #endregion Model
+    }
+
+    /// <summary>
+    ///ClsSc_MouldDotCheckRuleBillSub  模具点检规程单 表体
+    /// </summary>
+    public class ClsSc_MouldDotCheckRuleBillSub
+    {
+        #region Model
+
+        public string HClaim { get; set; }
+        public string HCloseMan { get; set; }
+        public bool HCloseType { get; set; }
+        public string HDotCheckItem { get; set; }
+        public long HDotCheckItemID { get; set; }
+        public string HDotCheckPart { get; set; }
+        public DateTime HEntryCloseDate { get; set; }
+        public long HEntryID { get; set; }
+        public long HInterID { get; set; }
+        public long HManagerID { get; set; }
+        public double HRelationMoney { get; set; }
+        public double HRelationQty { get; set; }
+        public string HRemark { get; set; }
+        public string HSourceBillNo { get; set; }
+        public string HSourceBillType { get; set; }
+        public long HSourceEntryID { get; set; }
+        public long HSourceInterID { get; set; }
+
+        #endregion Model
+    }
+}

@@ -1,0 +1,111 @@
+using System;
+
+namespace Model
+{
+    /// <summary>
+    ///ClsSc_ProcExchQualityReportMain  工序流转卡质量汇报单 表头
+    /// </summary>
+    public class ClsSc_ProcExchQualityReportMain
+    {
+        #region Model
+
+        public string HBackDate { get; set; }
+        public string HBacker { get; set; }
+        public string HBillNo { get; set; }
+        public int HBillStatus { get; set; }
+        public string HBillSubType { get; set; }
+        public string HBillType { get; set; }
+        public string HCheckDate { get; set; }
+        public long HCheckFlowID { get; set; }
+        public long HCheckItemNextID { get; set; }
+        public long HCheckItemNowID { get; set; }
+        public string HChecker { get; set; }
+        public string HCloseDate { get; set; }
+        public string HCloseMan { get; set; }
+        public DateTime HDate { get; set; }
+        public string HDeleteDate { get; set; }
+        public string HDeleteMan { get; set; }
+        public long HDeptID { get; set; }
+        public string HDeptNumber { get; set; }
+        public string HExplanation { get; set; }
+        public string HICMOBillNo { get; set; }
+        public long HICMOInterID { get; set; }
+        public double HInStockQty { get; set; }
+        public string HInnerBillNo { get; set; }
+        public long HInterID { get; set; }
+        public string HMakeDate { get; set; }
+        public string HMaker { get; set; }
+        public long HMaterID { get; set; }
+        public string HMaterNumber { get; set; }
+        public long HPeriod { get; set; }
+        public double HPlanQty { get; set; }
+        public string HProcExchBillNo { get; set; }
+        public long HProcExchEntryID { get; set; }
+        public long HProcExchInterID { get; set; }
+        public string HProcExchReportBillNo { get; set; }
+        public long HProcExchReportEntryID { get; set; }
+        public long HProcExchReportInterID { get; set; }
+        public string HRemark { get; set; }
+        public double HSumTimes { get; set; }
+        public long HUnitID { get; set; }
+        public string HUnitNumber { get; set; }
+        public string HUpDateDate { get; set; }
+        public string HUpDater { get; set; }
+        public long HYear { get; set; }
+
+        #endregion Model
+    }
+
+    /// <summary>
+    ///ClsSc_ProcExchQualityReportSub  工序流转卡质量汇报单 表体
+    /// </summary>
+    public class ClsSc_ProcExchQualityReportSub
+    {
+        #region Model
+
+        public string HBadBarCode { get; set; }
+        public double HBadCount { get; set; }
+        public double HBadMoney { get; set; }
+        public double HBadPrirce { get; set; }
+        public long HBadReasonID { get; set; }
+        public string HBillNo_bak { get; set; }
+        public long HCheckEmpID { get; set; }
+        public string HCloseMan { get; set; }
+        public bool HCloseType { get; set; }
+        public long HEmpID { get; set; }
+        public string HEmpNumber { get; set; }
+        public DateTime HEntryCloseDate { get; set; }
+        public long HEntryID { get; set; }
+        public long HGroupID { get; set; }
+        public string HGroupNumber { get; set; }
+        public string HICMOBillNo { get; set; }
+        public long HICMOInterID { get; set; }
+        public long HInterID { get; set; }
+        public long HMaterID { get; set; }
+        public string HMaterNumber { get; set; }
+        public string HProcExchBillNo { get; set; }
+        public long HProcExchEntryID { get; set; }
+        public long HProcExchInterID { get; set; }
+        public string HProcExchReportBillNo { get; set; }
+        public long HProcExchReportEntryID { get; set; }
+        public long HProcExchReportInterID { get; set; }
+        public long HProcID { get; set; }
+        public string HProcNumber { get; set; }
+        public double HRelationMoney { get; set; }
+        public double HRelationQty { get; set; }
+        public string HRemark { get; set; }
+        public string HSeOrderBillNo { get; set; }
+        public long HSeOrderEntryID { get; set; }
+        public long HSeOrderInterID { get; set; }
+        public string HSourceBillNo { get; set; }
+        public string HSourceBillType { get; set; }
+        public long HSourceEntryID { get; set; }
+        public long HSourceID { get; set; }
+        public long HSourceInterID { get; set; }
+        public string HWWOrderBillNo { get; set; }
+        public long HWWOrderEntryID { get; set; }
+        public long HWWOrderInterID { get; set; }
+
+        #endregion Model
+    }
+}

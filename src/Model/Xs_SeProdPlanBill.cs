@@ -1,0 +1,96 @@
+using System;
+
+namespace Model
+{
+    /// <summary>
+    ///ClsXs_SeProdPlanBillMain  产品需求单 表头
+    /// </summary>
+    public class ClsXs_SeProdPlanBillMain
+    {
+        #region Model
+
+        public string HAccManager { get; set; }
+        public string HAccManagerNote { get; set; }
+        public string HAddress { get; set; }
+        public string HArtNeed { get; set; }
+        public string HBackDate { get; set; }
+        public string HBacker { get; set; }
+        public string HBillNo { get; set; }
+        public string HCarryWay { get; set; }
+        public string HCheckDate { get; set; }
+        public string HChecker { get; set; }
+        public long HCheckerID { get; set; }
+        public string HCloseDate { get; set; }
+        public string HCloseMan { get; set; }
+        public DateTime HConsignDate { get; set; }
+        public long HCusID { get; set; }
+        public string HCusNumber { get; set; }
+        public DateTime HDate { get; set; }
+        public string HDeleteDate { get; set; }
+        public string HDeleteMan { get; set; }
+        public long HDeptID { get; set; }
+        public string HDeptNumber { get; set; }
+        public long HEmpID { get; set; }
+        public string HEmpNumber { get; set; }
+        public string HExplanation { get; set; }
+        public string HInnerBillNo { get; set; }
+        public string HInnerBillNo2 { get; set; }
+        public long HInterID { get; set; }
+        public long HLinkManID { get; set; }
+        public string HLinkPhone { get; set; }
+        public bool HLogo { get; set; }
+        public string HLstManager { get; set; }
+        public string HLstManagerNote { get; set; }
+        public string HMakeDate { get; set; }
+        public string HMaker { get; set; }
+        public string HManager { get; set; }
+        public string HManagerNote { get; set; }
+        public string HPackNeed { get; set; }
+        public long HPeriod { get; set; }
+        public string HProdMan { get; set; }
+        public string HProdManNote { get; set; }
+        public long HReceDept { get; set; }
+        public string HReceDeptNumber { get; set; }
+        public string HRemark { get; set; }
+        public DateTime HRequstDate { get; set; }
+        public string HSettingNeed { get; set; }
+        public string HUpDateDate { get; set; }
+        public string HUpDater { get; set; }
+        public long HYear { get; set; }
+
+        #endregion Model
+    }
+
+    /// <summary>
+    ///ClsXs_SeProdPlanBillSub  产品需求单 表体
+    /// </summary>
+    public class ClsXs_SeProdPlanBillSub
+    {
+        #region Model
+
+        public string HColor { get; set; }
+        public string HDispose { get; set; }
+        public long HEntryID { get; set; }
+        public long HInterID { get; set; }
+        public long HMaterID { get; set; }
+        public string HMaterNumber { get; set; }
+        public double HOtherQty { get; set; }
+        public double HQty { get; set; }
+        public double HRelationMoney { get; set; }
+        public double HRelationQty { get; set; }
+        public string HRemark { get; set; }
+        public double HSecQty { get; set; }
+        public long HSecUnitID { get; set; }
+        public string HSecUnitNumber { get; set; }
+        public double HSecUnitRate { get; set; }
+        public string HSourceBillNo { get; set; }
+        public string HSourceBillType { get; set; }
+        public long HSourceEntryID { get; set; }
+        public long HSourceInterID { get; set; }
+        public string HType { get; set; }
+        public long HUnitID { get; set; }
+        public string HUnitNumber { get; set; }
+
+        #endregion Model
+    }
+}

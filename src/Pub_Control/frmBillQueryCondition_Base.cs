@@ -27,7 +27,7 @@ namespace Pub_Control
             SuspendLayout();
 
             string[] sCols = { "逻辑", "左括号", "字段名称", "比较符", "比较值", "右括号" };
-            int[] iWidths = { 60, 60, 150, 80, 200, 60 };
+            int[] iWidths = { 50, 50, 150, 70, 200, 50 };
             for (int i = 0; i < sCols.Length; i++)
             {
                 DataGridViewTextBoxColumn oCol = new DataGridViewTextBoxColumn();

@@ -59,7 +59,7 @@ namespace Pub_Control
             lblFind.Text = "查找";
             lblFind.AutoSize = true;
             lblFind.Location = new Point(10, 14);
-            txtFindInfo.Location = new Point(50, 10);
+            txtFindInfo.Location = new Point(70, 10);
             txtFindInfo.Width = 260;
             txtFindInfo.TextChanged += (s, e) => Sub_Filter();
 
@@ -98,6 +98,44 @@ namespace Pub_Control
             PerformLayout();
         }
 
+        private object[][] oColState;
+
+        /// <summary>
+        /// 显示前记下调用方设好的列（Mono 在显示时会重建自动生成的列）
+        /// </summary>
+        protected override void SetVisibleCore(bool value)
+        {
+            if (value)
+            {
+                oColState = new object[grdShow.Columns.Count][];
+                for (int i = 0; i < oColState.Length; i++)
+                {
+                    DataGridViewColumn oCol = grdShow.Columns[i];
+                    oColState[i] = new object[] { oCol, oCol.DataPropertyName, oCol.Visible, oCol.Width, oCol.HeaderText };
+                }
+            }
+            base.SetVisibleCore(value);
+        }
+
+        /// <summary>
+        /// 重建后的列按记下的可见、宽度、标题恢复
+        /// </summary>
+        private void Sub_RestoreColumns()
+        {
+            if (oColState == null) return;
+            foreach (object[] oState in oColState)
+            {
+                string sName = (string)oState[1];
+                if (sName == "" || !grdShow.Columns.Contains(sName)) continue;
+                DataGridViewColumn oCol = grdShow.Columns[sName];
+                if (oCol == oState[0]) continue;
+                oCol.Visible = (bool)oState[2];
+                oCol.Width = (int)oState[3];
+                oCol.HeaderText = (string)oState[4];
+            }
+            oColState = null;
+        }
+
         /// <summary>
         /// 显示时：调用方未给数据源则读取 sBill，再按查找内容过滤
         /// </summary>
@@ -121,6 +159,10 @@ namespace Pub_Control
                     MessageBox.Show("读取列表失败！" + ex.Message, "提示");
                 }
             }
+            else
+            {
+                Sub_RestoreColumns();
+            }
             Sub_Filter();
             grdShow.Focus();
         }
@@ -139,7 +181,7 @@ namespace Pub_Control
         /// <summary>
         /// 组成过滤串：任一文本列包含 sFind
         /// </summary>
-        internal static string BuildFilter(DataTable oTable, string sFind)
+        private static string BuildFilter(DataTable oTable, string sFind)
         {
             if (oTable == null || sFind == null || sFind.Trim() == "") return "";
             StringBuilder sPattern = new StringBuilder();

@@ -29,6 +29,7 @@ public sealed class Db
         foreach (var (name, f) in Fn.All) Conn.CreateFunction<object>(name, args => Wrap(f(args)), false);
         Run("PRAGMA foreign_keys=OFF", null);
         Run("CREATE TABLE IF NOT EXISTS __procs (name TEXT PRIMARY KEY COLLATE NOCASE, kind TEXT, src TEXT)", null);
+        Run("CREATE TABLE IF NOT EXISTS __ident (name TEXT PRIMARY KEY COLLATE NOCASE, seed INTEGER)", null);
         foreach (var v in new[] {
             "sysobjects AS SELECT ts_objid(name) id, name, xtype, xtype type, 1 uid, 0 parent_obj, '' crdate FROM (SELECT name, CASE type WHEN 'table' THEN 'U' WHEN 'view' THEN 'V' ELSE 'TR' END xtype FROM sqlite_master WHERE type IN ('table','view') UNION ALL SELECT name, kind FROM __procs)",
             "[sys.objects] AS SELECT id object_id, name, type, 1 schema_id FROM sysobjects",
@@ -299,7 +300,7 @@ public static class Fn
     /// Type class of a T-SQL type name: i=integer, n=numeric, f=float, b=bit, d=date/time, s=string, x=binary/other.
     public static char TypeClass(string type)
     {
-        var t = (type ?? "").ToLowerInvariant(); int p = t.IndexOf('('); if (p >= 0) t = t[..p]; t = t.Trim();
+        var t = BaseType(type);
         return t switch
         {
             "int" or "integer" or "bigint" or "smallint" or "tinyint" => 'i',
@@ -309,14 +310,20 @@ public static class Fn
             _ => 's'
         };
     }
+    /// First word of a type name: "decimal real(18,2)" -> "decimal" (the stand-in adds "real"/"text" to steer SQLite's column affinity).
+    public static string BaseType(string type)
+    {
+        var t = (type ?? "").ToLowerInvariant().Trim(); int p = t.IndexOfAny(new[] { '(', ' ' });
+        return p >= 0 ? t[..p] : t;
+    }
     static (string baseT, int len, int scale) ParseType(string type)
     {
         var t = type.ToLowerInvariant().Replace(" ", ""); int p = t.IndexOf('(');
-        if (p < 0) return (t, -1, -1);
+        if (p < 0) return (BaseType(t), -1, -1);
         var args = t[(p + 1)..].TrimEnd(')').Split(',');
         int len = args[0] == "max" ? int.MaxValue : int.TryParse(args[0], out var l) ? l : -1;
         int sc = args.Length > 1 && int.TryParse(args[1], out var s) ? s : -1;
-        return (t[..p], len, sc);
+        return (BaseType(t[..p]), len, sc);
     }
 
     static object Norm(char k, object v)

@@ -33,6 +33,8 @@ public sealed class Parser
         "SELECT","INSERT","UPDATE","DELETE","DECLARE","SET","IF","ELSE","WHILE","BEGIN","END","EXEC","EXECUTE","RETURN","PRINT","CREATE","DROP","ALTER",
         "RAISERROR","TRUNCATE","COMMIT","ROLLBACK","SAVE","BREAK","CONTINUE","USE","THROW","GOTO","WAITFOR","GRANT","DENY","REVOKE","MERGE","CHECKPOINT","DBCC" };
 
+    static readonly HashSet<string> Known = new(Starts.Concat(new[] { "WITH", "OPEN", "CLOSE", "FETCH", "DEALLOCATE", "EXEC" }), StringComparer.OrdinalIgnoreCase);
+
     bool IsStart(int j)
     {
         var t = T[j];
@@ -91,8 +93,13 @@ public sealed class Parser
         {
             int st = p; string kind = t.U == "EXECUTE" ? "EXEC" : t.U;
             p++; ScanTo(kind);
-            if (kind == "") throw new SqlError($"Incorrect syntax near '{t}'.", 102, 15);
             var s = new Stmt { K = kind, T = Sub(T, st, p), Line = line };
+            if (!Known.Contains(kind))
+            {
+                // a batch may start with a bare procedure name: "proc args" means "exec proc args"
+                if (st != 0 || t.Kind != TK.Ident || t.Quoted && false) throw new SqlError($"Incorrect syntax near '{t}'.", 102, 15);
+                s.K = "EXEC"; s.T.Insert(0, new Token { Kind = TK.Ident, Text = "EXEC", Line = line });
+            }
             if (Cur.IsOp(";")) p++;
             return s;
         }

@@ -38,7 +38,7 @@ public sealed class Translator
     static readonly HashSet<string> Hints = new(StringComparer.OrdinalIgnoreCase) { "NOLOCK", "ROWLOCK", "UPDLOCK", "READPAST", "HOLDLOCK", "TABLOCK", "TABLOCKX", "PAGLOCK", "XLOCK", "READCOMMITTED", "READUNCOMMITTED", "SERIALIZABLE", "NOWAIT", "INDEX", "FORCESEEK" };
 
     public static string Q(string name) =>
-        name.All(c => c < 128 && (char.IsLetterOrDigit(c) || c == '_')) && !SqliteReserved.Contains(name) && !char.IsDigit(name[0]) ? name : "[" + name.Replace("]", "") + "]";
+        name.Length == 0 ? "[]" : name.All(c => c < 128 && (char.IsLetterOrDigit(c) || c == '_')) && !SqliteReserved.Contains(name) && !char.IsDigit(name[0]) ? name : "[" + name.Replace("]", "") + "]";
 
     public int Match(int i)   // index of the ')' matching '(' at i
     {
@@ -221,12 +221,12 @@ public sealed class Translator
         if (t.Kind == TK.Ident)
         {
             // function call?
-            int j = i; var chain = new List<string> { T[j].Text }; j++;
+            int j = i, st0 = i; var chain = new List<string> { T[j].Text }; j++;
             while (T[j].IsOp(".") && T[j + 1].Kind == TK.Ident) { chain.Add(T[j + 1].Text); j += 2; }
             if (T[j].IsOp("(") && !t.Quoted && !(chain.Count == 1 && Hints.Contains(T[j + 1].Text) && T[j + 2].IsOp(")") && false))
             {
                 int m = Match(j);
-                if (m == j + 2 && Hints.Contains(T[j + 1].Text)) { i = j; var nm = Name(ref i); i = m + 1; return (nm, VK.Unk); }
+                if (m == j + 2 && Hints.Contains(T[j + 1].Text)) { i = st0; var nm = Name(ref i); i = m + 1; return (nm, VK.Unk); }
                 i = m + 1;
                 return Func(chain[^1], j, m);
             }

@@ -491,11 +491,11 @@ create table Gy_ClassTimePrjGroup (
 GO
 
 create table Gy_ClassTimePrjSub (
-    HItemID int identity(1,1) primary key,
+    HEntryID int identity(1,1) primary key,
+    HItemID int default 0,
     HNumber varchar(255) default '',
     HName varchar(255) default '',
     HStopflag bit default 0,
-    HEntryID int default 0,
     HCheckDate datetime null,
     HChecker varchar(255) default '',
     HInterID int default 0,
@@ -1048,7 +1048,7 @@ create table Gy_Employee (
     HAge int default 0,
     HArchivesNo varchar(255) default '',
     HAvoird varchar(255) default '',
-    HBSTDeptID varchar(255) default '',
+    HBSTDeptID int default 0,
     HBank varchar(255) default '',
     HBankAccount varchar(255) default '',
     HBasePay decimal(18,6) default 0,

@@ -114,9 +114,60 @@ create table Kf_ICStockBillSub_WMS (
 )
 GO
 
+-- 领料申请单（源单 1214）：生产领料单按明细关联，HRelationQty 为已领数量
+create table Kf_MateOutRequestBillMain (
+    HInterID int default 0,
+    HYear int default 0,
+    HPeriod int default 0,
+    HBillType varchar(255) default '',
+    HBillSubType varchar(255) default '',
+    HDate datetime null,
+    HBillNo varchar(255) default '',
+    HBillStatus int default 0,
+    HDeptID int default 0,
+    HEmpID int default 0,
+    HWHID int default 0,
+    HICMOInterID int default 0,
+    HICMOBillNo varchar(255) default '',
+    HExplanation varchar(1000) default '',
+    HInnerBillNo varchar(255) default '',
+    HRemark varchar(1000) default '',
+    HMaker varchar(255) default '',
+    HMakeDate varchar(255) default '',
+    HChecker varchar(255) default '',
+    HCheckDate varchar(255) default '',
+    HUpDater varchar(255) default '',
+    HUpDateDate varchar(255) default '',
+    HCloseMan varchar(255) default '',
+    HCloseDate varchar(255) default '',
+    HCloseType bit default 0,
+    HDeleteMan varchar(255) default '',
+    HDeleteDate varchar(255) default ''
+)
+GO
+
 create table Kf_MateOutRequestBillSub (
+    HInterID int default 0,
+    HEntryID int default 0,
+    HMaterID int default 0,
+    HUnitID int default 0,
+    HWHID int default 0,
+    HBatchNo varchar(255) default '',
+    HQty decimal(18,6) default 0,
+    HPrice decimal(18,6) default 0,
+    HMoney decimal(18,6) default 0,
+    HICMOInterID int default 0,
+    HICMOBillNo varchar(255) default '',
+    HSourceInterID int default 0,
+    HSourceEntryID int default 0,
+    HSourceBillType varchar(255) default '',
+    HSourceBillNo varchar(255) default '',
     HRelationQty decimal(18,6) default 0,
-    HInterID int default 0
+    HRelationMoney decimal(18,6) default 0,
+    HCloseMan varchar(255) default '',
+    HCloseType bit default 0,
+    HEntryCloseDate datetime null,
+    HRemark varchar(1000) default ''
 )
 GO
 
@@ -1371,7 +1422,7 @@ create table Sc_PackUnionBillSub (
     HEquipID int default 0,
     HGroupID int default 0,
     HWorkerID int default 0,
-    HScanDate datetime null,
+    HScanDate datetime default getdate(),
     HBarCode varchar(255) default '',
     HBarCode_Pack varchar(255) default '',
     HRemark varchar(1000) default '',
@@ -2256,5 +2307,37 @@ create table Sc_WorkStopBillMain (
     HCloseMan varchar(255) default '',
     HDeleteDate varchar(255) default '',
     HDeleteMan varchar(255) default ''
+)
+GO
+
+-- 只有表头的单据（明细实体无成员）：明细表只留关联列，供删除单据时按内码清理
+
+create table Sc_ICMOBillSub (
+    HInterID int default 0,
+    HEntryID int default 0
+)
+GO
+
+create table Sc_ICMOPauseBillSub (
+    HInterID int default 0,
+    HEntryID int default 0
+)
+GO
+
+create table Sc_ICMOSortChangeBillSub (
+    HInterID int default 0,
+    HEntryID int default 0
+)
+GO
+
+create table Sc_PlanPriceBillSub (
+    HInterID int default 0,
+    HEntryID int default 0
+)
+GO
+
+create table Sc_WorkStopBillSub (
+    HInterID int default 0,
+    HEntryID int default 0
 )
 GO

@@ -93,9 +93,9 @@ create table CB_MaterMoneyCost (
     HRemark varchar(1000) default '',
     HMaker varchar(255) default '',
     HMakeDate datetime null,
-    HPrice_New varchar(255) default '',
-    HPrice_H varchar(255) default '',
-    HPrice_L varchar(255) default ''
+    HPrice_New decimal(18,6) default 0,
+    HPrice_H decimal(18,6) default 0,
+    HPrice_L decimal(18,6) default 0
 )
 GO
 
@@ -114,9 +114,9 @@ create table CB_PayMoneyCost (
     HRemark varchar(1000) default '',
     HMaker varchar(255) default '',
     HMakeDate datetime null,
-    HPrice_New varchar(255) default '',
-    HPrice_H varchar(255) default '',
-    HPrice_L varchar(255) default '',
+    HPrice_New decimal(18,6) default 0,
+    HPrice_H decimal(18,6) default 0,
+    HPrice_L decimal(18,6) default 0,
     HFixPrice decimal(18,6) default 0,
     HProcID int default 0
 )
@@ -456,6 +456,12 @@ create table Cg_SupStatusChangeBillMain (
 )
 GO
 
+create table Cg_SupStatusChangeBillSub (
+    HInterID int default 0,
+    HEntryID int default 0
+)
+GO
+
 create table Crm_CampaignBillMain (
     HDate datetime null,
     HCampaignName varchar(255) default '',
@@ -504,6 +510,18 @@ create table Crm_CampaignBillMain (
     HCloseMan varchar(255) default '',
     HDeleteDate varchar(255) default '',
     HDeleteMan varchar(255) default ''
+)
+GO
+
+create table Crm_CampaignBillSub (
+    HInterID int default 0,
+    HEntryID int default 0
+)
+GO
+
+create table Crm_CounterWorkerBillSub (
+    HInterID int default 0,
+    HEntryID int default 0
 )
 GO
 
@@ -674,6 +692,12 @@ create table Crm_CusCommemorateBillMain (
 )
 GO
 
+create table Crm_CusCommemorateBillSub (
+    HInterID int default 0,
+    HEntryID int default 0
+)
+GO
+
 create table Crm_CusServiceBillMain (
     HDate datetime null,
     HContext varchar(255) default '',
@@ -710,6 +734,12 @@ create table Crm_CusServiceBillMain (
     HCloseMan varchar(255) default '',
     HDeleteDate varchar(255) default '',
     HDeleteMan varchar(255) default ''
+)
+GO
+
+create table Crm_CusServiceBillSub (
+    HInterID int default 0,
+    HEntryID int default 0
 )
 GO
 
@@ -929,6 +959,12 @@ create table Crm_LinkManBillMain (
 )
 GO
 
+create table Crm_LinkManBillSub (
+    HInterID int default 0,
+    HEntryID int default 0
+)
+GO
+
 create table Crm_LinkNoteBillMain (
     HDate datetime null,
     HConText varchar(255) default '',
@@ -963,6 +999,12 @@ create table Crm_LinkNoteBillMain (
     HCloseMan varchar(255) default '',
     HDeleteDate varchar(255) default '',
     HDeleteMan varchar(255) default ''
+)
+GO
+
+create table Crm_LinkNoteBillSub (
+    HInterID int default 0,
+    HEntryID int default 0
 )
 GO
 
@@ -1001,6 +1043,12 @@ create table Crm_ProdQualityBookBillMain (
     HCloseMan varchar(255) default '',
     HDeleteDate varchar(255) default '',
     HDeleteMan varchar(255) default ''
+)
+GO
+
+create table Crm_ProdQualityBookBillSub (
+    HInterID int default 0,
+    HEntryID int default 0
 )
 GO
 
@@ -1100,6 +1148,12 @@ create table Crm_SellChanceChangeBillMain (
 )
 GO
 
+create table Crm_SellChanceChangeBillSub (
+    HInterID int default 0,
+    HEntryID int default 0
+)
+GO
+
 create table Crm_WorkMonthPlanBillMain (
     HInterID int default 0,
     HBillNo varchar(255) default '',
@@ -1196,6 +1250,12 @@ create table Crm_WorkNoteBillMain (
 )
 GO
 
+create table Crm_WorkNoteBillSub (
+    HInterID int default 0,
+    HEntryID int default 0
+)
+GO
+
 create table Crm_WorkPlanBillMain (
     HDate datetime null,
     HConText varchar(255) default '',
@@ -1230,6 +1290,12 @@ create table Crm_WorkPlanBillMain (
     HCloseMan varchar(255) default '',
     HDeleteDate varchar(255) default '',
     HDeleteMan varchar(255) default ''
+)
+GO
+
+create table Crm_WorkPlanBillSub (
+    HInterID int default 0,
+    HEntryID int default 0
 )
 GO
 
@@ -1840,7 +1906,15 @@ create table OA_EmpMessageBillMain (
     HCloseMan varchar(255) default '',
     HDeleteDate varchar(255) default '',
     HDeleteMan varchar(255) default '',
-    HRelationBillType varchar(255) default ''
+    HRelationBillType varchar(255) default '',
+    HReadFlag bit default 0,
+    HReadDate datetime null
+)
+GO
+
+create table OA_EmpMessageBillSub (
+    HInterID int default 0,
+    HEntryID int default 0
 )
 GO
 
@@ -2235,6 +2309,12 @@ create table OA_WorkLinkBillSub (
 )
 GO
 
+create table OA_WorkLinkBillSub2 (
+    HInterID int default 0,
+    HEntryID int default 0
+)
+GO
+
 create table OF_EmpTempRoomQuitBillMain (
     HInterID int default 0,
     HBackDate varchar(255) default '',
@@ -2336,6 +2416,12 @@ create table OF_GoodsPassBillMain (
 )
 GO
 
+create table OF_GoodsPassBillSub (
+    HInterID int default 0,
+    HEntryID int default 0
+)
+GO
+
 create table OF_UseCarQuestBillMain (
     HBillNo varchar(255) default '',
     HDate datetime null,
@@ -2374,6 +2460,12 @@ create table OF_UseCarQuestBillMain (
     HCloseType bit default 0,
     HDeleteDate varchar(255) default '',
     HDeleteMan varchar(255) default ''
+)
+GO
+
+create table OF_UseCarQuestBillSub (
+    HInterID int default 0,
+    HEntryID int default 0
 )
 GO
 
@@ -2484,6 +2576,12 @@ create table OF_WorkInjuryBillMain (
 )
 GO
 
+create table OF_WorkInjuryBillSub (
+    HInterID int default 0,
+    HEntryID int default 0
+)
+GO
+
 create table Pay_DuSubsidyItemBillMain (
     HInterID int default 0,
     HYear int default 0,
@@ -2587,6 +2685,12 @@ create table Pay_ErrWorkTimesRequestBillMain (
     HCloseType bit default 0,
     HDeleteDate varchar(255) default '',
     HDeleteMan varchar(255) default ''
+)
+GO
+
+create table Pay_ErrWorkTimesRequestBillSub (
+    HInterID int default 0,
+    HEntryID int default 0
 )
 GO
 
@@ -2962,6 +3066,7 @@ create table Pay_OutForComApplyBillSub (
     HCloseType bit default 0,
     HEntryCloseDate datetime null,
     HRemark varchar(1000) default '',
+    HEmpID int default 0,
     HShiftsID int default 0,
     HBTimes varchar(255) default '',
     HETimes varchar(255) default '',
@@ -3250,6 +3355,12 @@ create table Pro_DesignBlueRequestBillMain (
 )
 GO
 
+create table Pro_DesignBlueRequestBillSub (
+    HInterID int default 0,
+    HEntryID int default 0
+)
+GO
+
 create table Pro_ProjectCheckBillMain (
     HDate datetime null,
     HProjectNo varchar(255) default '',
@@ -3287,6 +3398,12 @@ create table Pro_ProjectCheckBillMain (
     HCloseMan varchar(255) default '',
     HDeleteDate varchar(255) default '',
     HDeleteMan varchar(255) default ''
+)
+GO
+
+create table Pro_ProjectCheckBillSub (
+    HInterID int default 0,
+    HEntryID int default 0
 )
 GO
 
@@ -3333,7 +3450,14 @@ create table Pro_ProjectRequestBillMain (
 )
 GO
 
+create table Pro_ProjectRequestBillSub (
+    HInterID int default 0,
+    HEntryID int default 0
+)
+GO
+
 create table Product_Base (
+    product_id int identity(1,1) primary key,
     kname varchar(255) default '',
     pname varchar(255) default '',
     ptuhao varchar(255) default '',
@@ -4276,6 +4400,12 @@ create table Xs_CusRatingChangeBillMain (
 )
 GO
 
+create table Xs_CusRatingChangeBillSub (
+    HInterID int default 0,
+    HEntryID int default 0
+)
+GO
+
 create table Xs_CusStatusChangeBillMain (
     HInterID int default 0,
     HYear int default 0,
@@ -4644,7 +4774,9 @@ create table Xs_SeSampleBill_Extend (
     HManagerDate datetime null,
     HAccManagerDate datetime null,
     HLstManagerDate datetime null,
-    HProdManDate datetime null
+    HProdManDate datetime null,
+    HNowChecker varchar(255) default '',
+    HNextChecker varchar(255) default ''
 )
 GO
 

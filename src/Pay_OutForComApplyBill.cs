@@ -20,6 +20,7 @@ namespace DAL
         {
             MvarItemKeyForWeb = "h_v_Pay_OutForComApplyBillMain_ForWeb";
             MvarItemKeySubForWeb = "h_v_Pay_OutForComApplyBillSub_ForWeb";
+            MvarItemKeySub = "Pay_OutForComApplyBillSub";
             MvarItemKeySub2 = "";
             MvarItemKeySub3 = "";
             MvarItemKeySub4 = "";

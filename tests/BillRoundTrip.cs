@@ -44,6 +44,8 @@ namespace DAL.Tests
         {
             foreach (PropertyInfo p in Props(o))
             {
+                // 留空的日期如画面所填：ClsPub.isDate 的空值 1900-01-01
+                if (p.PropertyType == typeof(DateTime)) p.SetValue(o, new DateTime(1900, 1, 1), null);
                 if (oSkip != null && oSkip.Contains(p.Name)) continue;
                 if (p.Name.StartsWith("HSource") || p.Name.StartsWith("HRelation") || p.Name == "HInterID" || p.Name == "HEntryID" || p.Name.Contains("Status") || p.Name.Contains("Close") || p.Name.Contains("Check") || p.Name.Contains("Delete"))
                     continue;
@@ -56,6 +58,15 @@ namespace DAL.Tests
             if (v is DateTime) return ((DateTime)v).ToString("yyyy-MM-dd");
             if (v is IConvertible && !(v is string) && !(v is bool)) return Convert.ToDouble(v, CultureInfo.InvariantCulture).ToString("0.####", CultureInfo.InvariantCulture);
             return Convert.ToString(v, CultureInfo.InvariantCulture).Trim();
+        }
+
+        /// <summary>
+        /// 日期写成文本的成员：类按本机区域格式显示（ToShortDateString），按日期比较
+        /// </summary>
+        static bool SameDate(object a, object b)
+        {
+            DateTime da, db;
+            return a is string && b is string && DateTime.TryParse(Text(a), out da) && DateTime.TryParse(Text(b), out db) && da.Date == db.Date;
         }
 
         static bool IsDefault(object v)
@@ -76,7 +87,7 @@ namespace DAL.Tests
             {
                 object a = p.GetValue(oBefore, null), b = p.GetValue(oAfter, null);
                 if (IsDefault(b) || IsDefault(a)) continue;
-                if (Text(a) != Text(b) && !Text(b).StartsWith(Text(a)))
+                if (Text(a) != Text(b) && !Text(b).StartsWith(Text(a)) && !SameDate(a, b))
                     return sWhere + "." + p.Name + ": 写入 " + Text(a) + "，显示 " + Text(b);
             }
             return null;
@@ -106,15 +117,16 @@ namespace DAL.Tests
 
         /// <summary>
         /// 新增一张两条明细的单据、显示、修改、再显示、删除；返回 null 表示通过，否则为出错说明
+        /// （oSkip 含 "DetailColl" 时只做表头：类的新增只写表头；含 "ModifyBill" 时不修改：类不许修改；含 "HBillNo" 时用 HRemark 检验修改：类的修改不改单据号）
         /// </summary>
         public static string Run(Type oBillType, ICollection<string> oSkip = null)
         {
             int iSeedValue = ++iSeed;
             object oBill = Activator.CreateInstance(oBillType);
             object oMain = Field(oBill, "omodel");
-            IList oDetail = Field(oBill, "DetailColl") as IList;
+            IList oDetail = oSkip != null && oSkip.Contains("DetailColl") ? null : Field(oBill, "DetailColl") as IList;
             Fill(oMain, iSeedValue, oSkip);
-            PropertyInfo pBillNo = oMain.GetType().GetProperty("HBillNo");
+            PropertyInfo pBillNo = oMain.GetType().GetProperty(oSkip != null && oSkip.Contains("HBillNo") ? "HRemark" : "HBillNo");
             if (pBillNo != null && pBillNo.PropertyType == typeof(string)) pBillNo.SetValue(oMain, "NO" + iSeedValue, null);
             List<object> oSubs = new List<object>();
             if (oDetail != null)
@@ -147,14 +159,16 @@ namespace DAL.Tests
                     if ((sDiff = Compare(oSubs[i], oShown[i], oBillType.Name + ".DetailColl[" + i + "]")) != null) return sDiff;
             }
 
-            if (pBillNo != null && pBillNo.PropertyType == typeof(string))
+            // 修改单据号（oSkip 含 "HBillNo" 时为备注）
+            PropertyInfo pModify = pBillNo;
+            if (pModify != null && pModify.PropertyType == typeof(string) && (oSkip == null || !oSkip.Contains("ModifyBill")))
             {
-                pBillNo.SetValue(Field(oShow, "omodel"), "MD" + iSeedValue, null);
+                pModify.SetValue(Field(oShow, "omodel"), "MD" + iSeedValue, null);
                 Call(oShow, "ModifyBill", lngKey, "");
                 object oAgain = Activator.CreateInstance(oBillType);
                 Call(oAgain, "ShowBill", lngKey, "");
-                string sNo = (string)pBillNo.GetValue(Field(oAgain, "omodel"), null);
-                if (sNo != "MD" + iSeedValue) return oBillType.Name + ": 修改后单据号为 " + sNo;
+                string sNo = (string)pModify.GetValue(Field(oAgain, "omodel"), null);
+                if (sNo != "MD" + iSeedValue) return oBillType.Name + ": 修改后" + (pModify.Name == "HBillNo" ? "单据号" : pModify.Name) + "为 " + sNo;
             }
 
             object oDelete = Activator.CreateInstance(oBillType);

@@ -46,6 +46,24 @@ namespace DAL.Tests
             }
             oConfig.Save(ConfigurationSaveMode.Modified);
             ConfigurationManager.RefreshSection("connectionStrings");
+            // Mono 的 RefreshSection 不重读已读过的配置：直接改内存中的连接串
+            ConnectionStringSettingsCollection oLive = ConfigurationManager.ConnectionStrings;
+            Unlock(oLive);
+            foreach (string sName in new[] { "ClsCN", "ClsCNK3", "ClsCNK32" })
+            {
+                if (oLive[sName] == null) oLive.Add(new ConnectionStringSettings(sName, sConn));
+                else { Unlock(oLive[sName]); oLive[sName].ConnectionString = sConn; }
+            }
+        }
+
+        private static void Unlock(object o)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+                foreach (string sField in new[] { "readOnly", "bReadOnly", "_bReadOnly" })
+                {
+                    System.Reflection.FieldInfo f = t.GetField(sField, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly);
+                    if (f != null && f.FieldType == typeof(bool)) f.SetValue(o, false);
+                }
         }
 
         private static int FreePort()

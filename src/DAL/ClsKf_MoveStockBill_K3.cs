@@ -216,11 +216,11 @@ namespace DAL
                     string sSql = "";
                     if (oBillStatus == Pub_Class.ClsPub.Enum_BillStatus.Add)
                     {
-                        sSql = "Select FInterID from ICStockBill where FTranType='" + this.MvarItemKey + "' and FBillNo ='" + SqlText(sBillNo) + "'";
+                        sSql = "Select FInterID from ICStockBill where FTranType='" + this.BillType + "' and FBillNo ='" + SqlText(sBillNo) + "'";
                     }
                     else
                     {
-                        sSql = "Select FInterID from ICStockBill where FTranType='" + this.MvarItemKey + "' and FBillNo ='" + SqlText(sBillNo) + "' and FInterID<>" + lngBillKey.ToString() ;
+                        sSql = "Select FInterID from ICStockBill where FTranType='" + this.BillType + "' and FBillNo ='" + SqlText(sBillNo) + "' and FInterID<>" + lngBillKey.ToString() ;
                     }
 
                     DataSet da = this.oCnK3.RunProcReturn(sSql, "ICStockBill");
@@ -250,6 +250,7 @@ namespace DAL
                 
                     this.oCnK3.BeginTran();
                     this.oCnK3.RunProc("Delete From  icstockbill where FInterID=" + lngBillKey.ToString());
+                    this.oCnK3.RunProc("Delete From  ICStockBillEntry where FInterID=" + lngBillKey.ToString());
                     sReturn = "删除单据成功！";
                     this.oCnK3.Commit();
 
@@ -350,8 +351,8 @@ namespace DAL
             try
             {
                 this.oCn.BeginTran();
-                this.oCn.RunProc("EXEC h_p_Kf_ICStockBillSub_WMS_RowInsert " + sHSourceEntryID.ToString() + "," + sHSourceEntryID.ToString() + ",'" + this.BillType + "'");
-                this.oCn.RunProc("EXEC h_p_K3_MoveStock_Status_UPDate " + sHSourceEntryID.ToString() + "," + sHSourceEntryID.ToString() + ",'" + this.BillType + "'");
+                this.oCn.RunProc("EXEC h_p_Kf_ICStockBillSub_WMS_RowInsert " + sHSourceInterID.ToString() + "," + sHSourceEntryID.ToString() + ",'" + this.BillType + "'");
+                this.oCn.RunProc("EXEC h_p_K3_MoveStock_Status_UPDate " + sHSourceInterID.ToString() + "," + sHSourceEntryID.ToString() + ",'" + this.BillType + "'");
                 sReturn = "新增成功！";
                 this.oCn.Commit();
                 return true;

@@ -366,8 +366,8 @@ namespace DAL
             {
                 oCn.BeginTran();
 
-                oCn.RunProc("EXEC h_p_Kf_ICStockBillSub_WMS_RowInsert " + sHSourceEntryID.ToString() + ","+ sHSourceEntryID.ToString() + ",'" + this.BillType + "'");
-                oCn.RunProc("EXEC h_p_K3_OtherOut_Status_UPDate " + sHSourceEntryID.ToString() + "," + sHSourceEntryID.ToString() + ",'" + this.BillType + "'");
+                oCn.RunProc("EXEC h_p_Kf_ICStockBillSub_WMS_RowInsert " + sHSourceInterID.ToString() + ","+ sHSourceEntryID.ToString() + ",'" + this.BillType + "'");
+                oCn.RunProc("EXEC h_p_K3_OtherOut_Status_UPDate " + sHSourceInterID.ToString() + "," + sHSourceEntryID.ToString() + ",'" + this.BillType + "'");
                 
                 sReturn = "新增成功！";
                 oCn.Commit();

@@ -34,6 +34,16 @@ namespace DBUtility
             return null;
         }
 
+        /// <summary>
+        /// 给实体的同名成员赋值（没有该成员时不做什么）
+        /// </summary>
+        public static void SetValue(object oModel, string sName, object oValue)
+        {
+            foreach (MemberInfo oMember in Members(oModel))
+                if (string.Equals(oMember.Name, sName, StringComparison.OrdinalIgnoreCase))
+                    SetValue(oModel, oMember, oValue);
+        }
+
         public static void SetValue(object oModel, MemberInfo oMember, object oValue)
         {
             Type oType = TypeOf(oMember);
@@ -57,6 +67,7 @@ namespace DBUtility
         {
             if (oValue == null) return "''";
             if (oValue is bool) return (bool)oValue ? "1" : "0";
+            if (oValue is DateTime && ((DateTime)oValue).Year < 1753) return "null";
             if (oValue is DateTime) return "'" + ((DateTime)oValue).ToString("yyyy-MM-dd HH:mm:ss") + "'";
             if (oValue is string || oValue is char) return "'" + oValue.ToString().Replace("'", "''") + "'";
             if (oValue is Enum) return Convert.ToInt64(oValue).ToString();

@@ -90,6 +90,9 @@ namespace DBUtility
             {
                 long lngBillKey = ClsPub.isLong(ClsModelSql.GetValue(Main, "HInterID"));
                 if (lngBillKey == 0) lngBillKey = ClsPub.CreateBillID(BillType, ref sReturn);
+                ClsModelSql.SetValue(Main, "HInterID", lngBillKey);
+                if (ClsPub.isStrNull(ClsModelSql.GetValue(Main, "HBillType")) == "") ClsModelSql.SetValue(Main, "HBillType", BillType);
+                if (ClsPub.isStrNull(ClsModelSql.GetValue(Main, "HBillSubType")) == "") ClsModelSql.SetValue(Main, "HBillSubType", HBillSubType);
                 oCn.BeginTran();
                 InsertBill(lngBillKey);
                 AddNewRelation(ref sReturn, lngBillKey);

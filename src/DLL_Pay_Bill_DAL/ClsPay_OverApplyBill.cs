@@ -25,6 +25,7 @@ namespace DAL
         {
             MvarItemKeyForWeb = "h_v_Pay_OverApplyBillMain_ForWeb";     //可为空
             MvarItemKeySubForWeb = "h_v_Pay_OverApplyBillSub_ForWeb";      //可为空
+            MvarItemKeySub = "Pay_OverApplyBillSub";
             MvarItemKeySub2 = "";
             MvarItemKeySub3 = "";
             MvarItemKeySub4 = "";

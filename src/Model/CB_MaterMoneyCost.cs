@@ -14,9 +14,9 @@ namespace Model
         public double HMoney { get; set; }
         public long HPeriod { get; set; }
         public double HPrice { get; set; }
-        public string HPrice_H { get; set; }
-        public string HPrice_L { get; set; }
-        public string HPrice_New { get; set; }
+        public double HPrice_H { get; set; }
+        public double HPrice_L { get; set; }
+        public double HPrice_New { get; set; }
         public double HQty { get; set; }
         public double HRate { get; set; }
         public long HRelationInterID { get; set; }

@@ -15,9 +15,9 @@ namespace Model
         public double HMoney { get; set; }
         public long HPeriod { get; set; }
         public double HPrice { get; set; }
-        public string HPrice_H { get; set; }
-        public string HPrice_L { get; set; }
-        public string HPrice_New { get; set; }
+        public double HPrice_H { get; set; }
+        public double HPrice_L { get; set; }
+        public double HPrice_New { get; set; }
         public long HProcID { get; set; }
         public double HQty { get; set; }
         public double HRate { get; set; }

@@ -13,7 +13,7 @@ namespace Model
         public long HAge { get; set; }
         public string HArchivesNo { get; set; }
         public string HAvoird { get; set; }
-        public string HBSTDeptID { get; set; }
+        public long HBSTDeptID { get; set; }
         public string HBank { get; set; }
         public string HBankAccount { get; set; }
         public double HBasePay { get; set; }

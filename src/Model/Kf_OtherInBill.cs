@@ -69,9 +69,9 @@ namespace Model
 
         public double HAmount { get; set; }
         public double HAuxPlanPrice { get; set; }
-        public string HAuxQtyMust { get; set; }
+        public double HAuxQtyMust { get; set; }
         public double HAuxprice { get; set; }
-        public string HAuxqty { get; set; }
+        public double HAuxqty { get; set; }
         public string HBatchNo { get; set; }
         public long HDCSPID { get; set; }
         public long HDCStockID { get; set; }

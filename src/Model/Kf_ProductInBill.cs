@@ -60,7 +60,7 @@ namespace Model
         public long FDeptID { get; set; }
         public long FFManagerID { get; set; }
         public long FSManagerID { get; set; }
-        public string FSelTranType { get; set; }
+        public long FSelTranType { get; set; }
         public string HBillNo { get; set; }
         public string HBillType { get; set; }
         public long HBillerID { get; set; }

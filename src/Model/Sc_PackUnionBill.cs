@@ -13,7 +13,7 @@ namespace Model
         public string HBacker { get; set; }
         public string HBarCode_Pack { get; set; }
         public string HBillNo { get; set; }
-        public string HBillStatus { get; set; }
+        public int HBillStatus { get; set; }
         public string HCheckDate { get; set; }
         public string HChecker { get; set; }
         public string HCloseDate { get; set; }

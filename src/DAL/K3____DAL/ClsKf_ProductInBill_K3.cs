@@ -59,6 +59,7 @@ namespace DAL
                 this.omodel.HInterID = lngBillKey;
 
                 this.oCnK3.RunProc("Delete From ICStockBill  where FInterID=" + lngBillKey.ToString());
+                this.oCnK3.RunProc("Delete From ICStockBillEntry  where FInterID=" + lngBillKey.ToString());
 
                 foreach (Model.ClsKf_ProductInBillSub_K3 oElem in this.DetailColl)
                 {
@@ -223,6 +224,7 @@ namespace DAL
                 this.oCnK3.BeginTran();
                 //删除单据
                 this.oCnK3.RunProc("Delete From  icstockbill where FInterID=" + lngBillKey.ToString());
+                this.oCnK3.RunProc("Delete From  ICStockBillEntry where FInterID=" + lngBillKey.ToString());
 
                 sReturn = "删除单据成功！";
                 this.oCnK3.Commit();
@@ -247,12 +249,12 @@ namespace DAL
                 string sSql = "";
                 if (oBillStatus == ClsPub.Enum_BillStatus.Add)
                 {
-                    sSql = "Select FInterID from ICStockBill where FTranType='" + this.MvarItemKey + "' and FBillNo ='" +
+                    sSql = "Select FInterID from ICStockBill where FTranType='" + this.BillType + "' and FBillNo ='" +
                         SqlText(sBillNo) + "'";
                 }
                 else
                 {
-                    sSql = "Select FInterID from ICStockBill where FTranType='" + this.MvarItemKey + "' and FBillNo ='" +
+                    sSql = "Select FInterID from ICStockBill where FTranType='" + this.BillType + "' and FBillNo ='" +
                         SqlText(sBillNo) + "' and FInterID<>" + lngBillKey.ToString();
                 }
 

@@ -74,6 +74,7 @@ namespace DAL
 
                 //删除主表和子表
                 ((ClsSqlHelper)oCnK3).RunProc("Delete From ICStockBill  where FInterID=" + lngBillKey.ToString());
+                ((ClsSqlHelper)oCnK3).RunProc("Delete From ICStockBillEntry  where FInterID=" + lngBillKey.ToString());
 
                 foreach (Model.ClsKf_POStockInBillSub_K3 item in DetailColl)
                 {
@@ -318,6 +319,7 @@ namespace DAL
                 oCnK3.BeginTran();
                 //删除主表和子表
                 ((ClsSqlHelper)oCnK3).RunProc("Delete From  icstockbill where FInterID=" + lngBillKey.ToString());
+                ((ClsSqlHelper)oCnK3).RunProc("Delete From  ICStockBillEntry where FInterID=" + lngBillKey.ToString());
                 sReturn = "删除单据成功！";
                 oCnK3.Commit();
                 return true;
@@ -342,11 +344,11 @@ namespace DAL
                 string sSQL = "";
                 if (oBillStatus == Pub_Class.ClsPub.Enum_BillStatus.Add)
                 {
-                    sSQL = "Select FInterID from ICStockBill where FTranType='" + MvarItemKey + "' and FBillNo ='" + SqlStr(sBillNo) + "'";
+                    sSQL = "Select FInterID from ICStockBill where FTranType='" + BillType + "' and FBillNo ='" + SqlStr(sBillNo) + "'";
                 }
                 else
                 {
-                    sSQL = "Select FInterID from ICStockBill where FTranType='" + MvarItemKey + "' and FBillNo ='" + SqlStr(sBillNo) + "' and FInterID<>" + lngBillKey.ToString();
+                    sSQL = "Select FInterID from ICStockBill where FTranType='" + BillType + "' and FBillNo ='" + SqlStr(sBillNo) + "' and FInterID<>" + lngBillKey.ToString();
                 }
 
                 DataSet Rst = ((ClsSqlHelper)oCnK3).RunProcReturn(sSQL, "ICStockBill");

@@ -143,6 +143,7 @@ namespace DAL
                 this.omodel.HInterID = lngBillKey;
 
                 this.oCnK3.BeginTran();
+                DeleteBillMain(lngBillKey);
                 //保存主体
                 this.oCnK3.RunProc(K3_BaseFun.Fun_GetAddBillMainSQL_ICMO(this.omodel, ClsPub.VersionNum));
                 sReturn = "修改单据成功！";

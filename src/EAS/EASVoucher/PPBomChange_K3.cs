@@ -287,9 +287,9 @@ namespace DAL
 
                 DataSet oDs;
                 if (oBillStatus == ClsPub.Enum_BillStatus.Add)
-                    sql = "Select FInterID from " + this.MvarItemKey + " where FClassTypeID='" + this.MvarItemKey + "' and FBillNo ='" + SqlQuote(sBillNo) + "'";
+                    sql = "Select FID from " + this.MvarItemKey + " where FClassTypeID='" + this.BillType + "' and FBillNo ='" + SqlQuote(sBillNo) + "'";
                 else
-                    sql = "Select FInterID from " + this.MvarItemKey + " where FClassTypeID='" + this.MvarItemKey + "' and FBillNo ='" + SqlQuote(sBillNo) + "' and FID<>" + lngBillKey.ToString();
+                    sql = "Select FID from " + this.MvarItemKey + " where FClassTypeID='" + this.BillType + "' and FBillNo ='" + SqlQuote(sBillNo) + "' and FID<>" + lngBillKey.ToString();
 
                 oDs = oCnK3.RunProcReturn(sql, this.MvarItemKey);
 

@@ -195,7 +195,7 @@ namespace DAL
                 omodel.HBillNo = oDataSet.Tables[0].Rows[0]["FBillNo"].ToString().Trim();
                 omodel.HDate = Convert.ToDateTime(oDataSet.Tables[0].Rows[0]["Fdate"].ToString().Trim());
                 omodel.HExplanation = oDataSet.Tables[0].Rows[0]["FExplanation"].ToString().Trim();
-                omodel.HCusID = ClsPub.isLong(oDataSet.Tables[0].Rows[0]["FCustID"]);
+                omodel.HCusID = ClsPub.isLong(oDataSet.Tables[0].Rows[0]["FSupplyID"]);
                 omodel.HCurID = ClsPub.isLong(oDataSet.Tables[0].Rows[0]["FCurrencyID"]);
                 omodel.HDeptID = ClsPub.isLong(oDataSet.Tables[0].Rows[0]["FDeptID"]);
                 omodel.HEmpID = ClsPub.isLong(oDataSet.Tables[0].Rows[0]["FEmpID"]);

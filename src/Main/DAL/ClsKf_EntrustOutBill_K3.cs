@@ -54,6 +54,7 @@ namespace DAL
                 this.oCnK3.BeginTran();
                 omodel.HInterID = lngBillKey;
                 this.oCnK3.RunProc("Delete From ICStockBill  where FInterID=" + lngBillKey.ToString());
+                this.oCnK3.RunProc("Delete From ICStockBillEntry  where FInterID=" + lngBillKey.ToString());
                 foreach (Model.ClsKf_EntrustOutBillSub_K3 tabDetailModel in DetailColl)
                 {
                     this.oCnK3.RunProc("INSERT INTO ICStockBillEntry "
@@ -71,7 +72,7 @@ namespace DAL
                     + omodel.HInterID.ToString() + "," + tabDetailModel.HEntryID.ToString() + ",'0','','',"
                     + tabDetailModel.HMaterID.ToString() + ",0,'" + SqlText(tabDetailModel.HBatchNo) + "',"
                     + tabDetailModel.HQty.ToString() + "," + tabDetailModel.HQtyMust.ToString() + ","
-                    + tabDetailModel.HUnitID.ToString() + "," + tabDetailModel.HQtyMust.ToString() + "," + tabDetailModel.HQty.ToString() + ",'0,0',"
+                    + tabDetailModel.HUnitID.ToString() + "," + tabDetailModel.HQtyMust.ToString() + "," + tabDetailModel.HQty.ToString() + ",0,0,"
                     + tabDetailModel.HPlanPrice.ToString() + "," + tabDetailModel.HPlanAmount.ToString() + ","
                     + tabDetailModel.HPrice.ToString() + "," + tabDetailModel.HAmount.ToString() + ","
                     + tabDetailModel.HPrice.ToString() + "," + tabDetailModel.HAmount.ToString() + ",'"
@@ -144,7 +145,7 @@ namespace DAL
                     + omodel.HInterID.ToString() + "," + tabDetailModel.HEntryID.ToString() + ",'0','','',"
                     + tabDetailModel.HMaterID.ToString() + ",0,'" + SqlText(tabDetailModel.HBatchNo) + "',"
                     + tabDetailModel.HQty.ToString() + "," + tabDetailModel.HQtyMust.ToString() + ","
-                    + tabDetailModel.HUnitID.ToString() + "," + tabDetailModel.HQtyMust.ToString() + "," + tabDetailModel.HQty.ToString() + ",'0,0',"
+                    + tabDetailModel.HUnitID.ToString() + "," + tabDetailModel.HQtyMust.ToString() + "," + tabDetailModel.HQty.ToString() + ",0,0,"
                     + tabDetailModel.HPlanPrice.ToString() + "," + tabDetailModel.HPlanAmount.ToString() + ","
                     + tabDetailModel.HPrice.ToString() + "," + tabDetailModel.HAmount.ToString() + ","
                     + tabDetailModel.HPrice.ToString() + "," + tabDetailModel.HAmount.ToString() + ",'"
@@ -284,6 +285,7 @@ namespace DAL
             {
                 this.oCnK3.BeginTran();
                 this.oCnK3.RunProc("Delete From icstockbill where FInterID=" + lngBillKey.ToString());
+                this.oCnK3.RunProc("Delete From ICStockBillEntry where FInterID=" + lngBillKey.ToString());
                 sReturn = "删除单据成功！";
                 this.oCnK3.Commit();
                 return true;
@@ -482,9 +484,9 @@ namespace DAL
             try
             {
                 this.oCn.BeginTran();
-                this.oCn.RunProc("EXEC h_p_Kf_ICStockBillSub_WMS_RowInsert " + sHSourceEntryID.ToString() + "," + sHSourceEntryID.ToString() + ",'" + BillType + "'");
+                this.oCn.RunProc("EXEC h_p_Kf_ICStockBillSub_WMS_RowInsert " + sHSourceInterID.ToString() + "," + sHSourceEntryID.ToString() + ",'" + BillType + "'");
 
-                this.oCn.RunProc("EXEC h_p_K3_EntrustOut_Status_UPDate " + sHSourceEntryID.ToString() + "," + sHSourceEntryID.ToString() + ",'" + BillType + "'");
+                this.oCn.RunProc("EXEC h_p_K3_EntrustOut_Status_UPDate " + sHSourceInterID.ToString() + "," + sHSourceEntryID.ToString() + ",'" + BillType + "'");
                
                 sReturn = "新增成功！";
                 this.oCn.Commit();

@@ -238,7 +238,7 @@ namespace DAL
                     obj.HPropertyID = ClsPub.isLong(Ds.Tables[0].Rows[i]["FAuxPropID"].ToString());
                     obj.HUnitID = ClsPub.isLong(Ds.Tables[0].Rows[i]["FUnitID"].ToString());
                     obj.HSecUnitRate = ClsPub.isDoule(Ds.Tables[0].Rows[i]["FSecCoefficient"].ToString());
-                    obj.HWHID = ClsPub.isLong(Ds.Tables[0].Rows[i]["FDCStockID"].ToString());
+                    obj.HWHID = ClsPub.isLong(Ds.Tables[0].Rows[i]["FSCStockID"].ToString());
                     obj.HSCWHID = ClsPub.isLong(Ds.Tables[0].Rows[i]["FSCStockID"].ToString());
                     obj.HRemark = Ds.Tables[0].Rows[i]["FNote"].ToString().Trim();
                     obj.HQty = ClsPub.isDoule(Ds.Tables[0].Rows[i]["FQty"].ToString());
@@ -309,6 +309,7 @@ namespace DAL
             {
                 oCnK3.BeginTran();
                 oCnK3.RunProc("Delete From  icstockbill where FInterID=" + lngBillKey.ToString());
+                oCnK3.RunProc("Delete From  ICStockBillEntry where FInterID=" + lngBillKey.ToString());
                 sReturn = "删除单据成功！";
                 oCnK3.Commit();
                 return true;
@@ -420,8 +421,8 @@ namespace DAL
             try
             {
                 oCn.BeginTran();
-                oCn.RunProc("EXEC h_p_Kf_ICStockBillSub_WMS_RowInsert " + sHSourceEntryID.ToString() + "," + sHSourceEntryID.ToString() + ",'" + BillType + "'");
-                oCn.RunProc("EXEC h_p_K3_MateOut_Status_UPDate " + sHSourceEntryID.ToString() + "," + sHSourceEntryID.ToString() + ",'" + BillType + "'");
+                oCn.RunProc("EXEC h_p_Kf_ICStockBillSub_WMS_RowInsert " + sHSourceInterID.ToString() + "," + sHSourceEntryID.ToString() + ",'" + BillType + "'");
+                oCn.RunProc("EXEC h_p_K3_MateOut_Status_UPDate " + sHSourceInterID.ToString() + "," + sHSourceEntryID.ToString() + ",'" + BillType + "'");
                 sReturn = "新增成功！";
                 oCn.Commit();
                 return true;

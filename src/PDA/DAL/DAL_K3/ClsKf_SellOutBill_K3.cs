@@ -70,6 +70,7 @@ namespace DAL
 
                 omodel.HInterID = lngBillKey;
                 oCnK3.RunProc("Delete From ICStockBill " + " where FInterID=" + lngBillKey.ToString());
+                oCnK3.RunProc("Delete From ICStockBillEntry " + " where FInterID=" + lngBillKey.ToString());
 
                 foreach (ClsKf_SellOutBillSub_K3 oSubClass in DetailColl)
                 {
@@ -271,6 +272,7 @@ namespace DAL
                 oCnK3.BeginTran();
 
                 oCnK3.RunProc("Delete From icstockbill" + " where FInterID=" + lngBillKey.ToString());
+                oCnK3.RunProc("Delete From ICStockBillEntry" + " where FInterID=" + lngBillKey.ToString());
 
                 sReturn = "删除单据成功！";
                 oCnK3.Commit();
@@ -308,11 +310,11 @@ namespace DAL
                 DataSet dsTemp = null;
                 if (oBillStatus == Pub_Class.ClsPub.Enum_BillStatus.Add)//新增单据
                 {
-                    strSql = "Select FInterID from ICStockBill where FTranType='" + MvarItemKey + "' and " + "FBillNo ='" + SqlText(sBillNo) + "'";
+                    strSql = "Select FInterID from ICStockBill where FTranType='" + BillType + "' and " + "FBillNo ='" + SqlText(sBillNo) + "'";
                 }
                 else
                 {
-                    strSql = "Select FInterID from ICStockBill where FTranType='" + MvarItemKey + "' and " + "FBillNo ='" + SqlText(sBillNo) + "' and FInterID<>" + lngBillKey.ToString();
+                    strSql = "Select FInterID from ICStockBill where FTranType='" + BillType + "' and " + "FBillNo ='" + SqlText(sBillNo) + "' and FInterID<>" + lngBillKey.ToString();
                 }
 
                 dsTemp = oCnK3.RunProcReturn(strSql, "ICStockBill");

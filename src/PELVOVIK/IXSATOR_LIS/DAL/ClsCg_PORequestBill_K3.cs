@@ -272,6 +272,7 @@ namespace DAL
                     oSub.HUnitID = ClsPub.isLong(ds1s.Tables[0].Rows[i]["FUnitID"].ToString());
                     oSub.HQty = ClsPub.isDoule(ds1s.Tables[0].Rows[i]["Fauxqty"].ToString());
                     oSub.HPrice = ClsPub.isDoule(ds1s.Tables[0].Rows[i]["Fauxprice"].ToString());
+                    oSub.HDate = ClsPub.isDate(ds1s.Tables[0].Rows[i]["FFetchTime"]);
                     oSub.HSourceInterID = ClsPub.isLong(ds1s.Tables[0].Rows[i]["FSourceInterID"].ToString());
                     oSub.HSourceEntryID = ClsPub.isLong(ds1s.Tables[0].Rows[i]["FSourceEntryID"].ToString());
                     oSub.HSourceBillType = ds1s.Tables[0].Rows[i]["FSourceTranType"].ToString().Trim();

@@ -247,9 +247,9 @@ namespace DAL
             {
                 string s = "";
                 if (oBillStatus == ClsPub.Enum_BillStatus.Add)
-                    s = "Select FInterID from ICStockBill where FTranType='" + MvarItemKey + "' and FBillNo ='" + SqlText(sBillNo) + "'";
+                    s = "Select FInterID from ICStockBill where FTranType='" + BillType + "' and FBillNo ='" + SqlText(sBillNo) + "'";
                 else
-                    s = "Select FInterID from ICStockBill where FTranType='" + MvarItemKey + "' and FBillNo ='" + SqlText(sBillNo) + "' and FInterID<>" + lngBillKey.ToString();
+                    s = "Select FInterID from ICStockBill where FTranType='" + BillType + "' and FBillNo ='" + SqlText(sBillNo) + "' and FInterID<>" + lngBillKey.ToString();
 
                 DataSet o = oCnK3.RunProcReturn(s, "ICStockBill");
                 if (o.Tables[0].Rows.Count != 0)

@@ -1,0 +1,178 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using DBUtility;
+using Model;
+using Pub_Class;
+using Xunit;
+
+namespace DAL.Tests
+{
+    /// <summary>
+    /// 生产（Sc）、仓库（Kf）单据：本系统表上的新增、显示、修改、删除，排产单，源单关联量与其规则
+    /// </summary>
+    [Collection("db")]
+    public class ScKfBillTests
+    {
+        //排产单按派工批次（HRelationInterID）新增、显示，单独测试
+        static readonly Type[] SortBills = { typeof(ClsSc_WorkBillAutoSortBill), typeof(ClsSc_WorkBillMonthSortBill) };
+        //新增只写表头的单据：工序移转单（数量在表头，修改时清明细）、日计划结案（显示只读表头）；明细实体没有成员的单据同样只做表头
+        static readonly Type[] HeadOnly = { typeof(ClsSc_ProcessMoveBill), typeof(ClsSc_ICMOSortCloseBill) };
+        //修改时不改单据号的单据：用备注检验修改
+        static readonly Type[] KeepBillNo = { typeof(ClsSc_ICMOPauseBill), typeof(ClsSc_ICMOSortChangeBill), typeof(ClsSc_PlanPriceBill) };
+        //单据类自己写入的制单人、制单日期、单据类型，不取样例值
+        static readonly string[] Own = { "HMaker", "HMakeDate", "HBillType", "HBillSubType" };
+
+        public static IEnumerable<Type> Bills()
+        {
+            return typeof(ClsUser).Assembly.GetTypes()
+                .Where(t => t.IsSubclassOf(typeof(ClsXt_BaseBill)) && !t.IsAbstract && !t.Name.EndsWith("_K3")
+                    && (t.Name.StartsWith("ClsSc_") || t.Name.StartsWith("ClsKf_") || t.Name.StartsWith("ClsKF_"))
+                    && ProductTable(((ClsXt_BaseBill)Activator.CreateInstance(t)).MvarItemKey))
+                .OrderBy(t => t.Name);
+        }
+
+        static bool ProductTable(string sTable)
+        {
+            return sTable.StartsWith("Sc_") || sTable.StartsWith("Kf_") || sTable.StartsWith("KF_");
+        }
+
+        static bool HeadOnlyBill(Type t)
+        {
+            FieldInfo f = t.GetField("DetailColl");
+            return HeadOnly.Contains(t) || f == null
+                || f.FieldType.GetGenericArguments()[0].GetProperties().All(p => !p.CanWrite);
+        }
+
+        static DataTable Query(string sSql)
+        {
+            return new SQLHelper.ClsCN().RunProcReturn(sSql, "t").Tables[0];
+        }
+
+        static void Exec(string sSql)
+        {
+            new SQLHelper.ClsCN().RunProc(sSql);
+        }
+
+        [Fact]
+        public void EveryScKfBillAddsShowsModifiesAndDeletes()
+        {
+            List<string> oFailures = new List<string>();
+            List<Type> oBills = Bills().Where(t => !SortBills.Contains(t)).ToList();
+            foreach (Type oType in oBills)
+            {
+                string sError;
+                List<string> oSkip = new List<string>(Own);
+                if (HeadOnlyBill(oType)) oSkip.Add("DetailColl");
+                if (KeepBillNo.Contains(oType)) oSkip.Add("HBillNo");
+                try { sError = BillRoundTrip.Run(oType, oSkip); }
+                catch (Exception e) { sError = oType.Name + ": " + e.Message; }
+                if (sError != null) oFailures.Add(sError);
+            }
+            Assert.True(oBills.Count > 40, "只找到 " + oBills.Count + " 个单据类");
+            Assert.True(oFailures.Count == 0, oFailures.Count + " / " + oBills.Count + "\n" + string.Join("\n", oFailures));
+        }
+
+        [Fact]
+        public void SortBillsAddABatchShowItAndClearTheUnlockedRows()
+        {
+            string sReturn = "";
+            ClsPub.CurUserName = "排产员";
+            ClsSc_WorkBillAutoSortBill oAuto = new ClsSc_WorkBillAutoSortBill();
+            oAuto.MainColl.Add(new ClsSc_WorkBillAutoSortBillMain { HInterID = 91001, HBillNo = "PC1", HDate = DateTime.Today, HDeptID = 71, HICMOInterID = 5, HMaterID = 3, HPlanQty = 120, HSourceID = 2, HYX = "",
+                HPlanBeginDate = DateTime.Today, HPlanEndDate = DateTime.Today, HLastBeginDate = DateTime.Today, HLastEndDate = DateTime.Today, HOrderCommitDate = DateTime.Today });
+            oAuto.DetailColl.Add(new ClsSc_WorkBillAutoSortBillSub { HEntryID = 1, HDate = DateTime.Today, HMasterDate = DateTime.Today, HBTimes = DateTime.Today, HETimes = DateTime.Today, HQty = 60 });
+            Assert.True(oAuto.AddBill(71, 8801, ref sReturn), sReturn);
+            ClsSc_WorkBillMonthSortBill oMonth = new ClsSc_WorkBillMonthSortBill();
+            oMonth.MainColl.Add(new ClsSc_WorkBillMonthSortBillMain { HInterID = 92001, HBillNo = "YP1", HDate = DateTime.Today, HDeptID = 71, HICMOInterID = 5, HPlanQty = 300,
+                HPlanBeginDate = DateTime.Today, HPlanEndDate = DateTime.Today, HLastBeginDate = DateTime.Today, HLastEndDate = DateTime.Today, HOrderCommitDate = DateTime.Today });
+            Assert.True(oMonth.AddBill(71, 8802, ref sReturn), sReturn);
+
+            ClsSc_WorkBillAutoSortBill oShow = new ClsSc_WorkBillAutoSortBill();
+            Assert.True(oShow.ShowBill(8801, ref sReturn), sReturn);
+            Assert.Equal("PC1", oShow.MainColl.Single().HBillNo);
+            Assert.Equal(120d, oShow.MainColl.Single().HPlanQty);
+            Assert.Equal(60L, oShow.DetailColl.Single().HQty);
+            Assert.Equal(8801L, oShow.GetRelationInterIDByDept(71));
+            ClsSc_WorkBillMonthSortBill oShowMonth = new ClsSc_WorkBillMonthSortBill();
+            Assert.True(oShowMonth.ShowBill(8802, ref sReturn), sReturn);
+            Assert.Equal(300d, oShowMonth.MainColl.Single().HPlanQty);
+
+            //资源开工：该任务单在该资源上的状态
+            Assert.True(oShow.Sub_SetStartByInfo(2, 5, DateTime.Today, 2, ref sReturn), sReturn);
+            Assert.Equal(2L, Convert.ToInt64(Query("select HICMOStatus from Sc_WorkBillAutoSortBillMain where HInterID=91001").Rows[0][0]));
+
+            Assert.True(oShow.DeleteBillUnlock(71));
+            Assert.False(new ClsSc_WorkBillAutoSortBill().ShowBill(8801, ref sReturn));
+            Assert.False(new ClsSc_WorkBillMonthSortBill().ShowBill(8802, ref sReturn));
+        }
+
+        /// <summary>
+        /// 报废申请单审核生成调拨单：源单明细的关联数量随之增加；再审核（已全部调拨）被拒，不再生成调拨单
+        /// </summary>
+        [Fact]
+        public void CheckingAWasteRequestMovesItsQuantityOnceAndRefusesMore()
+        {
+            string sReturn = "";
+            ClsSc_MateWasterRequestBill oRequest = new ClsSc_MateWasterRequestBill();
+            oRequest.omodel.HBillNo = "BF-REL";
+            oRequest.omodel.HDate = DateTime.Today;
+            oRequest.omodel.HWHID = 4;
+            oRequest.omodel.HSCWHID = 6;
+            oRequest.DetailColl.Add(new ClsSc_MateWasterRequestBillSub { HEntryID = 1, HMaterID = 11, HQty = 4, HPrice = 2.5 });
+            Assert.True(oRequest.AddBill(ref sReturn), sReturn);
+            long lngRequest = oRequest.omodel.HInterID;
+
+            Assert.True(oRequest.CheckBill(lngRequest, ref sReturn), sReturn);
+            Assert.Equal(4m, Convert.ToDecimal(Query("select HRelationQty from Sc_MateWasterRequestBillSub where HInterID=" + lngRequest).Rows[0][0]));
+            DataTable oMove = Query("select HInterID from Kf_ICStockBillSub where HSourceBillType='3735' and HSourceInterID=" + lngRequest);
+            Assert.Equal(1, oMove.Rows.Count);
+            ClsKf_MoveStockBill oShow = new ClsKf_MoveStockBill();
+            Assert.True(oShow.ShowBill(Convert.ToInt64(oMove.Rows[0][0]), ref sReturn), sReturn);
+            Assert.Equal(4d, oShow.DetailColl.Single().HQty);
+            Assert.Equal(6L, oShow.omodel.HSCWHID);
+
+            Exception oError = Assert.ThrowsAny<Exception>(() => new ClsSc_MateWasterRequestBill().CheckBill(lngRequest, ref sReturn));
+            Assert.Contains("关联数量不能超过", oError.Message);
+            Assert.Equal(1, Query("select HInterID from Kf_ICStockBillSub where HSourceBillType='3735' and HSourceInterID=" + lngRequest).Rows.Count);
+            Assert.Equal(4m, Convert.ToDecimal(Query("select HRelationQty from Sc_MateWasterRequestBillSub where HInterID=" + lngRequest).Rows[0][0]));
+        }
+
+        /// <summary>
+        /// 删除委外工序入库单：源委外工序出库单明细的关联数量减回本单数量
+        /// </summary>
+        [Fact]
+        public void DeletingAnEntrustProcInBillGivesItsSourceEntryTheQuantityBack()
+        {
+            string sReturn = "";
+            Exec("insert into Kf_ICStockBillMain (HInterID,HBillType,HBillNo) values (93001,'1231','WWC-1')");
+            Exec("insert into Kf_ICStockBillSub (HInterID,HEntryID,HMaterID,HQty,HRelationQty) values (93001,1,11,10,7)");
+            ClsKf_EntrustProcInBill oIn = new ClsKf_EntrustProcInBill();
+            oIn.omodel.HBillNo = "WWR-1";
+            oIn.omodel.HDate = DateTime.Today;
+            oIn.DetailColl.Add(new ClsKf_EntrustProcInBillSub { HEntryID = 1, HMaterID = 11, HQty = 3, HSourceInterID = 93001, HSourceEntryID = 1, HSourceBillType = "1231" });
+            Assert.True(oIn.AddBill(ref sReturn), sReturn);
+            Assert.True(new ClsKf_EntrustProcInBill().DeleteBill(oIn.omodel.HInterID, ref sReturn), sReturn);
+            Assert.Equal(4m, Convert.ToDecimal(Query("select HRelationQty from Kf_ICStockBillSub where HInterID=93001").Rows[0][0]));
+            Assert.Equal(0, Query("select * from Kf_ICStockBillMain where HInterID=" + oIn.omodel.HInterID + " and HBillType<>'1231'").Rows.Count);
+        }
+
+        [Fact]
+        public void ShowingAMissingBillReturnsFalseWithAMessage()
+        {
+            List<string> oFailures = new List<string>();
+            foreach (Type oType in Bills())
+            {
+                ClsXt_BaseBill oBill = (ClsXt_BaseBill)Activator.CreateInstance(oType);
+                string sReturn = "";
+                bool bFound;
+                try { bFound = oBill.ShowBill(987654321, ref sReturn); }
+                catch (Exception e) { bFound = true; sReturn = e.Message; }
+                if (bFound || string.IsNullOrEmpty(sReturn)) oFailures.Add(oType.Name + ": " + bFound + " " + sReturn);
+            }
+            Assert.True(oFailures.Count == 0, string.Join("\n", oFailures));
+        }
+    }
+}

@@ -3529,6 +3529,14 @@ create table Xt_BillSourceSet (
 )
 GO
 
+-- 单据内码与单据号的流水（每种单据类型一行，h_p_Xt_CreateBillID / h_p_Xt_CreateBillCode 用）
+create table Xt_BillID (
+    HBillType varchar(50) not null primary key,
+    HBillID int default 0,
+    HBillCode int default 0
+)
+GO
+
 create table Xt_Log (
     HModule varchar(255) default '',
     HContent varchar(1000) default '',

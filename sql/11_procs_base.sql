@@ -1,12 +1,4 @@
--- 基础资料与系统的存储过程：编码级联更新、单据内码与单据号、权限关系的统一禁用、物料价格
-
--- 单据内码与单据号的流水（每种单据类型一行）
-create table Xt_BillID (
-    HBillType varchar(50) not null primary key,
-    HBillID int default 0,
-    HBillCode int default 0
-)
-GO
+-- 基础资料类调用的存储过程：编码级联更新、单据内码与单据号、权限与工价审核后的统一禁用、物料价格、K3 物料新增与修改、绩效平均工资
 
 -- 修改代码后，把下级代码的前缀（旧代码 + '.'）换成新代码 + '.'（不给旧代码时什么也不改）
 create procedure h_p_Gy_UpdateNumber

@@ -145,14 +145,14 @@ namespace DAL.Tests
                     BillRoundTrip.Fill(oSub, ++iSeed, null);
                     oDetail.Add(oSub);
                 }
-                else FillModel(oModel, "C" + iNo, 600000 + iNo);
+                else FillModel(oModel, "JC" + iNo, 600000 + iNo);
                 long lngBefore = Count(sTable);
                 oCtl.AddNew();
                 long lngAfter = Count(sTable);
                 return lngAfter == lngBefore + 1 ? null : "AddNew 后 " + sTable + " 行数 " + lngBefore + " -> " + lngAfter;
             }
             // K3/A3 扩展表的内码取自 K3，由调用方给出；自增表的 AddNew 不写内码
-            string sNumber = "B" + iNo;
+            string sNumber = "JB" + iNo;
             FillModel(oModel, sNumber, 800000 + iNo);
             oCtl.AddNew();
             long lngID = IdOf(sTable, sNumber);
@@ -170,7 +170,7 @@ namespace DAL.Tests
                 oCtl.AddNew();
                 if (IdOf(sTable, sNumber + ".1") <= 0) return "下级 " + sNumber + ".1 没有加上";
             }
-            string sNew = "N" + iNo;
+            string sNew = "JN" + iNo;
             FillModel(oModel, sNew, lngID);
             if (fOld != null) fOld.SetValue(oCtl, sNumber);
             oCtl.ModifyByID(lngID);
@@ -298,7 +298,7 @@ namespace DAL.Tests
                 return p == null || p.PropertyType == typeof(string) ? oText : (object)(100 + iNo);
             };
             // 以代码为内码的类，代码取数字
-            object oNumber = sNumberCol == sKeyCol ? Convert.ToString(300 + iNo) : Value(sNumberCol, "V" + iNo), oName = Value(sNameCol, "查" + iNo);
+            object oNumber = sNumberCol == sKeyCol ? Convert.ToString(300 + iNo) : Value(sNumberCol, "JV" + iNo), oName = Value(sNameCol, "查" + iNo);
             string sMark = sNumberCol ?? sKeyCol;
             object oMark = sNumberCol != null ? oNumber : (object)(200 + iNo);
 
@@ -310,7 +310,7 @@ namespace DAL.Tests
             {
                 ClsGy_Base_Ctl oCtl = (ClsGy_Base_Ctl)Activator.CreateInstance(tCtl);
                 object oModel = Field(oCtl, "oModel", "omodel");
-                FillModel(oModel, "V" + iNo, 700000 + iNo);
+                FillModel(oModel, "JV" + iNo, 700000 + iNo);
                 foreach (KeyValuePair<string, string> p in oWhere) Set(oModel, p.Key, p.Value.Trim('\''));
                 if (sNumberCol != null) Set(oModel, sNumberCol, oNumber);
                 if (sNameCol != null) Set(oModel, sNameCol, oName);

@@ -84,6 +84,204 @@ namespace DAL.Tests
             Assert.Empty(oErrors);
         }
 
+        //带单号查重的 K3 单据类：表、内码列、单号列、单据类型列
+        static readonly (Type oType, string sTable, string sKey, string sNo, string sTranType)[] Numbered =
+        {
+            (typeof(ClsKf_ProductInBill_K3), "ICStockBill", "FInterID", "FBillNo", "FTranType"),
+            (typeof(ClsKf_POStockInBill_K3), "ICStockBill", "FInterID", "FBillNo", "FTranType"),
+            (typeof(ClsKf_MateOutBill_K3), "ICStockBill", "FInterID", "FBillNo", "FTranType"),
+            (typeof(ClsKf_OtherInBill_K3), "ICStockBill", "FInterID", "FBillNo", "FTranType"),
+            (typeof(ClsKf_OtherOutBill_K3), "ICStockBill", "FInterID", "FBillNo", "FTranType"),
+            (typeof(ClsKf_MoveStockBill_K3), "ICStockBill", "FInterID", "FBillNo", "FTranType"),
+            (typeof(ClsKf_EntrustOutBill_K3), "ICStockBill", "FInterID", "FBillNo", "FTranType"),
+            (typeof(ClsKf_SellOutBill_K3), "ICStockBill", "FInterID", "FBillNo", "FTranType"),
+            (typeof(ClsCg_POOrderBill_K3), "POOrder", "FInterID", "FBillNo", "FTranType"),
+            (typeof(ClsCg_PORequestBill_K3), "PORequest", "FInterID", "FBillNo", "FTranType"),
+            (typeof(ClsSc_PPOrderBill_K3), "PPOrder", "FInterID", "FBillNo", "FTranType"),
+            (typeof(ClsSc_ICMrpResultBill_K3), "ICMrpResult", "FInterID", "FBillNo", "FTranType"),
+            (typeof(ClsSc_ICMOBill_K3), "ICMO", "FInterID", "FBillNo", "FTranType"),
+            (typeof(ClsXs_SeOrderBill_K3), "SEOrder", "FInterID", "FBillNo", "FTranType"),
+            (typeof(ClsGy_ICBomBill_K3), "ICBom", "FInterID", "FBomNumber", "FTranType"),
+            (typeof(ClsSc_PPBomChange_K3), "PPBomChange", "FID", "FBillNo", "FClassTypeID"),
+        };
+
+        [Fact]
+        public void IsExistBillNoTellsATakenNumberFromAFreeOne()
+        {
+            List<string> oErrors = new List<string>();
+            int iKey = 900000;
+            foreach (var o in Numbered)
+            {
+                object oBill = Activator.CreateInstance(o.oType);
+                string sType = (string)o.oType.GetField("BillType").GetValue(oBill), sNo = "CF-" + o.oType.Name;
+                Exec("insert into " + o.sTable + " (" + o.sKey + ", " + o.sNo + ", " + o.sTranType + ") values (" + (++iKey) + ", '" + sNo + "', " + sType + ")");
+                Func<string, ClsPub.Enum_BillStatus, long, bool> Taken = (s, e, k) => Call<bool>(oBill, "IsExistBillNo", "", s, e, k);
+                if (!Taken(sNo, ClsPub.Enum_BillStatus.Add, 0)) oErrors.Add(o.oType.Name + ": 新增时已用的单号未查出");
+                if (Taken(sNo + "-free", ClsPub.Enum_BillStatus.Add, 0)) oErrors.Add(o.oType.Name + ": 新增时未用的单号查为重复");
+                if (Taken(sNo, ClsPub.Enum_BillStatus.Modify, iKey)) oErrors.Add(o.oType.Name + ": 修改时本单的单号查为重复");
+                if (!Taken(sNo, ClsPub.Enum_BillStatus.Modify, iKey + 1000)) oErrors.Add(o.oType.Name + ": 修改时别的单据的单号未查出");
+            }
+            Assert.Empty(oErrors);
+        }
+
+        [Fact]
+        public void PdaScansBecomeACheckedProductInBillThatCountsIntoTheTask()
+        {
+            Exec("insert into ICMO (FInterID, FBillNo, FTranType, FItemID, Fauxqty) values (700001, 'MO-PDA', 85, 501, 20)");
+            Exec("insert into t_ICItem (FItemID, FNumber, FName, FUnitID) values (501, '01.501', '成品 501', 7)");
+            long lngKey = Convert.ToInt64(Query("declare @InterID int set @InterID=0 exec GetICMaxNum 'ICStockBill', @InterID output, 1 select @InterID").Rows[0][0]);
+            foreach (int i in new[] { 3, 5 })
+                new SQLHelper.ClsCN().RunProc("insert into KF_PonderationBillMain_Temp (HInterID, HBillType, HMaterID, HWhID, HQty, HBarCode, HBatchNo, HMaker, HSourceInterID, HSourceEntryID, HSourceBillType, HSourceBillNo)"
+                    + " values (" + lngKey + ", '2', 501, 4, " + i + ", 'BC-" + i + "', 'P1', '" + User + "', 700001, 0, '85', 'MO-PDA')");
+
+            ClsKf_ProductInBill_K3 oBill = new ClsKf_ProductInBill_K3();
+            oBill.omodel.HInterID = lngKey;
+            oBill.omodel.HBillNo = "PDA-001";
+            oBill.omodel.HBillerID = UserID;
+            string sReturn = "";
+            Assert.True(oBill.AddBill_WMS_PDA(ref sReturn), sReturn);
+            Assert.True(oBill.ShowBill_Scheme(lngKey, ref sReturn), sReturn);
+            Assert.Equal(new[] { "BC-3", "BC-5" }, oBill.DetailSubColl.Select(x => x.HBarCode));
+            Assert.True(oBill.AddBill_PDA(ref sReturn), sReturn);
+
+            ClsKf_ProductInBill_K3 oShow = new ClsKf_ProductInBill_K3();
+            Assert.True(oShow.ShowBill(lngKey, ref sReturn), sReturn);
+            Assert.Equal("PDA-001", oShow.omodel.HBillNo);
+            Assert.Equal(User, oShow.omodel.HChecker);
+            Assert.Equal(DateTime.Today, ClsPub.isDate(oShow.omodel.HCheckDate).Date);
+            Assert.Equal(new[] { "501|3|4|700001", "501|5|4|700001" }, oShow.DetailColl.Select(x => x.FItemID + "|" + x.Fauxqty + "|" + x.FDCStockID + "|" + x.FICMOInterID));
+            Assert.Equal(7L, Convert.ToInt64(Scalar("select max(FUnitID) from ICStockBillEntry where FInterID = " + lngKey)));
+            Assert.Equal(1L, Convert.ToInt64(Scalar("select FStatus from ICStockBill where FInterID = " + lngKey)));
+            Assert.Equal(8m, Convert.ToDecimal(Scalar("select FStockQty from ICMO where FInterID = 700001")));
+        }
+
+        static long AddStockBill<TBill>(string sBillNo) where TBill : DBUtility.ClsXt_BaseBill, new()
+        {
+            TBill oBill = new TBill();
+            object oMain = typeof(TBill).GetField("omodel").GetValue(oBill);
+            BillRoundTrip.Fill(oMain, 1, Own);
+            oMain.GetType().GetProperty("HBillNo").SetValue(oMain, sBillNo, null);
+            string sReturn = "";
+            Assert.True(oBill.AddBill(ref sReturn), sReturn);
+            return Convert.ToInt64(oMain.GetType().GetProperty("HInterID").GetValue(oMain, null));
+        }
+
+        [Fact]
+        public void EveryNewStockBillGetsItsOwnInternalID()
+        {
+            //调拨单经 GetICMaxNum、其他入库单经 GetICMaxNumOld 取 ICStockBill 的内码：交替新增也互不重复
+            long[] lngKeys = { AddStockBill<ClsKf_MoveStockBill_K3>("NR-1"), AddStockBill<ClsKf_OtherInBill_K3>("NR-2"), AddStockBill<ClsKf_MoveStockBill_K3>("NR-3"), AddStockBill<ClsKf_OtherInBill_K3>("NR-4") };
+            Assert.Equal(4, lngKeys.Distinct().Count());
+            Assert.Equal(new[] { "NR-1", "NR-2", "NR-3", "NR-4" }, lngKeys.Select(k => (string)Scalar("select FBillNo from ICStockBill where FInterID = " + k)));
+        }
+
+        [Fact]
+        public void MateOutOverTheRequestIsRefusedAndRolledBack()
+        {
+            new SQLHelper.ClsCN().RunProc("insert into Kf_MateOutRequestBillSub (HInterID, HEntryID, HMaterID, HQty, HRelationQty) values (800001, 1, 601, 10, 0)");
+            Func<decimal> Related = () => Convert.ToDecimal(new SQLHelper.ClsCN().RunProcReturn("select HRelationQty from Kf_MateOutRequestBillSub where HInterID = 800001", "t").Tables[0].Rows[0][0]);
+            ClsKf_MateOutBill_K3 oBill = new ClsKf_MateOutBill_K3();
+            oBill.omodel.HBillNo = "LL-REQ";
+            oBill.omodel.HDate = DateTime.Today;
+            oBill.DetailColl.Add(new Model.ClsKf_MateOutBillSub_K3 { HEntryID = 1, HMaterID = 601, HQty = 4, HQtyMust = 4, HWHID = 2, HBatchNo = "", HSourceBillType = "1214", HSourceInterID = 800001, HSourceEntryID = 1, HSourceBillNo = "SQ-1" });
+            string sReturn = "";
+            Assert.True(oBill.AddBill(ref sReturn), sReturn);
+            long lngKey = oBill.omodel.HInterID;
+
+            ClsKf_MateOutBill_K3 oModify = new ClsKf_MateOutBill_K3();
+            Assert.True(oModify.ShowBill(lngKey, ref sReturn), sReturn);
+            Assert.True(oModify.ModifyBill(lngKey, ref sReturn), sReturn);
+            Assert.Equal(4m, Related());
+
+            oModify.DetailColl[0].HQty = 12;
+            Assert.False(oModify.ModifyBill(lngKey, ref sReturn));
+            Assert.Contains("关联数量超出", sReturn);
+            Assert.Equal(4m, Related());
+            ClsKf_MateOutBill_K3 oShow = new ClsKf_MateOutBill_K3();
+            Assert.True(oShow.ShowBill(lngKey, ref sReturn), sReturn);
+            Assert.Equal(new[] { "4|2" }, oShow.DetailColl.Select(x => x.HQty + "|" + x.HWHID));
+        }
+
+        [Fact]
+        public void K3ForecastAndSalesOrderAreShownAndConfirmed()
+        {
+            //预测单由 K3 生成：类只显示、确认、删除
+            Exec("insert into PPOrder (FInterID, FBillNo, FTranType, FDate, FBillerID) values (710001, 'YC-001', 87, '2026-04-01', " + UserID + ")");
+            foreach (int i in new[] { 1, 2 })
+                Exec("insert into PPOrderEntry (FInterID, FEntryID, FItemID, FUnitID, FAuxQty, FNeedDate, FNeedDateEnd, FNote) values (710001, " + i + ", 50" + i + ", 7, " + (10 * i) + ", '2026-04-0" + i + "', '2026-04-2" + i + "', 'N" + i + "')");
+            Exec("insert into SEOrder (FInterID, FBillNo, FTranType, Fdate) values (710002, 'XS-001', 81, '2026-04-01')");
+            string sReturn = "";
+            ClsSc_PPOrderBill_K3 oForecast = new ClsSc_PPOrderBill_K3();
+            Assert.True(oForecast.ShowBill(710001, ref sReturn), sReturn);
+            Assert.Equal("YC-001|" + User, oForecast.omodel.HBillNo + "|" + oForecast.omodel.HMaker);
+            Assert.Equal(new[] { "501|10|2026-04-21|N1", "502|20|2026-04-22|N2" }, oForecast.DetailColl.Select(x => x.HMaterID + "|" + x.HQty + "|" + x.HEndDate.ToString("yyyy-MM-dd") + "|" + x.HRemark));
+
+            DateTime dCheck = new DateTime(2026, 4, 3);
+            foreach (var o in new[] { ("PPOrder", 710001L, (Func<long, long, DateTime, long, bool>)((k, e, d, t) => oForecast.ConFirmBill(k, e, d, t, ref sReturn))),
+                                      ("SEOrder", 710002L, (Func<long, long, DateTime, long, bool>)((k, e, d, t) => new ClsXs_SeOrderBill_K3().ConFirmBill(k, e, d, t, ref sReturn))) })
+            {
+                Assert.True(o.Item3(o.Item2, 1, dCheck, 1), sReturn);
+                Assert.Equal("1|" + UserID + "|2026-04-03", Convert.ToString(Scalar("select ltrim(FStatus) + '|' + ltrim(FCheckerID) + '|' + convert(varchar(10), FCheckDate, 120) from " + o.Item1 + " where FInterID = " + o.Item2)));
+                Assert.True(o.Item3(o.Item2, 1, dCheck, 0), sReturn);
+                Assert.Equal("0|0", Convert.ToString(Scalar("select ltrim(FStatus) + '|' + ltrim(FCheckerID) from " + o.Item1 + " where FInterID = " + o.Item2)));
+            }
+            Assert.True(oForecast.DeleteBill(710001, ref sReturn), sReturn);
+            Assert.False(new ClsSc_PPOrderBill_K3().ShowBill(710001, ref sReturn));
+        }
+
+        [Fact]
+        public void CheckedPPBomChangeIsAppliedToTheMaterialListOnce()
+        {
+            Exec("insert into PPBom (FInterID, FBillNo, FICMOInterID, FItemID, FAuxQty) values (720001, 'TL-001', 700002, 900, 10)");
+            Exec("insert into PPBomEntry (FInterID, FEntryID, FItemID, FUnitID, FAuxQtyMust) values (720001, 1, 601, 7, 10)");
+            Exec("insert into PPBomChange (FID, FBillNo, FClassTypeID, FDate, FBillerID) values (720101, 'BG-001', 1002502, '2026-04-01', " + UserID + ")");
+            Exec("insert into PPBomChangeEntry (FID, FIndex, FPPBomInterID, FPPBomEntryID, FItemID, FUnitID, FAuxQtyMust) values (720101, 1, 720001, 1, 602, 7, 12)");
+            Exec("insert into PPBomChangeEntry (FID, FIndex, FPPBomInterID, FPPBomEntryID, FItemID, FUnitID, FAuxQtyMust) values (720101, 2, 720001, 0, 603, 7, 5)");
+            string sReturn = "";
+            ClsSc_PPBomChange_K3 oChange = new ClsSc_PPBomChange_K3();
+            Assert.True(oChange.ShowBill(720101, ref sReturn), sReturn);
+            Assert.Equal(new[] { "602|12|1", "603|5|0" }, oChange.DetailColl.Select(x => x.FItemID + "|" + x.FAuxQtyMust + "|" + x.FPPBomEntryID));
+            Assert.True(oChange.CheckBill_K3(720101, ref sReturn), sReturn);
+            Assert.Equal("1|" + UserID, Convert.ToString(Scalar("select FCheckFlag + '|' + ltrim(FCheckerID) from PPBomChange where FID = 720101")));
+            Assert.True(oChange.ChangeBill_K3(720101, ref sReturn), sReturn);
+
+            ClsSc_PPBom_K3 oPPBom = new ClsSc_PPBom_K3();
+            Assert.True(oPPBom.ShowBill(720001, ref sReturn), sReturn);
+            Assert.Equal(new[] { "1|602|12", "2|603|5" }, oPPBom.DetailColl.Select(x => x.HEntryID + "|" + x.FItemID + "|" + x.FAuxQtyMust));
+            //已变更：不能再变更，也不能反审核
+            Assert.False(oChange.ChangeBill_K3(720101, ref sReturn));
+            Assert.False(oChange.AbandonCheck_K3(720101, ref sReturn));
+            Assert.Equal(2L, Convert.ToInt64(Scalar("select count(*) from PPBomEntry where FInterID = 720001")));
+            Assert.True(oChange.DeleteBill(720101, ref sReturn), sReturn);
+            Assert.False(new ClsSc_PPBomChange_K3().ShowBill(720101, ref sReturn));
+        }
+
+        [Fact]
+        public void CopiedICBomGetsANewNumberAndIsCheckedAndInUse()
+        {
+            Exec("insert into ICBom (FInterID, FTranType, FBomNumber, FItemID, FUnitID, FAuxQty, FVersion, FUseStatus) values (730001, 50, 'BOM-S', 950, 7, 1, 'V1', 1073)");
+            foreach (int i in new[] { 1, 2 })
+                Exec("insert into ICBomChild (FInterID, FEntryID, FItemID, FUnitID, FAuxQty, FQty, FNote) values (730001, " + i + ", 96" + i + ", 7, " + i + ", " + i + ", 'C" + i + "')");
+            ClsGy_ICBomBill_K3 oBom = new ClsGy_ICBomBill_K3();
+            long lngBomID = 0;
+            string sBomNo = "", sReturn = "";
+            Assert.False(oBom.Get_BOMIDByMaterID(950, ref lngBomID, ref sBomNo));
+            Assert.True(oBom.AddBomBill(730001, ref sReturn), sReturn);
+            Assert.True(oBom.Get_BOMIDByMaterID(950, ref lngBomID, ref sBomNo));
+            Assert.NotEqual(730001L, lngBomID);
+
+            ClsGy_ICBomBill_K3 oShow = new ClsGy_ICBomBill_K3();
+            Assert.True(oShow.ShowBill(lngBomID, ref sReturn), sReturn);
+            Assert.Equal(sBomNo + "|1|" + UserID + "|V1", oShow.omodel.HBillNo + "|" + oShow.omodel.HStatus + "|" + oShow.omodel.HChecker + "|" + oShow.omodel.HVersion);
+            Assert.Equal(new[] { "961|C1", "962|C2" }, oShow.DetailColl.Select(x => x.HMaterID + "|" + x.HRemark));
+            Assert.True(oShow.IsExistBillNo(ref sReturn, sBomNo, ClsPub.Enum_BillStatus.Add, 0));
+            //下一张复制的 BOM 取下一个编号
+            Assert.True(oBom.AddBomBill(730001, ref sReturn), sReturn);
+            Assert.Equal(2L, Convert.ToInt64(Scalar("select count(distinct FBomNumber) from ICBom where FItemID = 950 and FInterID <> 730001")));
+            Assert.True(oShow.DeleteBill(lngBomID, ref sReturn), sReturn);
+            Assert.Equal(0L, Convert.ToInt64(Scalar("select count(*) from ICBomChild where FInterID = " + lngBomID)));
+        }
+
         [Fact]
         public void AddedStockBillIsWrittenAsK3RowsWithItsUser()
         {

@@ -145,5 +145,206 @@ namespace DAL.Tests
             }
             Assert.True(oFailures.Count == 0, oFailures.Count + " / " + Bills().Count() + "\n" + string.Join("\n", oFailures));
         }
+        static void Exec(string sSql)
+        {
+            new SQLHelper.ClsCN().RunProc(sSql);
+        }
+
+        // ===== 单用途类 =====
+
+        [Fact]
+        public void ShiftPlanIsAddedReplacedAndDeletedByDate()
+        {
+            Exec("insert into Gy_WorkCenter (HNumber, HWorkTimes) values ('WC7701', 7.5)");
+            long lngCenter = ClsPub.isLong(Rows("select max(HItemID) from Gy_WorkCenter").Rows[0][0]);
+            Exec("insert into Gy_Source (HNumber, HCenterID, HWorkTimes, HClassCount) values ('S7701', " + lngCenter + ", 8, 2)");
+            long lngSource = ClsPub.isLong(Rows("select max(HItemID) from Gy_Source").Rows[0][0]);
+            DateTime dDay = new DateTime(2026, 3, 2);
+            // 类按本机短日期格式拼日期条件；替身只按 yyyy-MM-dd 比较日期文本，短日期取此格式
+            System.Globalization.CultureInfo oOld = System.Threading.Thread.CurrentThread.CurrentCulture, oIso = (System.Globalization.CultureInfo)oOld.Clone();
+            oIso.DateTimeFormat.ShortDatePattern = "yyyy-MM-dd";
+            System.Threading.Thread.CurrentThread.CurrentCulture = oIso;
+            try
+            {
+                ClsGy_PlanShifts_Ctl oCtl = new ClsGy_PlanShifts_Ctl();
+                oCtl.oModel.HSourceID = lngSource;
+                oCtl.oModel.HDate = dDay;
+                oCtl.oModel.HShiftsID = 2;
+                oCtl.oModel.HRemark = "早班";
+                Assert.True(oCtl.AddNew());
+                oCtl.oModel.HShiftsID = 3;
+                oCtl.oModel.HOverTimes = 1.5;
+                oCtl.oModel.HRemark = "夜班";
+                Assert.True(oCtl.AddNew());
+
+                ClsGy_PlanShifts_View oView = new ClsGy_PlanShifts_View();
+                Assert.True(oView.GetInfoByDate(lngSource, dDay.ToShortDateString()));
+                Assert.Equal(3, oView.omodel.HShiftsID);
+                Assert.Equal(1.5, oView.omodel.HOverTimes);
+                Assert.Equal("夜班", oView.omodel.HRemark);
+                Assert.Equal(dDay, oView.omodel.HDate);
+                Assert.Equal(1, Rows("select HItemID from Gy_PlanShifts where HSourceID=" + lngSource).Rows.Count);
+                Assert.False(oView.GetInfoByDate(lngSource, dDay.AddDays(1).ToShortDateString()));
+                Assert.Equal(7.5f, oView.GetInfoBySource(lngSource));
+
+                Assert.True(oCtl.Delete(lngSource, dDay.ToShortDateString()));
+                Assert.False(oView.GetInfoByDate(lngSource, dDay.ToShortDateString()));
+            }
+            finally { System.Threading.Thread.CurrentThread.CurrentCulture = oOld; }
+        }
+
+        [Fact]
+        public void BarCodeIsAddedFoundListedAndDeleted()
+        {
+            ClsGy_BarCodeEdit_Ctl oCtl = new ClsGy_BarCodeEdit_Ctl();
+            oCtl.DetailColl.Add(new Model.ClsGy_BarCodeEdit_Model { HInterID = "7702", HEntryID = 1, HBillType = "BC7702", HMaterID = 7702, HQty = 5, HBarCode = "BC7702-1", HBatchNo = "B1", HWhID = 4 });
+            oCtl.DetailColl.Add(new Model.ClsGy_BarCodeEdit_Model { HInterID = "7702", HEntryID = 2, HBillType = "BC7702", HMaterID = 7703, HQty = 6, HBarCode = "BC7702-2", HBatchNo = "B2", HWhID = 4 });
+            Assert.True(oCtl.AddNew());
+
+            ClsGy_BarCodeEdit_Ctl oFind = new ClsGy_BarCodeEdit_Ctl();
+            Assert.True(oFind.Show(7703));
+            Assert.Equal("BC7702-2", oFind.omodel.HBarCode);
+            Assert.Equal(6, oFind.omodel.HQty);
+            Assert.Equal("B2", oFind.omodel.HBatchNo);
+            DataTable oList = oFind.SetGridViewByBillNo("BC7702").Tables[0];
+            Assert.Equal(new[] { "BC7702-1", "BC7702-2" }, oList.Rows.Cast<DataRow>().Select(r => r["HBarCode"].ToString()).OrderBy(x => x));
+            Assert.Null(oFind.SetGridViewByBillNo("BC-none"));
+
+            Exec("insert into Gy_BarCodeBill (hbarcode) values ('P7702')");
+            Assert.True(oFind.HavParentCarCode("P7702"));
+            Assert.False(oFind.HavParentCarCode("BC7702-1"));
+
+            foreach (DataRow r in oList.Rows) Assert.True(oFind.DeleteByID(ClsPub.isLong(r["HItemID"])));
+            Assert.False(oFind.Show(7703));
+            Assert.Null(oFind.SetGridViewByBillNo("BC7702"));
+        }
+
+        [Fact]
+        public void IcmoSplitGroupIsSavedReplacedAndShown()
+        {
+            string sReturn = "";
+            ClsSc_ICMOSortBill_Group oGroup = new ClsSc_ICMOSortBill_Group();
+            oGroup.omodel = new Model.ClsSc_ICMOSortBill_GroupMain { HICMOInterID = 7704, HICMOBillNo = "WO7704", HSplitNO = "2", HMaterID = 9, HSourceID = 5, HGroupID = 6 };
+            foreach (long lngEmp in new long[] { 11, 12, 13 }) oGroup.DetailColl.Add(new Model.ClsSc_ICMOSortBill_GroupSub { HEmpID = lngEmp });
+            Assert.True(oGroup.AddBill(ref sReturn), sReturn);
+            oGroup.DetailColl.RemoveAt(0);
+            Assert.True(oGroup.AddBill(ref sReturn), sReturn);
+
+            ClsSc_ICMOSortBill_Group oShow = new ClsSc_ICMOSortBill_Group();
+            Assert.True(oShow.ShowBill(7704, "2", 5, 6, ref sReturn), sReturn);
+            Assert.Equal("WO7704", oShow.omodel.HICMOBillNo);
+            Assert.Equal(9, oShow.omodel.HMaterID);
+            Assert.Equal(new long[] { 12, 13 }, oShow.DetailColl.Select(d => d.HEmpID).OrderBy(x => x));
+            Assert.False(oShow.ShowBill(7704, "3", 5, 6, ref sReturn));
+        }
+
+        // ===== 审核流：下一审核人是当前审核项目之后的一项 =====
+
+        static ClsA3_SellOutBill_CheckExtend_Ctl SellOut(string sBillNo)
+        {
+            string sReturn = "";
+            ClsA3_SellOutBill_CheckExtend_Ctl o = new ClsA3_SellOutBill_CheckExtend_Ctl();
+            Assert.True(o.ShowBill(sBillNo, ref sReturn), sReturn);
+            return o;
+        }
+
+        [Fact]
+        public void SellOutReviewGoesAccountantThenGeneralManager()
+        {
+            string sReturn = "";
+            ClsPub.CurUserName = "财务甲";
+            ClsA3_SellOutBill_CheckExtend_Ctl oBill = new ClsA3_SellOutBill_CheckExtend_Ctl();
+            oBill.omodel.HBillNo = "FH7705";
+            oBill.omodel.HCusNumber = "C01";
+            oBill.omodel.HReceiveMoney = 300;
+            oBill.omodel.HRequester = "业务乙";
+            oBill.omodel.HRequesterDate = "2026-03-01";
+            Assert.True(oBill.AddBill(ref sReturn), sReturn);
+            Assert.Equal(1, SellOut("FH7705").omodel.HStatus);
+
+            Assert.True(oBill.CheckBill("FH7705", new DateTime(2026, 3, 2), "HAccManager", "款已到", ref sReturn), sReturn);
+            ClsA3_SellOutBill_CheckExtend_Ctl oShown = SellOut("FH7705");
+            Assert.Equal(2, oShown.omodel.HStatus);
+            Assert.Equal("财务甲", oShown.omodel.HAccManager);
+            Assert.Equal("款已到", oShown.omodel.HAccManagerNote);
+            Assert.Equal(new DateTime(2026, 3, 2), ClsPub.isDate(oShown.omodel.HAccManagerDate));
+            Assert.Equal("", oShown.omodel.HLstManager);
+
+            ClsPub.CurUserName = "总经理丙";
+            Assert.True(oBill.CheckBill("FH7705", new DateTime(2026, 3, 3), "HLstManager", "同意", ref sReturn), sReturn);
+            oShown = SellOut("FH7705");
+            Assert.Equal(3, oShown.omodel.HStatus);
+            Assert.Equal("总经理丙", oShown.omodel.HLstManager);
+
+            // 退回后单据不再参与审核：下一审核人过程报单据不存在，审核返回 false
+            Assert.True(oBill.CloseBill("FH7705", ref sReturn));
+            Assert.False(oBill.ShowBill("FH7705", ref sReturn));
+            Assert.False(oBill.CheckBill("FH7705", DateTime.Today, "HLstManager", "", ref sReturn));
+            Assert.Equal("发货评审单不存在！", sReturn);
+        }
+
+        [Fact]
+        public void SampleReviewNamesTheCheckerDueAndTheOneAfter()
+        {
+            string sReturn = "";
+            ClsXs_SeSampleBill_Extend_Ctl oBill = new ClsXs_SeSampleBill_Extend_Ctl();
+            oBill.omodel.HBillNo = "YP7706";
+            oBill.omodel.HRequesterDate = "2026-03-01";
+            Assert.True(oBill.AddBill(ref sReturn), sReturn);
+            DataRow r = Rows("select HStatus, HNowChecker, HNextChecker from Xs_SeSampleBill_Extend where HBillNo='YP7706'").Rows[0];
+            Assert.Equal(new object[] { 1L, "HManager", "HAccManager" }, new object[] { ClsPub.isLong(r[0]), r[1], r[2] });
+
+            ClsPub.CurUserName = "经理甲";
+            Assert.True(oBill.CheckBill("YP7706", 0, "HManager", "可做", ref sReturn), sReturn);
+            ClsPub.CurUserName = "财务乙";
+            Assert.True(oBill.CheckBill("YP7706", 880, "HAccManager", "已收样品费", ref sReturn), sReturn);
+            r = Rows("select HStatus, HNowChecker, HNextChecker from Xs_SeSampleBill_Extend where HBillNo='YP7706'").Rows[0];
+            Assert.Equal(new object[] { 3L, "HProdMan", "HLstManager" }, new object[] { ClsPub.isLong(r[0]), r[1], r[2] });
+
+            ClsXs_SeSampleBill_Extend_Ctl oShown = new ClsXs_SeSampleBill_Extend_Ctl();
+            Assert.True(oShown.ShowBill("YP7706", ref sReturn), sReturn);
+            Assert.Equal("经理甲", oShown.omodel.HManager);
+            Assert.Equal("财务乙", oShown.omodel.HAccManager);
+            Assert.Equal(880, oShown.omodel.HReceiveMoney);
+            Assert.Equal(3, oShown.omodel.HStatus);
+        }
+
+        [Fact]
+        public void OrderReviewStartsAfterTheDataCheckDoneAtEntry()
+        {
+            string sReturn = "";
+            ClsK3_SeOrderBill_CheckExtend_Ctl oBill = new ClsK3_SeOrderBill_CheckExtend_Ctl();
+            oBill.omodel.HInterID = 7707;
+            oBill.omodel.HBillNo = "SO7707";
+            oBill.omodel.HDataChecker = "跟单甲";
+            oBill.omodel.HDataCheckDate = "2026-03-01";
+            Assert.True(oBill.AddBill(ref sReturn), sReturn);
+            ClsK3_SeOrderBill_CheckExtend_Ctl oShown = new ClsK3_SeOrderBill_CheckExtend_Ctl();
+            Assert.True(oShown.ShowBill(7707, ref sReturn), sReturn);
+            Assert.Equal(2, oShown.omodel.HStatus);
+
+            ClsPub.CurUserName = "计划乙";
+            Assert.True(oBill.CheckBill(7707, oShown.omodel.HStatus, "超率可接受", ref sReturn));
+            Assert.Equal(99, ClsPub.isLong(Rows("exec h_p_GetNextChecker_Order 7707").Rows[0][0]));
+            Assert.True(oShown.ShowBill(7707, ref sReturn), sReturn);
+            Assert.Equal(3, oShown.omodel.HStatus);
+            Assert.Equal("计划乙", oShown.omodel.HOverRateChecker);
+            Assert.Equal("", oShown.omodel.HProdAbilityChecker);
+        }
+
+        // ===== 价格：按客户取该客户的价格 =====
+
+        [Fact]
+        public void CustomerPriceIsThatCustomersCheckedCurrentPrice()
+        {
+            Exec("insert into Gy_MatePriceCus (HMaterID, HRelationID, HPrice, HChecker, HStopflag, HBeginDate) values (7708, 1, 10, '审核人', 0, '2026-01-01')");
+            Exec("insert into Gy_MatePriceCus (HMaterID, HRelationID, HPrice, HChecker, HStopflag, HBeginDate) values (7708, 2, 20, '审核人', 0, '2026-01-01')");
+            Exec("insert into Gy_MatePriceCus (HMaterID, HRelationID, HPrice, HChecker, HStopflag, HBeginDate) values (7708, 1, 12, '审核人', 0, '2026-02-01')");
+            Exec("insert into Gy_MatePriceCus (HMaterID, HRelationID, HPrice, HChecker, HStopflag, HBeginDate) values (7708, 1, 99, '', 0, '2026-03-01')");
+            ClsGy_FESTOMaterRelation_Ctl oCtl = new ClsGy_FESTOMaterRelation_Ctl();
+            Assert.Equal(12, oCtl.GetMatePriceByCus(7708, 1));
+            Assert.Equal(20, oCtl.GetMatePriceByCus(7708, 2));
+            Assert.Equal(0, oCtl.GetMatePriceByCus(7708, 3));
+        }
     }
 }

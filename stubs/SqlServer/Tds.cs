@@ -11,7 +11,7 @@ public sealed class TypeInfo
 {
     public byte Type; public int MaxLen; public byte Prec, Scale; public byte[] Collation;
     public bool Plp => (Type is 0xE7 or 0xA7 or 0xA5 or 0xEF or 0xAF or 0xAD) && MaxLen == 0xFFFF || Type == 0xF1;
-    public static readonly byte[] DefaultCollation = { 0x09, 0x04, 0xD0, 0x00, 0x34 };
+    public static readonly byte[] DefaultCollation = { 0x04, 0x08, 0xD0, 0x00, 0x00 }; // Chinese_PRC_CI_AS（代码页 936）
 }
 
 public sealed class Buf
@@ -49,7 +49,7 @@ public sealed class TdsSession : IOut
     int packetSize = 4096; byte packetId;
     Buf o = new();
     static readonly Encoding Ansi;
-    static TdsSession() { Encoding.RegisterProvider(CodePagesEncodingProvider.Instance); Ansi = Encoding.GetEncoding(1252); }
+    static TdsSession() { Encoding.RegisterProvider(CodePagesEncodingProvider.Instance); Ansi = Encoding.GetEncoding(936); }
 
     public TdsSession(Socket s, Server srv) { sock = s; ns = new NetworkStream(s, true); S = srv; I = new Interp(srv, this); }
 

@@ -301,7 +301,7 @@ begin
 end
 GO
 
--- 工价申请单审核后更新工序工价：同物料、同工序的现行工价改为申请的价格，没有的新增
+-- 工价申请单审核后更新工序工价：同物料、工序、生产资源的现行工价改为申请的价格，没有的新增
 create procedure h_p_Gy_ProcPrice_Update
     @HInterID int
 as
@@ -309,15 +309,16 @@ begin
     update Gy_ProcPrice
     set HPrice = s.HPrice, HFixPrice = s.HFixPrice, HBeginDate = s.HBeginDate, HEndDate = s.HEndDate, HCostFlag = s.HCostFlag
     from Pay_ProcPriceRequestBillSub s
-    where s.HInterID = @HInterID and Gy_ProcPrice.HMaterID = s.HMaterID and Gy_ProcPrice.HProcID = s.HProcID and Gy_ProcPrice.HStopflag = 0
+    where s.HInterID = @HInterID and Gy_ProcPrice.HMaterID = s.HMaterID and Gy_ProcPrice.HProcID = s.HProcID
+      and Gy_ProcPrice.HSourceID = s.HSourceID and Gy_ProcPrice.HStopflag = 0
     insert into Gy_ProcPrice (HMaterID, HProcID, HSourceID, HDeptID, HPrice, HFixPrice, HBeginDate, HEndDate, HCostFlag, HStopflag,
         HChecker, HCheckDate, HMaker, HMakeDate, HRemark)
-    select s.HMaterID, s.HProcID, 0, m.HDeptID, s.HPrice, s.HFixPrice, s.HBeginDate, s.HEndDate, s.HCostFlag, 0,
+    select s.HMaterID, s.HProcID, s.HSourceID, m.HDeptID, s.HPrice, s.HFixPrice, s.HBeginDate, s.HEndDate, s.HCostFlag, 0,
         m.HChecker, m.HCheckDate, m.HChecker, m.HCheckDate, m.HBillNo
     from Pay_ProcPriceRequestBillSub s
     inner join Pay_ProcPriceRequestBillMain m on m.HInterID = s.HInterID
     where s.HInterID = @HInterID
-      and not exists (select 1 from Gy_ProcPrice p where p.HMaterID = s.HMaterID and p.HProcID = s.HProcID and p.HStopflag = 0)
+      and not exists (select 1 from Gy_ProcPrice p where p.HMaterID = s.HMaterID and p.HProcID = s.HProcID and p.HSourceID = s.HSourceID and p.HStopflag = 0)
 end
 GO
 
@@ -345,7 +346,7 @@ begin
 end
 GO
 
--- 物料的单位成本：最近期间的材料成本单价，料工费 = 材料成本 + 最近期间的工费单价；两表都没有该物料时不返回行
+-- 物料的单位成本：最近期间的材料成本单价，料工费 = 材料成本 + 最近期间的工费单价；两表都没有该物料时返回空结果
 create procedure h_p_CB_GetMaterPriceCost
     @HMaterID int
 as
@@ -353,7 +354,10 @@ begin
     declare @HMater decimal(18,6), @HPay decimal(18,6)
     if not exists (select 1 from CB_MaterMoneyCost where HMaterID = @HMaterID)
         and not exists (select 1 from CB_PayMoneyCost where HMaterID = @HMaterID)
+    begin
+        select 0 as 材料成本, 0 as 料工费 where 1 = 0
         return
+    end
     set @HMater = 0
     set @HPay = 0
     select top 1 @HMater = HPrice from CB_MaterMoneyCost where HMaterID = @HMaterID order by HYear desc, HPeriod desc

@@ -18,7 +18,7 @@ namespace DAL.Tests
         const string User = "K3测试员";
         const long UserID = 16401;
 
-        //自己写入 K3 的单据类，以及各类不存（或按 K3 规则改写）的成员：样例值不回显，不比较
+        //自己写入 K3 的单据类（及 K3 方案组），以及各类不存（或按 K3 规则改写）的成员：样例值不回显，不比较
         static readonly Dictionary<Type, string[]> Writers = new Dictionary<Type, string[]>
         {
             { typeof(ClsKf_ProductInBill_K3), new string[0] },
@@ -34,6 +34,7 @@ namespace DAL.Tests
             { typeof(ClsSc_ICMrpResultBill_K3), new string[0] },
             { typeof(ClsSc_ICMOBill_K3), new[] { "HDate" } },                  //单据日期存为审核日期（保存当天）
             { typeof(ClsXs_SeOrderBill_K3), new string[0] },
+            { typeof(ClsK3_PrjGroup_Extend), new string[0] },                   //方案组：本系统表，由基类写入，经视图显示
         };
 
         //单据类自己写入的制单人等
@@ -280,6 +281,27 @@ namespace DAL.Tests
             Assert.Equal(2L, Convert.ToInt64(Scalar("select count(distinct FBomNumber) from ICBom where FItemID = 950 and FInterID <> 730001")));
             Assert.True(oShow.DeleteBill(lngBomID, ref sReturn), sReturn);
             Assert.Equal(0L, Convert.ToInt64(Scalar("select count(*) from ICBomChild where FInterID = " + lngBomID)));
+        }
+
+        [Fact]
+        public void SalesOrderReviewRecordsItsChecksAndIsDeletedByItsRow()
+        {
+            ClsK3_SeOrderBill_CheckExtend_Ctl oReview = new ClsK3_SeOrderBill_CheckExtend_Ctl();
+            oReview.omodel.HInterID = 740001;
+            oReview.omodel.HBillNo = "XS-740001";
+            oReview.omodel.HCusNumber = "C-01";
+            string sReturn = "";
+            Assert.True(oReview.AddBill(ref sReturn), sReturn);
+            Assert.True(oReview.CheckBill(740001, 1, "资料齐全", ref sReturn), sReturn);
+            Assert.True(oReview.CloseBill(740001, ref sReturn), sReturn);
+
+            ClsK3_SeOrderBill_CheckExtend_Ctl oShow = new ClsK3_SeOrderBill_CheckExtend_Ctl();
+            Assert.True(oShow.ShowBill(740001, ref sReturn), sReturn);
+            Assert.Equal("XS-740001|C-01|1|" + User + "|资料齐全|" + User, string.Join("|", oShow.omodel.HBillNo, oShow.omodel.HCusNumber, oShow.omodel.HStatus, oShow.omodel.HDataChecker, oShow.omodel.HDataCheckNote, oShow.omodel.HBacker));
+            Assert.Equal(DateTime.Today, ClsPub.isDate(oShow.omodel.HDataCheckDate));
+            //删除按记录号（HItemID）
+            Assert.True(oShow.DeleteBill(oShow.omodel.HItemID, ref sReturn), sReturn);
+            Assert.False(new ClsK3_SeOrderBill_CheckExtend_Ctl().ShowBill(740001, ref sReturn));
         }
 
         [Fact]

@@ -346,5 +346,157 @@ namespace DAL.Tests
             Assert.Equal(20, oCtl.GetMatePriceByCus(7708, 2));
             Assert.Equal(0, oCtl.GetMatePriceByCus(7708, 3));
         }
+        // ===== 审核、状态调用对其他记录的改动 =====
+
+        static long AddRouting(long lngMater)
+        {
+            string sReturn = "";
+            ClsGy_RoutingBill o = new ClsGy_RoutingBill();
+            o.omodel.HMaterID = lngMater;
+            o.omodel.HBillNo = "GY" + lngMater;
+            o.omodel.HDate = DateTime.Today;
+            Assert.True(o.AddBill(ref sReturn), sReturn);
+            return o.omodel.HInterID;
+        }
+
+        [Fact]
+        public void OnlyTheLastCheckedRoutingOfAMaterialIsInUse()
+        {
+            ClsPub.CurUserName = "工艺甲";
+            long lngA = AddRouting(7709), lngB = AddRouting(7709), lngOther = AddRouting(7719);
+            ClsGy_RoutingBill oRouting = new ClsGy_RoutingBill();
+            Assert.True(oRouting.Sub_RoutingCheckAndUsed(lngOther));
+            Assert.True(oRouting.Sub_RoutingCheckAndUsed(lngA));
+            Assert.True(oRouting.Sub_RoutingCheckAndUsed(lngB));
+            Func<long, string> Used = l => Rows("select HUseFlag, HChecker from Gy_RoutingBillMain where HInterID=" + l).Rows.Cast<DataRow>().Select(r => ClsPub.isBool(r[0]) + " " + r[1]).Single();
+            Assert.Equal("False 工艺甲", Used(lngA));
+            Assert.Equal("True 工艺甲", Used(lngB));
+            Assert.Equal("True 工艺甲", Used(lngOther));
+            Assert.True(oRouting.Sub_RoutingUsed_Back(lngB));
+            Assert.Equal("False ", Used(lngB));
+        }
+
+        [Fact]
+        public void CheckedPriceRequestUpdatesTheCurrentProcessPriceOrAddsOne()
+        {
+            string sReturn = "";
+            Exec("insert into Gy_ProcPrice (HMaterID, HProcID, HSourceID, HPrice, HStopflag) values (7710, 3, 1, 1, 0)");
+            Exec("insert into Gy_ProcPrice (HMaterID, HProcID, HSourceID, HPrice, HStopflag) values (7710, 3, 1, 0.5, 1)");
+            ClsPay_ProcPriceRequestBill oBill = new ClsPay_ProcPriceRequestBill();
+            oBill.omodel.HBillNo = "GJ7710";
+            oBill.omodel.HDate = DateTime.Today;
+            oBill.DetailColl.Add(new Model.ClsPay_ProcPriceRequestBillSub { HEntryID = 1, HMaterID = 7710, HProcID = 3, HSourceID = 1, HPrice = 2.5, HBeginDate = DateTime.Today, HEndDate = DateTime.Today.AddYears(1) });
+            oBill.DetailColl.Add(new Model.ClsPay_ProcPriceRequestBillSub { HEntryID = 2, HMaterID = 7710, HProcID = 4, HSourceID = 1, HPrice = 4, HBeginDate = DateTime.Today, HEndDate = DateTime.Today.AddYears(1) });
+            Assert.True(oBill.AddBill(ref sReturn), sReturn);
+            ClsPub.CurUserName = "工价审核";
+            Assert.True(oBill.CheckBill(oBill.omodel.HInterID, ref sReturn), sReturn);
+            Assert.Equal(new[] { "3 0.5 1", "3 2.5 0", "4 4 0" }, Rows("select HProcID, HPrice, HStopflag from Gy_ProcPrice where HMaterID=7710").Rows.Cast<DataRow>()
+                .Select(r => r[0] + " " + ClsPub.isDoule(r[1]) + " " + r[2]).OrderBy(x => x));
+        }
+
+        [Fact]
+        public void SellChanceChangeComesFromTheChanceAndSetsItsStatus()
+        {
+            string sReturn = "";
+            ClsCrm_SellChanceBill oChance = new ClsCrm_SellChanceBill();
+            oChance.omodel.HBillNo = "JH7711";
+            oChance.omodel.HChanceName = "年度采购";
+            oChance.omodel.HCusID = 7711;
+            oChance.omodel.HCusName = "甲公司";
+            oChance.omodel.HSellStatus = "初步接触";
+            oChance.omodel.HDate = DateTime.Today;
+            Assert.True(oChance.AddBill(ref sReturn), sReturn);
+            Assert.True(oChance.ProcessPlanBill_Add(oChance.omodel.HInterID.ToString(), ref sReturn), sReturn);
+            Assert.False(oChance.ProcessPlanBill_Add("999999", ref sReturn));
+            Assert.Equal("销售机会不存在！", sReturn);
+
+            long lngChange = ClsPub.isLong(Rows("select HInterID from Crm_SellChanceChangeBillMain where HSourceInterID=" + oChance.omodel.HInterID).Rows[0][0]);
+            ClsCrm_SellChanceChangeBill oChange = new ClsCrm_SellChanceChangeBill();
+            Assert.True(oChange.ShowBill(lngChange, ref sReturn), sReturn);
+            Assert.Equal(new object[] { "年度采购", 7711L, "甲公司", "初步接触" }, new object[] { oChange.omodel.HChanceName, oChange.omodel.HCusID, oChange.omodel.HCusName, oChange.omodel.HSellStatus });
+            Assert.True(oChange.CheckBill_UpDate(lngChange, "方案报价", ref sReturn), sReturn);
+            Assert.True(oChance.ShowBill(oChance.omodel.HInterID, ref sReturn), sReturn);
+            Assert.Equal("方案报价", oChance.omodel.HSellStatus);
+        }
+
+        [Fact]
+        public void MaterialCostIsTheLatestPeriodsMaterialPlusPay()
+        {
+            string sReturn = "";
+            foreach (int iPeriod in new[] { 1, 2 })
+            {
+                ClsCB_MaterMoneyCost_D oMater = new ClsCB_MaterMoneyCost_D();
+                oMater.omodel.HYear = 2026; oMater.omodel.HPeriod = iPeriod; oMater.omodel.HMaterID = 7712; oMater.omodel.HPrice = 10 * iPeriod;
+                Assert.True(oMater.AddBill(ref sReturn));
+            }
+            ClsCB_PayMoneyCost_D oPay = new ClsCB_PayMoneyCost_D();
+            oPay.omodel.HYear = 2026; oPay.omodel.HPeriod = 1; oPay.omodel.HMaterID = 7712; oPay.omodel.HPrice = 3;
+            Assert.True(oPay.AddBill(ref sReturn));
+            double dMater = 0, dSum = 0;
+            Assert.True(new ClsCB_UnQualiFiedCheckBill().GetPriceCostByHMaterID(7712, ref dMater, ref dSum));
+            Assert.Equal(new[] { 20d, 23d }, new[] { dMater, dSum });
+            Assert.False(new ClsCB_UnQualiFiedCheckBill().GetPriceCostByHMaterID(7713, ref dMater, ref dSum));
+            Assert.Equal(new[] { 0d, 0d }, new[] { dMater, dSum });
+        }
+
+        [Fact]
+        public void MessageIsMarkedReadWhenItsReceiverOpensIt()
+        {
+            string sReturn = "";
+            ClsOA_EmpMessageBill oMessage = new ClsOA_EmpMessageBill();
+            oMessage.omodel.HBillNo = "XX7713";
+            oMessage.omodel.HDate = DateTime.Today;
+            oMessage.omodel.HSendMan = "甲";
+            oMessage.omodel.HReceiveMan = "乙";
+            oMessage.omodel.HDescription = "明天开会";
+            Assert.True(oMessage.AddBill(ref sReturn), sReturn);
+            Func<object> Read = () => ClsPub.isBool(Rows("select HReadFlag from OA_EmpMessageBillMain where HInterID=" + oMessage.omodel.HInterID).Rows[0][0]);
+            ClsPub.CurUserName = "甲";
+            Assert.True(new ClsOA_EmpMessageBill().ShowBill(oMessage.omodel.HInterID, ref sReturn), sReturn);
+            Assert.Equal(false, Read());
+            ClsPub.CurUserName = "乙";
+            ClsOA_EmpMessageBill oShown = new ClsOA_EmpMessageBill();
+            Assert.True(oShown.ShowBill(oMessage.omodel.HInterID, ref sReturn), sReturn);
+            Assert.Equal("明天开会", oShown.omodel.HDescription);
+            Assert.Equal(true, Read());
+        }
+
+        [Fact]
+        public void CheckedFileChangeRequestRemovesTheFile()
+        {
+            string sReturn = "";
+            ClsOA_ComFileBill oFile = new ClsOA_ComFileBill();
+            oFile.omodel.HBillNo = "WJ7714";
+            oFile.omodel.HDate = DateTime.Today;
+            oFile.DetailColl.Add(new Model.ClsOA_ComFileBillSub { HEntryID = 1 });
+            Assert.True(oFile.AddBill(ref sReturn), sReturn);
+            ClsOA_FileChangeRequestBill oRequest = new ClsOA_FileChangeRequestBill();
+            oRequest.omodel.HBillNo = "BG7714";
+            oRequest.omodel.HDate = DateTime.Today;
+            oRequest.omodel.HFileInterID = oFile.omodel.HInterID;
+            Assert.True(oRequest.AddBill(ref sReturn), sReturn);
+            Assert.True(oRequest.CheckBill(oRequest.omodel.HInterID, oFile.omodel.HInterID, ref sReturn), sReturn);
+            Assert.False(new ClsOA_ComFileBill().ShowBill(oFile.omodel.HInterID, ref sReturn));
+            Assert.Equal(0, Rows("select HInterID from OA_ComFileBillSub where HInterID=" + oFile.omodel.HInterID).Rows.Count);
+            Assert.True(new ClsOA_FileChangeRequestBill().ShowBill(oRequest.omodel.HInterID, ref sReturn), sReturn);
+        }
+        [Fact]
+        public void CustomerFileEntriesCarryTheirSalesOrderQuantityAndMoney()
+        {
+            string sReturn = "";
+            Exec("insert into SEOrderEntry (FInterID, FEntryID, FQty, FAllAmount) values (7715, 1, 8, 80)");
+            ClsCrm_CustomerFile oFile = new ClsCrm_CustomerFile();
+            oFile.omodel.HBillNo = "KH7715";
+            oFile.omodel.HName = "乙公司";
+            oFile.DetailColl.Add(new Model.ClsCrm_CustomerFileSub { HEntryID = 1, HSourceInterID = 7715, HSourceEntryID = 1, HSourceBillType = "81" });
+            oFile.DetailColl.Add(new Model.ClsCrm_CustomerFileSub { HEntryID = 2 });
+            Assert.True(oFile.AddBill(ref sReturn), sReturn);
+            ClsCrm_CustomerFile oShown = new ClsCrm_CustomerFile();
+            Assert.True(oShown.ShowBill(oFile.omodel.HInterID, ref sReturn), sReturn);
+            Assert.Equal(new[] { "8 80", "0 0" }, oShown.DetailColl.OrderBy(d => d.HEntryID).Select(d => d.HRelationQty + " " + d.HRelationMoney));
+            Exec("update SEOrderEntry set FQty = 5, FAllAmount = 50 where FInterID = 7715");
+            Assert.True(oShown.ModifyBill(oFile.omodel.HInterID, ref sReturn), sReturn);
+            Assert.Equal(5, ClsPub.isDoule(Rows("select HRelationQty from Crm_CustomerFileSub where HInterID=" + oFile.omodel.HInterID + " and HEntryID=1").Rows[0][0]));
+        }
     }
 }

@@ -16,16 +16,16 @@ begin
 end
 GO
 
--- 按单据类型取新的单据内码
+-- 取新的单据内码：各单据类型共用一个流水（多种单据共用一张表，内码不能重复）
 create procedure h_p_Xt_CreateBillID
     @HBillType varchar(50)
 as
 begin
     declare @HBillID int
-    if not exists (select 1 from Xt_BillID where HBillType = @HBillType)
-        insert into Xt_BillID (HBillType, HBillID, HBillCode) values (@HBillType, 0, 0)
-    update Xt_BillID set HBillID = HBillID + 1 where HBillType = @HBillType
-    select @HBillID = HBillID from Xt_BillID where HBillType = @HBillType
+    if not exists (select 1 from Xt_BillID where HBillType = '')
+        insert into Xt_BillID (HBillType, HBillID, HBillCode) values ('', 0, 0)
+    update Xt_BillID set HBillID = HBillID + 1 where HBillType = ''
+    select @HBillID = HBillID from Xt_BillID where HBillType = ''
     select @HBillID as HBillID
 end
 GO

@@ -48,12 +48,12 @@ namespace DAL.Tests
     public class ClsPubDbTests
     {
         [Fact]
-        public void BillIdsAndBillCodesRunOnPerBillTypeAndCodesAdvanceOnlyWhenTaken()
+        public void BillIdsNeverRepeatAcrossBillTypesAndCodesAdvanceOnlyWhenTaken()
         {
             string sReturn = "";
             long lngFirst = ClsPub.CreateBillID("T901", ref sReturn);
-            Assert.Equal(lngFirst + 1, ClsPub.CreateBillID("T901", ref sReturn));
-            Assert.Equal(1, ClsPub.CreateBillID("T902", ref sReturn));
+            Assert.Equal(lngFirst + 1, ClsPub.CreateBillID("T902", ref sReturn));
+            Assert.Equal(lngFirst + 2, ClsPub.CreateBillID("T901", ref sReturn));
 
             string sPeek = ClsPub.CreateBillCode("T903", ref sReturn, false);
             Assert.Equal(sPeek, ClsPub.CreateBillCode("T903", ref sReturn, false));

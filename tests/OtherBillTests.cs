@@ -145,6 +145,7 @@ namespace DAL.Tests
             }
             Assert.True(oFailures.Count == 0, oFailures.Count + " / " + Bills().Count() + "\n" + string.Join("\n", oFailures));
         }
+
         static void Exec(string sSql)
         {
             new SQLHelper.ClsCN().RunProc(sSql);
@@ -186,6 +187,7 @@ namespace DAL.Tests
                 Assert.Equal(1, Rows("select HItemID from Gy_PlanShifts where HSourceID=" + lngSource).Rows.Count);
                 Assert.False(oView.GetInfoByDate(lngSource, dDay.AddDays(1).ToShortDateString()));
                 Assert.Equal(7.5f, oView.GetInfoBySource(lngSource));
+                Assert.Equal(16f, oView.GetInfoBySource_Line(lngSource));
 
                 Assert.True(oCtl.Delete(lngSource, dDay.ToShortDateString()));
                 Assert.False(oView.GetInfoByDate(lngSource, dDay.ToShortDateString()));

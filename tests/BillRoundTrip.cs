@@ -44,8 +44,9 @@ namespace DAL.Tests
         {
             foreach (PropertyInfo p in Props(o))
             {
-                // 留空的日期如画面所填：ClsPub.isDate 的空值 1900-01-01
+                // 留空的成员如画面所填：文本为 ""，日期为 ClsPub.isDate 的空值 1900-01-01
                 if (p.PropertyType == typeof(DateTime)) p.SetValue(o, new DateTime(1900, 1, 1), null);
+                if (p.PropertyType == typeof(string)) p.SetValue(o, "", null);
                 if (oSkip != null && oSkip.Contains(p.Name)) continue;
                 if (p.Name.StartsWith("HSource") || p.Name.StartsWith("HRelation") || p.Name == "HInterID" || p.Name == "HEntryID" || p.Name.Contains("Status") || p.Name.Contains("Close") || p.Name.Contains("Check") || p.Name.Contains("Delete"))
                     continue;
@@ -155,8 +156,10 @@ namespace DAL.Tests
             if (oDetail != null && oShown != null)
             {
                 if (oShown.Count != 2) return oBillType.Name + ": 显示明细 " + oShown.Count + " 条，应为 2 条";
+                // 明细的顺序不定（没有 order by 的查询）：每条写入的明细须有一条显示回来的与之相同
                 for (int i = 0; i < 2; i++)
-                    if ((sDiff = Compare(oSubs[i], oShown[i], oBillType.Name + ".DetailColl[" + i + "]")) != null) return sDiff;
+                    if ((sDiff = Compare(oSubs[i], oShown[i], oBillType.Name + ".DetailColl[" + i + "]")) != null
+                        && Compare(oSubs[i], oShown[1 - i], "") != null) return sDiff;
             }
 
             // 修改单据号（oSkip 含 "HBillNo" 时为备注）

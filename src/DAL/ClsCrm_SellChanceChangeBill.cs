@@ -69,7 +69,7 @@ namespace DAL
 			try
 			{
 				omodel.HInterID=ClsPub.CreateBillID(this.BillType,ref ClsPub.sExeReturnInfo);			
-				if ((omodel.HMaker ?? "").Trim()=="")
+				if (omodel.HMaker.Trim()=="")
 				{
 					omodel.HMaker=ClsPub.CurUserName;
 				}

@@ -78,7 +78,7 @@ namespace DAL
             try
             {
                 omodel.HInterID = ClsPub.CreateBillID(BillType, ref ClsPub.sExeReturnInfo);
-                if ((omodel.HMaker ?? "").Trim() == "")
+                if (omodel.HMaker.Trim() == "")
                 {
                     omodel.HMaker = ClsPub.CurUserName;
                 }

@@ -83,7 +83,7 @@ namespace DAL
             {
                 omodel.HInterID = ClsPub.CreateBillID(this.BillType, ref ClsPub.sExeReturnInfo);
 
-                if ((omodel.HMaker ?? "").Trim() == "")
+                if (omodel.HMaker.Trim() == "")
                 {
                     omodel.HMaker = ClsPub.CurUserName;
                 }

@@ -54,7 +54,7 @@ namespace DAL
                 
                
                 //表身信息
-                System.Data.DataSet dSub = oCn.RunProcReturn("Select * from h_v_K3_PrjGroup_ExtendList Where HMainID=" + lngBillKey.ToString() + " Order by HSubID", "h_v_K3_PrjGroup_ExtendList");
+                System.Data.DataSet dSub = oCn.RunProcReturn("Select * from h_v_K3_PrjGroup_ExtendList Where HMainID=" + lngBillKey.ToString(), "h_v_K3_PrjGroup_ExtendList");
 
                 DetailColl.Clear();
                 for (int i = 0; i < dSub.Tables[0].Rows.Count; i++)

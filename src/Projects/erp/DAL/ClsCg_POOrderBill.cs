@@ -104,8 +104,8 @@ namespace DAL
                                 "','" + oMode1Sub.HEntryCloseDate.ToShortDateString() +
                                 "'," + Convert.ToString(oMode1Sub.HCloseType ? 1 : 0) +
                                 ",'" + SqlText(oMode1Sub.HRemark) +
-                                "','" + SqlText(oMode1Sub.HSourceInterID) +
-                                "','" + SqlText(oMode1Sub.HSourceEntryID) +
+                                "','" + oMode1Sub.HSourceInterID.ToString() +
+                                "','" + oMode1Sub.HSourceEntryID.ToString() +
                                 "','" + SqlText(oMode1Sub.HSourceBillNo) +
                                 "','" + SqlText(oMode1Sub.HSourceBillType) +
                                 "'," + oMode1Sub.HRelationQty.ToString() +
@@ -238,8 +238,8 @@ namespace DAL
                                 "','" + oMode1Sub.HEntryCloseDate.ToShortDateString() +
                                 "'," + Convert.ToString(oMode1Sub.HCloseType ? 1 : 0) +
                                 ",'" + SqlText(oMode1Sub.HRemark) +
-                                "','" + SqlText(oMode1Sub.HSourceInterID) +
-                                "','" + SqlText(oMode1Sub.HSourceEntryID) +
+                                "','" + oMode1Sub.HSourceInterID.ToString() +
+                                "','" + oMode1Sub.HSourceEntryID.ToString() +
                                 "','" + SqlText(oMode1Sub.HSourceBillNo) +
                                 "','" + SqlText(oMode1Sub.HSourceBillType) +
                                 "'," + oMode1Sub.HRelationQty.ToString() +

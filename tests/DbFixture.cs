@@ -20,7 +20,8 @@ namespace DAL.Tests
         public DbFixture()
         {
             string sDll = Path.Combine(Root, "stubs", "SqlServer", "bin", "Release", "net10.0", "SqlServer.dll");
-            if (!File.Exists(sDll)) Run("dotnet", "build \"" + Path.Combine(Root, "stubs", "SqlServer") + "\" -c Release");
+            // 先编译替身（已是最新时很快），免得用到旧的
+            Run("dotnet", "build \"" + Path.Combine(Root, "stubs", "SqlServer") + "\" -c Release");
             int iPort = FreePort();
             oServer = Process.Start(new ProcessStartInfo("dotnet", "\"" + sDll + "\" " + iPort + " \"" + Path.Combine(Root, "stubs", "K3") + "\" \"" + Path.Combine(Root, "sql") + "\"")
             {

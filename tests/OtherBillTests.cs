@@ -161,11 +161,6 @@ namespace DAL.Tests
             Exec("insert into Gy_Source (HNumber, HCenterID, HWorkTimes, HClassCount) values ('S7701', " + lngCenter + ", 8, 2)");
             long lngSource = ClsPub.isLong(Rows("select max(HItemID) from Gy_Source").Rows[0][0]);
             DateTime dDay = new DateTime(2026, 3, 2);
-            // 类按本机短日期格式拼日期条件；替身只按 yyyy-MM-dd 比较日期文本，短日期取此格式
-            System.Globalization.CultureInfo oOld = System.Threading.Thread.CurrentThread.CurrentCulture, oIso = (System.Globalization.CultureInfo)oOld.Clone();
-            oIso.DateTimeFormat.ShortDatePattern = "yyyy-MM-dd";
-            System.Threading.Thread.CurrentThread.CurrentCulture = oIso;
-            try
             {
                 ClsGy_PlanShifts_Ctl oCtl = new ClsGy_PlanShifts_Ctl();
                 oCtl.oModel.HSourceID = lngSource;
@@ -192,7 +187,6 @@ namespace DAL.Tests
                 Assert.True(oCtl.Delete(lngSource, dDay.ToShortDateString()));
                 Assert.False(oView.GetInfoByDate(lngSource, dDay.ToShortDateString()));
             }
-            finally { System.Threading.Thread.CurrentThread.CurrentCulture = oOld; }
         }
 
         [Fact]

@@ -180,7 +180,7 @@ public sealed class Translator
             if (t.Text.StartsWith("0x", StringComparison.OrdinalIgnoreCase)) return ("X'" + (t.Text.Length % 2 == 1 ? "0" : "") + t.Text[2..] + "'", VK.Unk);
             return (t.Text, VK.Num);
         }
-        if (t.Kind == TK.String) { i++; return ("'" + t.Text.Replace("'", "''") + "'", VK.Str); }
+        if (t.Kind == TK.String) { i++; return ("'" + SlashDate(t.Text).Replace("'", "''") + "'", VK.Str); }
         if (t.Kind == TK.Var)
         {
             var v = Env.GetVar(t.Text); i++;
@@ -308,4 +308,9 @@ public sealed class Translator
     }
 
     VK KindOf((int s, int e) a) { try { int j = a.s; return new Translator(T, Env).Run(ref j, a.e).kind; } catch (SqlError) { return VK.Unk; } }
+    // A date written with slashes ('03/02/2026', '2026/3/2 10:30') is kept in the stored date form, so that
+    // comparing it with a datetime column (stored as 'yyyy-MM-dd[ HH:mm:ss]') matches as SQL Server would.
+    static readonly System.Text.RegularExpressions.Regex SlashDateRe = new(@"^\s*\d{1,4}/\d{1,2}/\d{1,4}(\s+\d{1,2}:\d{1,2}(:\d{1,2})?(\s*[AaPp][Mm])?)?\s*$");
+    static string SlashDate(string s) => SlashDateRe.IsMatch(s) && Fn.ParseDate(s) is DateTime d ? Fn.FormatDate(d) : s;
+
 }

@@ -10,7 +10,7 @@ using Xunit;
 namespace DAL.Tests
 {
     /// <summary>
-    /// 启动 SQL Server 替身（stubs/SqlServer），装入 stubs/K3 与 sql/ 的脚本，并把三个连接串指向它
+    /// 启动 SQL Server 替身（stubs/SqlServer），装入 stubs/K3、stubs/A3 与 sql/ 的脚本，并把三个连接串指向它
     /// </summary>
     public class DbFixture : IDisposable
     {
@@ -23,7 +23,7 @@ namespace DAL.Tests
             // 先编译替身（已是最新时很快），免得用到旧的
             Run("dotnet", "build \"" + Path.Combine(Root, "stubs", "SqlServer") + "\" -c Release");
             int iPort = FreePort();
-            oServer = Process.Start(new ProcessStartInfo("dotnet", "\"" + sDll + "\" " + iPort + " \"" + Path.Combine(Root, "stubs", "K3") + "\" \"" + Path.Combine(Root, "sql") + "\"")
+            oServer = Process.Start(new ProcessStartInfo("dotnet", "\"" + sDll + "\" " + iPort + " \"" + Path.Combine(Root, "stubs", "K3") + "\" \"" + Path.Combine(Root, "stubs", "A3") + "\" \"" + Path.Combine(Root, "sql") + "\"")
             {
                 UseShellExecute = false,
                 RedirectStandardOutput = true,

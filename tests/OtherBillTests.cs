@@ -56,7 +56,7 @@ namespace DAL.Tests
         // 只新增的类（成本计算结果、产品资料）
         static readonly string[] AddOnly = { "ClsCB_MaterMoneyCost_D", "ClsCB_PayMoneyCost_D", "ClsProduct_Add" };
 
-        // 不做往返的类：会签表另有审核流测试；A3 单据只按单据号从 A3 视图显示；字段对应表的表头按 HItemID 存取而新增沿用基类（按 HInterID）
+        // 不做往返的类：会签表另有审核流测试；A3 单据只按单据号从 A3 视图显示（另有测试）；字段对应表的表头按 HItemID 存取而新增沿用基类（按 HInterID）
         static readonly string[] Elsewhere = { "ClsA3_SellOutBill_CheckExtend_Ctl", "ClsXs_SeSampleBill_Extend_Ctl", "ClsK3_SeOrderBill_CheckExtend_Ctl",
             "ClsA3_SellOutBill", "ClsA3_SeOrderBill", "ClsOA_FieldToChange" };
 
@@ -326,6 +326,39 @@ namespace DAL.Tests
             Assert.Equal(3, oShown.omodel.HStatus);
             Assert.Equal("计划乙", oShown.omodel.HOverRateChecker);
             Assert.Equal("", oShown.omodel.HProdAbilityChecker);
+        }
+
+        // ===== A3 单据：按单据号（字符内码）从 A3 的单据视图显示，审核信息取自本系统的审核扩展表 =====
+
+        [Fact]
+        public void A3SalesOrderAndSellOutShowFromA3WithTheirReviewRecords()
+        {
+            string sReturn = "";
+            Exec("insert into A3SeOrder (BillNo, BillDate, InnerBillNo, Address, CustCode, CurrencyCode, ExRate, EmpCode, DeptCode, CheckerID, Remark) values ('A3SO7716', '2026-03-05', 'NB16', '东门', 'C16', 'USD', 6.5, 'E16', 'D16', 9, '加急')");
+            Exec("insert into A3SeOrderEntry (BillNo, RowNo, ItemCode, UnitCode, Qty, Price, Amount, TaxRate, Color, MeterWeight, Spec, PieceQty, Remark) values ('A3SO7716', 1, 'M16', 'U16', 10, 2, 20, 17, '红', '1.5', 'G20', 4, '首行')");
+            Exec("insert into A3SeOrderEntry (BillNo, RowNo, ItemCode, UnitCode, Qty, Price, Amount) values ('A3SO7716', 2, 'M17', 'U16', 3, 5, 15)");
+            Exec("insert into A3_SeOrderBill_CheckExtend (HBillNo, HManager, HManagerNote) values ('A3SO7716', '经理甲', '可接')");
+            ClsA3_SeOrderBill oOrder = new ClsA3_SeOrderBill();
+            Assert.True(oOrder.ShowBill("A3SO7716", ref sReturn), sReturn);
+            Model.ClsA3_SeOrderBillMain m = oOrder.omodel;
+            Assert.Equal(new object[] { "A3SO7716", "A3SO7716", new DateTime(2026, 3, 5), "NB16", "东门", "C16", "USD", 6.5, "E16", "D16", "加急", "经理甲", "可接" },
+                new object[] { m.HInterID, m.HBillNo, m.HDate, m.HInnerBillNo, m.HAddress, m.HCusID, m.HCurID, m.HExRate, m.HEmpID, m.HDeptID, m.HRemark, m.HManager, m.HManagerNote });
+            // 有审核记录时 HCheckerID 为该记录的内码（不是 A3 的审核人）
+            Assert.Equal(ClsPub.isLong(Rows("select HItemID from A3_SeOrderBill_CheckExtend where HBillNo='A3SO7716'").Rows[0][0]), m.HCheckerID);
+            Assert.Equal(new[] { "A3SO7716 1 M16 U16 10 2 20 17 红 1.5 G20 4 首行", "A3SO7716 2 M17 U16 3 5 15 0    0 " },
+                oOrder.DetailColl.OrderBy(d => d.HEntryID).Select(d => string.Join(" ", d.HInterID, d.HEntryID, d.HMaterID, d.HUnitID, d.HQty, d.HPrice, d.HMoney, d.HTaxRate, d.HColor, d.HUnitWeight, d.HGuiGe, d.HPieceQty, d.HRemark)));
+
+            Exec("insert into A3SellOut (BillNo, BillDate, InnerBillNo, CustCode, EmpCode, DeptCode, CheckerID, Remark) values ('A3FH7716', '2026-03-06', 'NB17', 'C16', 'E16', 'D16', 9, '自提')");
+            Exec("insert into A3SellOutEntry (BillNo, RowNo, ItemCode, UnitCode, QtyMust, Qty, Price, Amount, StockCode) values ('A3FH7716', 1, 'M16', 'U16', 10, 8, 2, 16, 'W1')");
+            Exec("insert into A3SellOutEntry (BillNo, RowNo, ItemCode, UnitCode, QtyMust, Qty, Price, Amount, StockCode) values ('A3FH7716', 2, 'M17', 'U16', 3, 3, 5, 15, 'W2')");
+            ClsA3_SellOutBill oOut = new ClsA3_SellOutBill();
+            Assert.True(oOut.ShowBill("A3FH7716", ref sReturn), sReturn);
+            Assert.Equal(new object[] { "A3FH7716", "A3FH7716", new DateTime(2026, 3, 6), "NB17", "C16", "E16", "D16", "自提", 0L, "" },
+                new object[] { oOut.omodel.HInterID, oOut.omodel.HBillNo, oOut.omodel.HDate, oOut.omodel.HInnerBillNo, oOut.omodel.HSupID, oOut.omodel.HEmpID, oOut.omodel.HDeptID, oOut.omodel.HRemark, oOut.omodel.HCheckerID, oOut.omodel.HAccManager });
+            Assert.Equal(new[] { "1 M16 U16 10 8 2 16 W1", "2 M17 U16 3 3 5 15 W2" },
+                oOut.DetailColl.OrderBy(d => d.HEntryID).Select(d => string.Join(" ", d.HEntryID, d.HMaterID, d.HUnitID, d.HQtyMust, d.HQty, d.HPrice, d.HMoney, d.HWHID)));
+            Assert.False(new ClsA3_SellOutBill().ShowBill("A3FH-none", ref sReturn));
+            Assert.Equal("单据未找到！", sReturn);
         }
 
         // ===== 价格：按客户取该客户的价格 =====

@@ -95,9 +95,17 @@ namespace DAL.Tests
                 {
                     try
                     {
-                        DataTable dt = List((Cls_S_Xt_BaseBill)Activator.CreateInstance(t));
+                        Cls_S_Xt_BaseBill oList = (Cls_S_Xt_BaseBill)Activator.CreateInstance(t);
+                        DataTable dt = List(oList);
                         foreach (string sCol in new[] { "hmainid", "hsubid", "单据号" })
                             if (!dt.Columns.Contains(sCol)) oErrors.Add(t.Name + " 的视图没有列 " + sCol);
+                        // 第二列表（Refresh2、Refresh_A3 所开）
+                        if (oList.ViewName2 == "") continue;
+                        if (oList.sShowItemSql2.Trim() == "") oList.sShowItemSql2 = " * ";
+                        DataSet oDs = oList.DisSourceBillList2(" where 1=1 ");
+                        if (oDs == null) { oErrors.Add(t.Name + " 的第二列表：" + ClsPub.sExeReturnInfo); continue; }
+                        foreach (string sCol in new[] { "hmainid", "hsubid", "单据号" })
+                            if (!oDs.Tables[0].Columns.Contains(sCol)) oErrors.Add(t.Name + " 的第二视图没有列 " + sCol);
                     }
                     catch (Exception e)
                     {
@@ -164,6 +172,32 @@ namespace DAL.Tests
                 Assert.Equal("1102", o.BillType);
             });
             Assert.Equal(new long[] { 1, 2 }, oList.oBillSelectColl.Select(o => (long)o.BillSubID).OrderBy(i => i));
+        }
+
+        [Fact]
+        public void RefreshA3HandsOnTheA3OrdersStringKeys()
+        {
+            // A3 销售订单：审核过的（两行）、未审核的
+            Sql("insert into A3SeOrder (BillNo, BillDate, CustCode, Checker) values ('HV-A3-001', '2026-01-10', 'C01', 'admin')",
+                "insert into A3SeOrderEntry (BillNo, RowNo, ItemCode, Qty) values ('HV-A3-001', 1, 'M01', 2)",
+                "insert into A3SeOrderEntry (BillNo, RowNo, ItemCode, Qty) values ('HV-A3-001', 2, 'M02', 3)",
+                "insert into A3SeOrder (BillNo, BillDate, CustCode) values ('HV-A3-002', '2026-01-11', 'C01')",
+                "insert into A3SeOrderEntry (BillNo, RowNo, ItemCode, Qty) values ('HV-A3-002', 1, 'M01', 4)");
+            Cls_S_Xs_SeOrderBill oList = new Cls_S_Xs_SeOrderBill();
+            bool bOK = false;
+            DialogDriver.Run(() =>
+            {
+                DialogDriver.OnDialog<Pub_Control.frmHlpBillList>(f =>
+                {
+                    foreach (System.Windows.Forms.DataGridViewRow r in f.grdMain.Rows) r.Selected = true;
+                    DialogDriver.Click(f, "确定");
+                });
+                bOK = oList.Refresh_A3(" where 单据号 like 'HV-A3%' ");
+            });
+            Assert.True(bOK);
+            Assert.Empty(oList.oBillSelectColl);
+            Assert.Equal(new[] { "HV-A3-001 HV-A3-001 1 A3_Order", "HV-A3-001 HV-A3-001 2 A3_Order" },
+                oList.oBillSelectColl2.Select(o => o.BillNo + " " + o.BillMainID + " " + o.BillSubID + " " + o.BillType).OrderBy(x => x));
         }
     }
 }

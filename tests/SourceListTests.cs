@@ -42,6 +42,8 @@ namespace DAL.Tests
                     "insert into Cg_POOrderBillSub (HInterID, HEntryID, HMaterID, HUnitID, HQty, HCloseMan) values (910001, 3, 9101, 9101, 30, 'admin')",
                     "insert into Cg_POOrderBillMain (HInterID, HBillNo, HDate, HBillType, HSupID) values (910002, 'HV-PO-002', '2026-01-06', '1102', 9101)",
                     "insert into Cg_POOrderBillSub (HInterID, HEntryID, HMaterID, HQty) values (910002, 1, 9101, 5)",
+                    "insert into Cg_POOrderBillMain (HInterID, HBillNo, HDate, HBillType, HSupID, HChecker) values (910003, 'HV-PO-003', '2026-01-06', '1102', 9101, 'admin')",
+                    "insert into Cg_POOrderBillSub (HInterID, HEntryID, HMaterID, HUnitID, HQty) values (910003, 1, 9101, 9101, 6)",
                     // 仓库单据同表：销售出库（往来单位为客户）与采购入库（往来单位为供应商）
                     "insert into Kf_ICStockBillMain (HInterID, HBillNo, HDate, HBillType, HSupID, HChecker) values (910011, 'HV-SO-001', '2026-01-07', '1205', 9101, 'admin')",
                     "insert into Kf_ICStockBillSub (HInterID, HEntryID, HMaterID, HQty) values (910011, 1, 9101, 3)",
@@ -123,8 +125,8 @@ namespace DAL.Tests
             DialogDriver.Run(() =>
             {
                 DataTable dt = List(new Cls_S_Cg_POOrderBill());
-                List<string> oPO = Rows(dt, "单据号").Where(s => s.StartsWith("HV-PO")).ToList();
-                Assert.Equal(new[] { "HV-PO-001", "HV-PO-001" }, oPO);   // 未审核的单据与已行关闭的行不列出
+                List<string> oPO = Rows(dt, "单据号").Where(s => s.StartsWith("HV-PO")).OrderBy(s => s).ToList();
+                Assert.Equal(new[] { "HV-PO-001", "HV-PO-001", "HV-PO-003" }, oPO);   // 未审核的单据与已行关闭的行不列出
                 Assert.Equal("华东供应商", dt.Rows.Cast<DataRow>().First(r => Convert.ToString(r["单据号"]) == "HV-PO-001")["供应商"]);
 
                 dt = List(new Cls_S_Kf_SellOutBill());
@@ -145,6 +147,18 @@ namespace DAL.Tests
             });
         }
 
+        /// <summary>
+        /// 如用户在列表中只点选部分行（单据号 + 空格 + hsubid）：列出的行须多于选中的
+        /// </summary>
+        static void Pick(Pub_Control.frmHlpBillList f, params string[] sKeys)
+        {
+            Assert.True(f.grdMain.Rows.Count >= 3, "列表只有 " + f.grdMain.Rows.Count + " 行");
+            f.grdMain.ClearSelection();
+            foreach (System.Windows.Forms.DataGridViewRow r in f.grdMain.Rows)
+                r.Selected = sKeys.Contains(r.Cells[f.Fun_GetCol("单据号")].Value + " " + r.Cells[f.Fun_GetCol("hsubid")].Value);
+            DialogDriver.Click(f, "确定");
+        }
+
         [Fact]
         public void RefreshHandsThePickedRowsOn()
         {
@@ -155,48 +169,35 @@ namespace DAL.Tests
             {
                 DialogDriver.OnDialog<Pub_Control.frmHlpBillList>(f => DialogDriver.Click(f, "取消"));
                 bCancel = oList.Refresh(" where 单据号 like 'HV-PO%' ");
-                DialogDriver.OnDialog<Pub_Control.frmHlpBillList>(f =>
-                {
-                    foreach (System.Windows.Forms.DataGridViewRow r in f.grdMain.Rows) r.Selected = true;
-                    DialogDriver.Click(f, "确定");
-                });
+                DialogDriver.OnDialog<Pub_Control.frmHlpBillList>(f => Pick(f, "HV-PO-001 2", "HV-PO-003 1"));
                 bOK = oList.Refresh(" where 单据号 like 'HV-PO%' ");
             });
             Assert.False(bCancel);
             Assert.True(bOK);
-            Assert.Equal(2, oList.oBillSelectColl.Count);
-            Assert.All(oList.oBillSelectColl, o =>
-            {
-                Assert.Equal("HV-PO-001", o.BillNo);
-                Assert.Equal(910001, o.BillMainID);
-                Assert.Equal("1102", o.BillType);
-            });
-            Assert.Equal(new long[] { 1, 2 }, oList.oBillSelectColl.Select(o => (long)o.BillSubID).OrderBy(i => i));
+            Assert.Equal(new[] { "HV-PO-001 910001 2 1102", "HV-PO-003 910003 1 1102" },
+                oList.oBillSelectColl.Select(o => o.BillNo + " " + o.BillMainID + " " + o.BillSubID + " " + o.BillType).OrderBy(x => x));
         }
 
         [Fact]
         public void RefreshA3HandsOnTheA3OrdersStringKeys()
         {
-            // A3 销售订单：审核过的（两行）、未审核的
+            // A3 销售订单：审核过的（三行）、未审核的
             Sql("insert into A3SeOrder (BillNo, BillDate, CustCode, Checker) values ('HV-A3-001', '2026-01-10', 'C01', 'admin')",
                 "insert into A3SeOrderEntry (BillNo, RowNo, ItemCode, Qty) values ('HV-A3-001', 1, 'M01', 2)",
                 "insert into A3SeOrderEntry (BillNo, RowNo, ItemCode, Qty) values ('HV-A3-001', 2, 'M02', 3)",
+                "insert into A3SeOrderEntry (BillNo, RowNo, ItemCode, Qty) values ('HV-A3-001', 3, 'M03', 5)",
                 "insert into A3SeOrder (BillNo, BillDate, CustCode) values ('HV-A3-002', '2026-01-11', 'C01')",
                 "insert into A3SeOrderEntry (BillNo, RowNo, ItemCode, Qty) values ('HV-A3-002', 1, 'M01', 4)");
             Cls_S_Xs_SeOrderBill oList = new Cls_S_Xs_SeOrderBill();
             bool bOK = false;
             DialogDriver.Run(() =>
             {
-                DialogDriver.OnDialog<Pub_Control.frmHlpBillList>(f =>
-                {
-                    foreach (System.Windows.Forms.DataGridViewRow r in f.grdMain.Rows) r.Selected = true;
-                    DialogDriver.Click(f, "确定");
-                });
+                DialogDriver.OnDialog<Pub_Control.frmHlpBillList>(f => Pick(f, "HV-A3-001 1", "HV-A3-001 3"));
                 bOK = oList.Refresh_A3(" where 单据号 like 'HV-A3%' ");
             });
             Assert.True(bOK);
             Assert.Empty(oList.oBillSelectColl);
-            Assert.Equal(new[] { "HV-A3-001 HV-A3-001 1 A3_Order", "HV-A3-001 HV-A3-001 2 A3_Order" },
+            Assert.Equal(new[] { "HV-A3-001 HV-A3-001 1 A3_Order", "HV-A3-001 HV-A3-001 3 A3_Order" },
                 oList.oBillSelectColl2.Select(o => o.BillNo + " " + o.BillMainID + " " + o.BillSubID + " " + o.BillType).OrderBy(x => x));
         }
     }

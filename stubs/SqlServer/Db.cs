@@ -125,6 +125,7 @@ public sealed class Db
         if (m.StartsWith("UNIQUE constraint failed: ")) return new SqlError($"Violation of PRIMARY KEY constraint. Cannot insert duplicate key ({Arg("UNIQUE constraint failed: ")}).", 2627, 14);
         if (m.StartsWith("NOT NULL constraint failed: ")) { var c = Arg("NOT NULL constraint failed: ").Split('.'); return new SqlError($"Cannot insert the value NULL into column '{c[^1]}', table '{c[0]}'; column does not allow nulls. INSERT fails.", 515); }
         if (m.StartsWith("near \"") && m.EndsWith("syntax error")) return new SqlError($"Incorrect syntax near '{m.Substring(6, m.IndexOf('"', 6) - 6)}'.", 102, 15);
+        if (m.StartsWith(Fn.OutOfRange)) return new SqlError(Fn.OutOfRange, 242);
         if (m.Contains("already exists")) return new SqlError("There is already an object named " + m.Replace("already exists", "in the database.").Replace("table ", "").Replace("view ", ""), 2714);
         return new SqlError(m, 50000);
     }
@@ -150,7 +151,7 @@ public sealed class Db
             if (k == 's' || k == 'x' || type.Equals("integer", StringComparison.OrdinalIgnoreCase)) continue;
             string c = "[" + name + "]";
             sets.Add($"{c}=ts_norm('{k}',{c})");
-            whens.Add(k == 'd' ? $"(typeof(NEW.{c})='text' AND NEW.{c} NOT GLOB '[12][0-9][0-9][0-9]-[01][0-9]-[0-3][0-9]*')" : $"typeof(NEW.{c})='text'");
+            whens.Add(k == 'd' ? $"(typeof(NEW.{c})='text' AND (NEW.{c} NOT GLOB '[12][0-9][0-9][0-9]-[01][0-9]-[0-3][0-9]*' OR NEW.{c} < '1753'))" : $"typeof(NEW.{c})='text'");
         }
         if (sets.Count == 0) return;
         string body = $"FOR EACH ROW WHEN {string.Join(" OR ", whens)} BEGIN UPDATE {q} SET {string.Join(",", sets)} WHERE rowid=NEW.rowid; END";
@@ -265,6 +266,9 @@ public static class Fn
         DateTime d => d, long l => new DateTime(1900, 1, 1).AddDays(l), double x => new DateTime(1900, 1, 1).AddDays(x),
         _ => ParseDate(Str(o)) ?? throw new SqlError("Conversion failed when converting date and/or time from character string.", 241)
     };
+    /// datetime takes 1753-01-01 … 9999-12-31: SQL Server refuses other dates with error 242.
+    public const string OutOfRange = "The conversion of a varchar data type to a datetime data type resulted in an out-of-range value.";
+    static DateTime InRange(DateTime d) => d.Year >= 1753 ? d : throw new SqlError(OutOfRange, 242);
     /// Dates are stored as text: 'yyyy-MM-dd' at midnight, else 'yyyy-MM-dd HH:mm:ss[.fff]'.
     public static string FormatDate(DateTime d, bool full = false) =>
         d.TimeOfDay == TimeSpan.Zero && !full ? d.ToString("yyyy-MM-dd", Inv) : d.Millisecond == 0 || full ? d.ToString("yyyy-MM-dd HH:mm:ss", Inv) : d.ToString("yyyy-MM-dd HH:mm:ss.fff", Inv);
@@ -336,9 +340,10 @@ public static class Fn
                 case 'i': return s.Trim().ToLowerInvariant() is "true" ? 1L : s.Trim().ToLowerInvariant() is "false" ? 0L : TryNum(s, out var d1) ? (object)(long)d1 : s;
                 case 'n': case 'f': if (TryNum(s, out var d2)) return d2 == Math.Floor(d2) && Math.Abs(d2) < 1e15 ? (object)(long)d2 : d2; return s;
                 case 'b': return s.Trim().ToLowerInvariant() switch { "true" or "1" or "y" => 1L, "false" or "0" or "" or "n" => 0L, _ => TryNum(s, out var d3) ? (d3 != 0 ? 1L : 0L) : s };
-                case 'd': var dt = ParseDate(s); return dt == null ? s : FormatDate(dt.Value);
+                case 'd': var dt = ParseDate(s); return dt == null ? s : FormatDate(InRange(dt.Value));
             }
         }
+        catch (SqlError) { throw; }
         catch { }
         return v;
     }
@@ -364,6 +369,7 @@ public static class Fn
             case 'b': return v is string sb ? (sb.Trim().ToLowerInvariant() is "true" ? 1L : sb.Trim().ToLowerInvariant() is "false" ? 0L : ToLong(v) != 0 ? 1L : 0L) : ToDouble(v) != 0 ? 1L : 0L;
             case 'd':
                 var d = ToDate(v);
+                if (bt is "datetime" or "smalldatetime") InRange(d);
                 return bt == "date" ? d.ToString("yyyy-MM-dd", Inv) : FormatDate(d);
             case 'x': return v is byte[] ? v : Encoding.Unicode.GetBytes(Str(v));
         }

@@ -1646,8 +1646,7 @@ create table Gy_Material (
     HErpclsID int default 0,
     HPicNo varchar(255) default '',
     HUnitName varchar(255) default '',
-    HUnitNumber varchar(255) default '',
-    sSQL varchar(1000) default ''
+    HUnitNumber varchar(255) default ''
 )
 GO
 

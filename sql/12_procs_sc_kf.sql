@@ -605,12 +605,12 @@ begin
 end
 GO
 
--- 复制 BOM @HInterID 为新 BOM（新内码 @HNewInterID、新编号 @HNewBillNo、BOM 组 @HBomGroupID），返回新内码
+-- 复制 BOM @HInterID 为新 BOM（新内码 @HNewInterID、新编号 @HNewBillNo、制单人 @HMakerID：K3 用户内码），返回新内码
 create procedure h_p_Sc_ICBomBill_Add
     @HInterID int,
     @HNewInterID int,
     @HNewBillNo varchar(50),
-    @HBomGroupID int
+    @HMakerID int
 as
 begin
     if not exists (select 1 from ICBom where FInterID = @HInterID)
@@ -618,8 +618,8 @@ begin
         raiserror('BOM 不存在', 16, 1)
         return
     end
-    insert into ICBom (FInterID, FTranType, FBomNumber, FNote, FParentID, FVersion, FStatus, FItemID, FUnitID, FAuxQty, FYield, FBOMSkip, FUseStatus)
-    select @HNewInterID, FTranType, @HNewBillNo, FNote, @HBomGroupID, FVersion, '0', FItemID, FUnitID, FAuxQty, FYield, FBOMSkip, FUseStatus
+    insert into ICBom (FInterID, FTranType, FBomNumber, FNote, FParentID, FVersion, FStatus, FItemID, FUnitID, FAuxQty, FYield, FBOMSkip, FUseStatus, FOperatorID)
+    select @HNewInterID, FTranType, @HNewBillNo, FNote, FParentID, FVersion, '0', FItemID, FUnitID, FAuxQty, FYield, FBOMSkip, FUseStatus, @HMakerID
     from ICBom where FInterID = @HInterID
     insert into ICBomChild (FInterID, FEntryID, FStockID, FSPID, FScrap, FItemID, FUnitID, FAuxQty, FQty, FOperID, FMaterielType, FNote)
     select @HNewInterID, FEntryID, FStockID, FSPID, FScrap, FItemID, FUnitID, FAuxQty, FQty, FOperID, FMaterielType, FNote

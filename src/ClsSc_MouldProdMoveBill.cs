@@ -166,10 +166,10 @@ namespace DAL
                 oCn.RunProc("EXEC h_p_Sc_MouldProdMoveBillSub_Insert " + omodel.HInterID.ToString() + ",'" + SqlStr(omodel.HBillNo) + "'"); 
 
                 //插入主表
-                oCn.RunProc("INSERT INTO Sc_MouldStockBillMain (FInterID,FBillNo,FBrNo,FTranType,FCancellation ,FStatus,FUpStockWhenSave,FROB,FHookStatus,Fdate ,FDeptID,FCheckDate ,FFManagerID,FSManagerID,FBillerID ,FMultiCheckDate1,FMultiCheckDate2,FMultiCheckDate3 ,FMultiCheckDate4,FMultiCheckDate5,FMultiCheckDate6 ,FVchInterID,FSelTranType,FManageType,FPrintCount ) VALUES ("
-                        + omodel.HInterID.ToString() + ",'" + SqlStr(omodel.HBillNo) + "','0','" + BillType + "',0,0,0,1,0,convert(varchar(10),getdate(),120),"
-                       + omodel.HDeptID.ToString() + ",Null ," + omodel.HKeeperID.ToString() + "," + omodel.HManagerID.ToString() + "," + omodel.HBillerID.ToString()
-                       + ",null,null,null,null,null,null,0,85,0,0)");
+                oCn.RunProc("INSERT INTO Sc_MouldStockBillMain (HInterID,HBillNo,HBillType,HDate ,HDeptID ,HKeeperID,HManagerID,HBillerID ) VALUES ("
+                        + omodel.HInterID.ToString() + ",'" + SqlStr(omodel.HBillNo) + "','" + BillType + "',convert(varchar(10),getdate(),120),"
+                       + omodel.HDeptID.ToString() + "," + omodel.HKeeperID.ToString() + "," + omodel.HManagerID.ToString() + "," + omodel.HBillerID.ToString()
+                       + ")");
 
                 sReturn = "新增单据成功！";
                 oCn.Commit();

@@ -284,6 +284,22 @@ namespace DAL.Tests
         }
 
         [Fact]
+        public void CopiedICBomIsMadeByTheUserWhoCopiedIt()
+        {
+            Exec("insert into ICBom (FInterID, FTranType, FBomNumber, FItemID, FUnitID, FAuxQty, FOperatorID) values (730101, 50, 'BOM-M', 951, 7, 1, 16394)");
+            Exec("insert into t_User (FUserID, FName) values (16402, 'K3他人')");
+            ClsGy_ICBomBill_K3 oBom = new ClsGy_ICBomBill_K3();
+            long lngBomID = 0;
+            string sBomNo = "", sReturn = "";
+            Assert.True(oBom.AddBomBill(730101, ref sReturn), sReturn);
+            Assert.True(oBom.Get_BOMIDByMaterID(951, ref lngBomID, ref sBomNo));
+            Assert.True(oBom.Fun_CheckMakerIsSame(lngBomID));
+            ClsPub.CurUserName = "K3他人";
+            Assert.False(oBom.Fun_CheckMakerIsSame(lngBomID));
+            ClsPub.CurUserName = User;
+        }
+
+        [Fact]
         public void SalesOrderReviewRecordsItsChecksAndIsDeletedByItsRow()
         {
             ClsK3_SeOrderBill_CheckExtend_Ctl oReview = new ClsK3_SeOrderBill_CheckExtend_Ctl();
@@ -325,6 +341,61 @@ namespace DAL.Tests
             Assert.Equal(User, oShow.omodel.HMaker);
             Assert.True(oShow.DeleteBill(oBill.omodel.HInterID, ref sReturn), sReturn);
             Assert.Equal(0L, Convert.ToInt64(Scalar("select count(*) from ICStockBillEntry where FInterID = " + oBill.omodel.HInterID)));
+        }
+
+        //新增、显示到新对象、改单号、修改：返回内码
+        static long ShowAndModify(DBUtility.ClsXt_BaseBill oBill)
+        {
+            string sReturn = "";
+            Assert.True(oBill.AddBill(ref sReturn), sReturn);
+            Func<object, object> Main = o => o.GetType().GetField("omodel").GetValue(o);
+            long lngKey = Convert.ToInt64(Main(oBill).GetType().GetProperty("HInterID").GetValue(Main(oBill), null));
+            DBUtility.ClsXt_BaseBill oShow = (DBUtility.ClsXt_BaseBill)Activator.CreateInstance(oBill.GetType());
+            Assert.True(oShow.ShowBill(lngKey, ref sReturn), sReturn);
+            Main(oShow).GetType().GetProperty("HBillNo").SetValue(Main(oShow), "MD-" + lngKey, null);
+            Assert.True(oShow.ModifyBill(lngKey, ref sReturn), sReturn);
+            return lngKey;
+        }
+
+        //如画面所填：空文本为 ""，空日期为 1900-01-01
+        static T Screen<T>(T o)
+        {
+            foreach (PropertyInfo p in typeof(T).GetProperties().Where(x => x.CanWrite))
+            {
+                if (p.PropertyType == typeof(string) && p.GetValue(o, null) == null) p.SetValue(o, "", null);
+                if (p.PropertyType == typeof(DateTime) && (DateTime)p.GetValue(o, null) == default(DateTime)) p.SetValue(o, new DateTime(1900, 1, 1), null);
+            }
+            return o;
+        }
+
+        static string Rows(string sSql)
+        {
+            return string.Join(";", Query(sSql).Rows.Cast<DataRow>().Select(r => string.Join("|", r.ItemArray.Select(v => v is string ? (string)v : Convert.ToDouble(v).ToString(System.Globalization.CultureInfo.InvariantCulture)))));
+        }
+
+        [Fact]
+        public void ShownK3StockBillsKeepTheirValuesThroughModify()
+        {
+            DateTime dDate = new DateTime(2026, 3, 5);
+            ClsKf_OtherInBill_K3 oOtherIn = new ClsKf_OtherInBill_K3();
+            oOtherIn.omodel = Screen(new Model.ClsKf_OtherInBillMain_K3 { HBillNo = "SM-1", HDate = dDate, HFManagerID = 31, HSManagerID = 32 });
+            ClsKf_EntrustOutBill_K3 oEntrust = new ClsKf_EntrustOutBill_K3();
+            oEntrust.omodel = Screen(new Model.ClsKf_EntrustOutBillMain_K3 { HBillNo = "SM-2", HDate = dDate });
+            ClsKf_SellOutBill_K3 oSell = new ClsKf_SellOutBill_K3();
+            oSell.omodel = Screen(new Model.ClsKf_SellOutBillMain_K3 { HBillNo = "SM-3", HDate = dDate, HAddress = "深圳南山" });
+            ClsKf_ProductInBill_K3 oProdIn = new ClsKf_ProductInBill_K3();
+            oProdIn.omodel = Screen(new Model.ClsKf_ProductInBillMain_K3 { HBillNo = "SM-4", HDate = dDate, FSelTranType = 85 });
+            foreach (int i in new[] { 1, 2 })
+            {
+                oOtherIn.DetailColl.Add(Screen(new Model.ClsKf_OtherInBillSub_K3 { HEntryID = i, HMaterID = 100 + i, HQty = 5 * i, HAuxqty = 5 * i, HQtyMust = 6 * i, HAuxQtyMust = 6 * i }));
+                oEntrust.DetailColl.Add(Screen(new Model.ClsKf_EntrustOutBillSub_K3 { HEntryID = i, HMaterID = 100 + i, HQty = 5 * i, HQtyMust = 5 * i, HPrice = 2.5 * i, HAmount = 12.5 * i * i }));
+            }
+            string sEntry = "Select {0} from ICStockBillEntry where FInterID = {1} order by FEntryID", sMain = "Select {0} from ICStockBill where FInterID = {1}";
+            Assert.Equal("31|32", Rows(string.Format(sMain, "FFManagerID, FSManagerID", ShowAndModify(oOtherIn))));
+            Assert.Equal("5|6;10|12", Rows(string.Format(sEntry, "Fauxqty, FAuxQtyMust", oOtherIn.omodel.HInterID)));
+            Assert.Equal("2.5|2.5;5|5", Rows(string.Format(sEntry, "Fauxprice, FRealPrice", ShowAndModify(oEntrust))));
+            Assert.Equal("深圳南山", Rows(string.Format(sMain, "FFetchAdd", ShowAndModify(oSell))));
+            Assert.Equal("85", Rows(string.Format(sMain, "FSelTranType", ShowAndModify(oProdIn))));
         }
     }
 }

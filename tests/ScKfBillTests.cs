@@ -159,6 +159,38 @@ namespace DAL.Tests
             Assert.Equal(0, Query("select * from Kf_ICStockBillMain where HInterID=" + oIn.omodel.HInterID + " and HBillType<>'1231'").Rows.Count);
         }
 
+        static string Values(object o, params string[] sNames)
+        {
+            return string.Join("|", sNames.Select(n => Convert.ToString(o.GetType().GetProperty(n).GetValue(o, null))));
+        }
+
+        /// <summary>
+        /// 模具领用单、模具调拨单的 PDA 保存：扫描记录成为明细，表头可显示；再保存不留两行表头
+        /// </summary>
+        [Fact]
+        public void MouldPdaSaveIsShownWithItsScansAndSavedAgainInPlace()
+        {
+            string sReturn = "";
+            ClsSc_MouldProdOutBill oOut = new ClsSc_MouldProdOutBill();
+            oOut.omodel = new ClsSc_MouldProdOutBillMain { HInterID = 94001, HBillNo = "MJ-3796", HDate = DateTime.Today, HDeptID = 71, HKeeperID = 8, HManagerID = 9, HBillerID = 16401 };
+            ClsSc_MouldProdMoveBill oMove = new ClsSc_MouldProdMoveBill();
+            oMove.omodel = new ClsSc_MouldProdMoveBillMain { HInterID = 94002, HBillNo = "MJ-3814", HDate = DateTime.Today, HDeptID = 71, HKeeperID = 8, HManagerID = 9, HBillerID = 16401 };
+            foreach (var o in new (Type oType, long lngKey, string sType, Func<bool> Save)[] { (oOut.GetType(), 94001, "3796", () => oOut.AddBill_PDA(ref sReturn)), (oMove.GetType(), 94002, "3814", () => oMove.AddBill_PDA(ref sReturn)) })
+            {
+                foreach (int i in new[] { 1, 2 })
+                    Exec("insert into Kf_ICStockBillSub_WMS (HInterID, HBillType, HMaterID, HQty, HWhID) values (" + o.lngKey + ", '" + o.sType + "', " + (60 + i) + ", " + (2 * i) + ", 4)");
+                Assert.True(o.Save(), sReturn);
+                Assert.True(o.Save(), sReturn);
+                Assert.Equal(1, Query("select HInterID from Sc_MouldStockBillMain where HInterID=" + o.lngKey).Rows.Count);
+                ClsXt_BaseBill oShow = (ClsXt_BaseBill)Activator.CreateInstance(o.oType);
+                Assert.True(oShow.ShowBill(o.lngKey, ref sReturn), sReturn);
+                object oMain = oShow.GetType().GetField("omodel").GetValue(oShow);
+                Assert.Equal("MJ-" + o.sType + "|" + o.sType + "|71|8|9", Values(oMain, "HBillNo", "HBillType", "HDeptID", "HKeeperID", "HManagerID"));
+                Assert.Equal(DateTime.Today, (DateTime)oMain.GetType().GetProperty("HDate").GetValue(oMain, null));
+                Assert.Equal(new[] { "61|2|4", "62|4|4" }, ((System.Collections.IList)oShow.GetType().GetField("DetailColl").GetValue(oShow)).Cast<object>().Select(x => Values(x, "HMaterID", "HQty", "HWHID")).OrderBy(x => x));
+            }
+        }
+
         [Fact]
         public void ShowingAMissingBillReturnsFalseWithAMessage()
         {

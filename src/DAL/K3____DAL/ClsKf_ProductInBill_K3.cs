@@ -156,6 +156,7 @@ namespace DAL
                 omodel.FDeptID = ClsPub.isLong(oDSet.Tables[0].Rows[0]["FDeptID"]);
                 omodel.FFManagerID = ClsPub.isLong(oDSet.Tables[0].Rows[0]["FFManagerID"]);
                 omodel.FSManagerID = ClsPub.isLong(oDSet.Tables[0].Rows[0]["FSManagerID"]);
+                omodel.FSelTranType = ClsPub.isLong(oDSet.Tables[0].Rows[0]["FSelTranType"]);
 
                 //初始制单人
                 DataSet oDSet1 = this.oCnK3.RunProcReturn("select fname from t_User where fuserid=" + ClsPub.isLong(oDSet.Tables[0].Rows[0]["FBillerID"]), "t_User");

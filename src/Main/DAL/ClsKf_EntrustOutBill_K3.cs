@@ -248,6 +248,7 @@ namespace DAL
                     tabDetailModel.HQty = ClsPub.isDoule(ds.Tables[0].Rows[i]["FQty"].ToString());
                     tabDetailModel.HQtyMust = ClsPub.isDoule(ds.Tables[0].Rows[i]["FQtyMust"].ToString());
                     tabDetailModel.HSecQty = ClsPub.isDoule(ds.Tables[0].Rows[i]["FSecQty"].ToString());
+                    tabDetailModel.HPrice = ClsPub.isDoule(ds.Tables[0].Rows[i]["Fauxprice"].ToString());
                     tabDetailModel.HAmount = ClsPub.isDoule(ds.Tables[0].Rows[i]["FAmount"].ToString());
                     tabDetailModel.HPlanAmount = ClsPub.isDoule(ds.Tables[0].Rows[i]["FPlanAmount"].ToString());
                     tabDetailModel.HWhID = ClsPub.isLong(ds.Tables[0].Rows[i]["FDCStockID"].ToString());

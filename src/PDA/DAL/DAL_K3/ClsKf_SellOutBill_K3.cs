@@ -192,6 +192,7 @@ namespace DAL
                 omodel.HWHID = Pub_Class.ClsPub.isLong(dsTemp.Tables[0].Rows[0]["FDCStockID"].ToString());
                 omodel.HExplanation = Pub_Class.ClsPub.isStrNull(dsTemp.Tables[0].Rows[0]["FExplanation"].ToString());
                 omodel.HRemark = Pub_Class.ClsPub.isStrNull(dsTemp.Tables[0].Rows[0]["FNote"].ToString());
+                omodel.HAddress = Pub_Class.ClsPub.isStrNull(dsTemp.Tables[0].Rows[0]["FFetchAdd"].ToString());
 
                 DataSet dsTemp1 = oCnK3.RunProcReturn("select fname from t_User" + " where fuserid=" + Pub_Class.ClsPub.isLong(dsTemp.Tables[0].Rows[0]["FBillerID"]), "t_User");
                 if (dsTemp1.Tables[0].Rows.Count != 0)

@@ -178,24 +178,14 @@ namespace DAL
                 oCn.RunProc("Delete From Sc_MouldStockBillMain  where HInterID=" + omodel.HInterID.ToString());
                 oCn.RunProc("EXEC h_p_Sc_MouldProdOutBillSub_Insert " + omodel.HInterID.ToString() + ",'" + sBillNo + "'");
 
-                oCn.RunProc("INSERT INTO Sc_MouldStockBillMain (FInterID,FBillNo,FBrNo,FTranType,FCancellation "
-                   + " ,FStatus,FUpStockWhenSave,FROB,FHookStatus,Fdate "
-                   + " ,FDeptID,FCheckDate "
-                   + " ,FFManagerID,FSManagerID,FBillerID "
-
-                   + " ,FMultiCheckDate1,FMultiCheckDate2,FMultiCheckDate3 "
-                   + " ,FMultiCheckDate4,FMultiCheckDate5,FMultiCheckDate6 "
-                   + " ,FVchInterID,FSelTranType,FManageType,FPrintCount "
+                oCn.RunProc("INSERT INTO Sc_MouldStockBillMain (HInterID,HBillNo,HBillType,HDate "
+                   + " ,HDeptID "
+                   + " ,HKeeperID,HManagerID,HBillerID "
                    + " )  VALUES (" +
                     omodel.HInterID.ToString() + ",'" + sBillNo + "',"
-                   + "'0','" + BillType + "',0"
-                   + ",0,0,1,0"
+                   + "'" + BillType + "'"
                    + ",convert(varchar(10),getdate(),120)," + omodel.HDeptID.ToString()
-                   + ",Null "
                    + "," + omodel.HKeeperID.ToString() + "," + omodel.HManagerID.ToString() + "," + omodel.HBillerID.ToString() + ""
-                   + ",null,null,null "
-                   + ",null,null,null "
-                   + ",0,85,0,0"
                    + ")");
 
                 sReturn = "新增单据成功！";

@@ -168,7 +168,8 @@ namespace DAL
                 omodel.HEmpID = ClsPub.isLong(oTemp.Tables[0].Rows[0]["FEmpID"].ToString());
                 omodel.HManagerID = ClsPub.isLong(oTemp.Tables[0].Rows[0]["FManagerID"].ToString());
                 omodel.HSupplyID = ClsPub.isLong(oTemp.Tables[0].Rows[0]["FSupplyID"].ToString());
-                omodel.HSManagerID = ClsPub.isLong(oTemp.Tables[0].Rows[0]["FFManagerID"].ToString());
+                omodel.HFManagerID = ClsPub.isLong(oTemp.Tables[0].Rows[0]["FFManagerID"].ToString());
+                omodel.HSManagerID = ClsPub.isLong(oTemp.Tables[0].Rows[0]["FSManagerID"].ToString());
                 omodel.HSCWHID = ClsPub.isLong(oTemp.Tables[0].Rows[0]["FDCStockID"].ToString());
                 omodel.HExplanation = ClsPub.isStrNull(oTemp.Tables[0].Rows[0]["FExplanation"].ToString());
                 omodel.HRedBlueFlag = ClsPub.isBool(oTemp.Tables[0].Rows[0]["FROB"].ToString());
@@ -210,6 +211,8 @@ namespace DAL
                     osub.HRemark = oTemp1.Tables[0].Rows[i]["FNote"].ToString().Trim();
                     osub.HQty = ClsPub.isDoule(oTemp1.Tables[0].Rows[i]["FQty"].ToString());
                     osub.HQtyMust = ClsPub.isDoule(oTemp1.Tables[0].Rows[i]["FQtyMust"].ToString());
+                    osub.HAuxqty = ClsPub.isDoule(oTemp1.Tables[0].Rows[i]["Fauxqty"].ToString());
+                    osub.HAuxQtyMust = ClsPub.isDoule(oTemp1.Tables[0].Rows[i]["FAuxQtyMust"].ToString());
                     osub.HAuxprice = ClsPub.isDoule(oTemp1.Tables[0].Rows[i]["Fauxprice"].ToString());
                     osub.HAmount = ClsPub.isDoule(oTemp1.Tables[0].Rows[i]["FAmount"].ToString());
                     osub.HBatchNo = oTemp1.Tables[0].Rows[i]["FBatchNo"].ToString().Trim();

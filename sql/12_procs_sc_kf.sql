@@ -203,18 +203,42 @@ begin
 end
 GO
 
--- ===== 源单关联量（删除时减回） =====
+-- ===== 源单关联量（新增时加上，删除时减回） =====
+
+-- 新增返工工序单：源工序计划单明细的关联数量加上本单数量（@HSign 为 -1 时减去）
+create procedure h_p_Sc_ProcessPlanUpdateToPlan
+    @HInterID int,
+    @HSign int = 1
+as
+begin
+    update Sc_ProcessPlanSub set HRelationQty = HRelationQty + @HSign *
+        (select isnull(sum(b.HQty), 0) from Sc_ProcessBackPlanSub b
+         where b.HInterID = @HInterID and b.HSourceInterID = Sc_ProcessPlanSub.HInterID and b.HSourceEntryID = Sc_ProcessPlanSub.HEntryID)
+    where exists (select 1 from Sc_ProcessBackPlanSub b
+         where b.HInterID = @HInterID and b.HSourceInterID = Sc_ProcessPlanSub.HInterID and b.HSourceEntryID = Sc_ProcessPlanSub.HEntryID)
+end
+GO
 
 -- 删除返工工序单：从源工序计划单明细的关联数量中减去本单数量
 create procedure h_p_Sc_ProcessPlanUpdateToPlanDelete
     @HInterID int
 as
 begin
-    update Sc_ProcessPlanSub set HRelationQty = HRelationQty -
-        (select isnull(sum(b.HQty), 0) from Sc_ProcessBackPlanSub b
-         where b.HInterID = @HInterID and b.HSourceInterID = Sc_ProcessPlanSub.HInterID and b.HSourceEntryID = Sc_ProcessPlanSub.HEntryID)
-    where exists (select 1 from Sc_ProcessBackPlanSub b
-         where b.HInterID = @HInterID and b.HSourceInterID = Sc_ProcessPlanSub.HInterID and b.HSourceEntryID = Sc_ProcessPlanSub.HEntryID)
+    exec h_p_Sc_ProcessPlanUpdateToPlan @HInterID, -1
+end
+GO
+
+-- 新增委外工序入库单：源委外工序出库单明细的关联数量加上本单数量（@HSign 为 -1 时减去）
+create procedure h_p_Kf_EntrustProcInUpdateToProcOut
+    @HInterID int,
+    @HSign int = 1
+as
+begin
+    update Kf_ICStockBillSub set HRelationQty = HRelationQty + @HSign *
+        (select isnull(sum(b.HQty), 0) from Kf_ICStockBillSub b
+         where b.HInterID = @HInterID and b.HSourceInterID = Kf_ICStockBillSub.HInterID and b.HSourceEntryID = Kf_ICStockBillSub.HEntryID)
+    where HInterID <> @HInterID and exists (select 1 from Kf_ICStockBillSub b
+         where b.HInterID = @HInterID and b.HSourceInterID = Kf_ICStockBillSub.HInterID and b.HSourceEntryID = Kf_ICStockBillSub.HEntryID)
 end
 GO
 
@@ -223,11 +247,7 @@ create procedure h_p_Kf_EntrustProcInUpdateToProcOutDelete
     @HInterID int
 as
 begin
-    update Kf_ICStockBillSub set HRelationQty = HRelationQty -
-        (select isnull(sum(b.HQty), 0) from Kf_ICStockBillSub b
-         where b.HInterID = @HInterID and b.HSourceInterID = Kf_ICStockBillSub.HInterID and b.HSourceEntryID = Kf_ICStockBillSub.HEntryID)
-    where HInterID <> @HInterID and exists (select 1 from Kf_ICStockBillSub b
-         where b.HInterID = @HInterID and b.HSourceInterID = Kf_ICStockBillSub.HInterID and b.HSourceEntryID = Kf_ICStockBillSub.HEntryID)
+    exec h_p_Kf_EntrustProcInUpdateToProcOut @HInterID, -1
 end
 GO
 

@@ -80,6 +80,25 @@ namespace DAL.Tests
             Assert.Equal("件", oView.omodel.HUnitName);
             Assert.Equal(9201, oView.omodel.HUnitID);
         }
+
+        /// <summary>
+        /// 基类的帮助列表不显示首列的内码 HItemID
+        /// </summary>
+        [Fact]
+        public void BaseHelpListHidesTheItemID()
+        {
+            new ClsCN().RunProc("insert into Gy_BigArea (HNumber, HName) values ('BA7730', '华东区')");
+            ClsGy_BigArea_View oView = new ClsGy_BigArea_View();
+            bool bOK = false, bShown = true;
+            DialogDriver.Run(() =>
+            {
+                DialogDriver.OnDialog<Pub_Control.frmHlpInfo>(f => { bShown = f.grdShow.Columns["HItemID"].Visible; DialogDriver.PickAndOK(f, f.grdShow, "BA7730"); });
+                bOK = oView.RefreshView();
+            });
+            Assert.True(bOK);
+            Assert.False(bShown);
+            Assert.Equal("华东区", oView.oModel.HName);
+        }
     }
 
     /// <summary>

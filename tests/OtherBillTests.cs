@@ -56,7 +56,7 @@ namespace DAL.Tests
         // 只新增的类（成本计算结果、产品资料）
         static readonly string[] AddOnly = { "ClsCB_MaterMoneyCost_D", "ClsCB_PayMoneyCost_D", "ClsProduct_Add" };
 
-        // 不做往返的类：会签表另有审核流测试；A3 单据只按单据号从 A3 视图显示（另有测试）；字段对应表的表头按 HItemID 存取而新增沿用基类（按 HInterID）
+        // 不做往返的类：会签表另有审核流测试；A3 单据只按单据号从 A3 视图显示（另有测试）；字段对应表的表头按 HItemID 存取（另有测试）
         static readonly string[] Elsewhere = { "ClsA3_SellOutBill_CheckExtend_Ctl", "ClsXs_SeSampleBill_Extend_Ctl", "ClsK3_SeOrderBill_CheckExtend_Ctl",
             "ClsA3_SellOutBill", "ClsA3_SeOrderBill", "ClsOA_FieldToChange" };
 
@@ -149,6 +149,75 @@ namespace DAL.Tests
         static void Exec(string sSql)
         {
             new SQLHelper.ClsCN().RunProc(sSql);
+        }
+
+        /// <summary>
+        /// 两张明细的单据：第二明细（DetailEmpColl / DetailColl2）随新增、修改写入 MvarItemKeySub2，显示读回，删除一并删去
+        /// </summary>
+        [Fact]
+        public void SecondEntryListIsAddedShownModifiedAndDeleted()
+        {
+            Func<object, IList> Second = o => (IList)(Field(o, "DetailEmpColl") ?? Field(o, "DetailColl2"));
+            foreach (Type oType in new[] { typeof(ClsPay_GroupBalBill), typeof(ClsSup_AskPriceBill), typeof(ClsGy_MouldFile), typeof(ClsOA_WorkLinkBill) })
+            {
+                string sReturn = "";
+                ClsXt_BaseBill oBill = (ClsXt_BaseBill)Activator.CreateInstance(oType);
+                BillRoundTrip.Fill(Field(oBill, "omodel"), 500, Own);
+                foreach (IList oList in new[] { (IList)Field(oBill, "DetailColl"), Second(oBill) })
+                    for (int i = 1; i <= 2; i++)
+                    {
+                        oList.Add(Activator.CreateInstance(oList.GetType().GetGenericArguments()[0]));
+                        BillRoundTrip.Fill(oList[i - 1], 500 + i * 10, Own);
+                    }
+                Assert.True(oBill.AddBill(ref sReturn), sReturn);
+                long lngKey = ClsPub.isLong(Rows("select max(HInterID) from " + oBill.MvarItemKey).Rows[0][0]);
+                Func<int> Count = () => Rows("select HInterID from " + oBill.MvarItemKeySub2 + " where HInterID=" + lngKey).Rows.Count;
+                Assert.Equal(2, Count());
+                ClsXt_BaseBill oShow = (ClsXt_BaseBill)Activator.CreateInstance(oType);
+                Assert.True(oShow.ShowBill(lngKey, ref sReturn), sReturn);
+                //工作联系单的显示不读第二明细（其实体没有成员）
+                foreach (object oRow in oType == typeof(ClsOA_WorkLinkBill) ? new object[0] : Second(oBill).Cast<object>())
+                    Assert.Contains(Second(oShow).Cast<object>(), o => BillRoundTrip.Compare(oRow, o, oType.Name) == null);
+                Second(oBill).RemoveAt(0);
+                Assert.True(oBill.ModifyBill(lngKey, ref sReturn), sReturn);
+                Assert.Equal(1, Count());
+                Assert.True(oShow.DeleteBill(lngKey, ref sReturn), sReturn);
+                Assert.Equal(0, Count());
+            }
+        }
+
+        /// <summary>
+        /// 表头没有 HInterID、按自增 HItemID 存取的单据：基类的新增、显示、修改、删除按 HItemID
+        /// </summary>
+        [Fact]
+        public void BillsKeyedByItemIDAreAddedShownModifiedAndDeleted()
+        {
+            string sReturn = "";
+            ClsOA_FieldToChange oField = new ClsOA_FieldToChange();
+            oField.omodel.HTableName = "Sc_ICMOBillMain";
+            oField.omodel.HFieldName = "HDeptID";
+            foreach (string sRemark in new[] { "甲", "乙" }) oField.DetailColl.Add(new Model.ClsOA_FieldToChangeSub { HRemark = sRemark, HEntryCloseDate = new DateTime(1900, 1, 1) });
+            Assert.True(oField.AddBill(ref sReturn), sReturn);
+            long lngKey = oField.omodel.HItemID;
+            ClsOA_FieldToChange oShow = new ClsOA_FieldToChange();
+            Assert.True(oShow.ShowBill(lngKey, ref sReturn), sReturn);
+            Assert.Equal("HDeptID", oShow.omodel.HFieldName);
+            Assert.Equal(new[] { "乙", "甲" }, oShow.DetailColl.Select(d => d.HRemark).OrderBy(x => x));
+            oShow.omodel.HFieldName = "HEmpID";
+            oShow.DetailColl.RemoveAt(0);
+            Assert.True(oShow.ModifyBill(lngKey, ref sReturn), sReturn);
+            Assert.Equal("HEmpID", Rows("select HFieldName from OA_FieldToChangeMain where HItemID=" + lngKey).Rows[0][0]);
+            Assert.Equal(1, Rows("select HInterID from OA_FieldToChangeSub where HInterID=" + lngKey).Rows.Count);
+            Assert.True(oShow.DeleteBill(lngKey, ref sReturn), sReturn);
+            Assert.Equal(0, Rows("select HItemID from OA_FieldToChangeMain where HItemID=" + lngKey).Rows.Count + Rows("select HInterID from OA_FieldToChangeSub where HInterID=" + lngKey).Rows.Count);
+
+            ClsOA_EmpMinMessage oMessage = new ClsOA_EmpMinMessage();
+            oMessage.omodel.HDate = DateTime.Today;
+            oMessage.omodel.HDescription = "微讯7720";
+            Assert.True(oMessage.AddBill(ref sReturn), sReturn);
+            long lngMessage = ClsPub.isLong(Rows("select HItemID from OA_EmpMinMessage where HDescription='微讯7720'").Rows[0][0]);
+            Assert.True(new ClsOA_EmpMinMessage().DeleteBill(lngMessage, ref sReturn), sReturn);
+            Assert.False(new ClsOA_EmpMinMessage().ShowBill(lngMessage, ref sReturn));
         }
 
         // ===== 单用途类 =====

@@ -141,7 +141,37 @@ namespace DAL.Tests
         }
 
         /// <summary>
-        /// 删除委外工序入库单：源委外工序出库单明细的关联数量减回本单数量
+        /// 返工工序单（由工序计划单下推）：新增、修改时源工序计划单明细的关联数量为本单数量，删除后减回
+        /// </summary>
+        [Fact]
+        public void BackPlanQuantitiesFollowItIntoTheProcessPlan()
+        {
+            string sReturn = "";
+            Exec("insert into Sc_ProcessPlanSub (HInterID,HEntryID,HQty,HRelationQty) values (93101,1,10,0)");
+            Exec("insert into Sc_ProcessPlanSub (HInterID,HEntryID,HQty,HRelationQty) values (93101,2,10,0)");
+            Func<string> Relation = () => string.Join(",", Query("select HRelationQty from Sc_ProcessPlanSub where HInterID=93101 order by HEntryID").Rows.Cast<DataRow>().Select(r => Convert.ToDecimal(r[0]).ToString("0")));
+            ClsSc_ProcessBackPlan oBack = new ClsSc_ProcessBackPlan();
+            BillRoundTrip.Fill(oBack.omodel, 1, Own);
+            foreach (int i in new[] { 1, 2 })
+            {
+                ClsSc_ProcessBackPlanSub oSub = new ClsSc_ProcessBackPlanSub();
+                BillRoundTrip.Fill(oSub, i, null);
+                oSub.HSourceInterID = 93101; oSub.HSourceEntryID = i; oSub.HSourceBillType = "3715"; oSub.HQty = i == 1 ? 5 : 7;
+                oBack.DetailColl.Add(oSub);
+            }
+            Assert.True(oBack.AddBill(ref sReturn), sReturn);
+            Assert.Equal("5,7", Relation());
+            ClsSc_ProcessBackPlan oShow = new ClsSc_ProcessBackPlan();
+            Assert.True(oShow.ShowBill(oBack.omodel.HInterID, ref sReturn), sReturn);
+            oShow.DetailColl.Single(d => d.HSourceEntryID == 1).HQty = 3;
+            Assert.True(oShow.ModifyBill(oBack.omodel.HInterID, ref sReturn), sReturn);
+            Assert.Equal("3,7", Relation());
+            Assert.True(new ClsSc_ProcessBackPlan().DeleteBill(oBack.omodel.HInterID, ref sReturn), sReturn);
+            Assert.Equal("0,0", Relation());
+        }
+
+        /// <summary>
+        /// 委外工序入库单：新增时源委外工序出库单明细的关联数量加上本单数量，删除时减回
         /// </summary>
         [Fact]
         public void DeletingAnEntrustProcInBillGivesItsSourceEntryTheQuantityBack()
@@ -154,8 +184,9 @@ namespace DAL.Tests
             oIn.omodel.HDate = DateTime.Today;
             oIn.DetailColl.Add(new ClsKf_EntrustProcInBillSub { HEntryID = 1, HMaterID = 11, HQty = 3, HSourceInterID = 93001, HSourceEntryID = 1, HSourceBillType = "1231" });
             Assert.True(oIn.AddBill(ref sReturn), sReturn);
+            Assert.Equal(10m, Convert.ToDecimal(Query("select HRelationQty from Kf_ICStockBillSub where HInterID=93001").Rows[0][0]));
             Assert.True(new ClsKf_EntrustProcInBill().DeleteBill(oIn.omodel.HInterID, ref sReturn), sReturn);
-            Assert.Equal(4m, Convert.ToDecimal(Query("select HRelationQty from Kf_ICStockBillSub where HInterID=93001").Rows[0][0]));
+            Assert.Equal(7m, Convert.ToDecimal(Query("select HRelationQty from Kf_ICStockBillSub where HInterID=93001").Rows[0][0]));
             Assert.Equal(0, Query("select * from Kf_ICStockBillMain where HInterID=" + oIn.omodel.HInterID + " and HBillType<>'1231'").Rows.Count);
         }
 

@@ -46,6 +46,7 @@ namespace DBUtility
                 oFrm.txtFindInfo.Text = WherePart;
                 DataSet Ds = oCn.RunProcReturn(SQLName + SQLWhere + SQLOrder, MvarItemKey, ref ClsPub.sExeReturnInfo);
                 oFrm.grdShow.DataSource = Ds.Tables[0].DefaultView;
+                oFrm.grdShow.Columns[0].Visible = false;
                 oFrm.ShowDialog();
                 if (oFrm.OKTag != ClsPub.Enum_OKTag.OK || oFrm.grdShow.CurrentRow == null) return false;
                 DataGridViewCellCollection oCells = oFrm.grdShow.CurrentRow.Cells;

@@ -128,9 +128,9 @@ namespace DBUtility
             return null;
         }
 
-        public static IList List(object oOwner, string sName)
+        public static IList List(object oOwner, params string[] sNames)
         {
-            return Field(oOwner, sName) as IList;
+            return Field(oOwner, sNames) as IList;
         }
     }
 }

@@ -7,8 +7,8 @@ using Pub_Class;
 namespace DBUtility
 {
     /// <summary>
-    /// 单据基类：MvarItemKey 为主表，MvarItemKeySub…Sub4 为明细表，按 HInterID 关联；
-    /// 子类的表头为 omodel，明细为 DetailColl，未重写的方法按表名与实体同名列处理
+    /// 单据基类：MvarItemKey 为主表，MvarItemKeySub…Sub4 为明细表，按 HInterID 关联（主表没有 HInterID 时按自增的 HItemID）；
+    /// 子类的表头为 omodel，明细为 DetailColl，第二明细（MvarItemKeySub2）为 DetailEmpColl 或 DetailColl2，未重写的方法按表名与实体同名列处理
     /// </summary>
     public class ClsXt_BaseBill
     {
@@ -40,20 +40,46 @@ namespace DBUtility
             return oCn.RunProcReturn("Select * from " + sTable + " Where 1=0", sTable).Tables[0].Columns;
         }
 
-        private void InsertBill(long lngBillKey)
+        /// <summary>
+        /// 表头的内码列：表头没有 HInterID 时为自增的 HItemID
+        /// </summary>
+        private string MainKey
         {
+            get { return TableColumns(MvarItemKey).Contains("HInterID") ? "HInterID" : "HItemID"; }
+        }
+
+        private long InsertBill(long lngBillKey)
+        {
+            string sKey = MainKey;
             Dictionary<string, object> oValues = ClsModelSql.Values(Main, TableColumns(MvarItemKey));
-            oValues["HInterID"] = lngBillKey;
-            oCn.RunProc(ClsModelSql.InsertSql(MvarItemKey, oValues), ref ClsPub.sExeReturnInfo);
-            IList oDetail = ClsModelSql.List(this, "DetailColl");
-            if (oDetail == null || MvarItemKeySub == "") return;
-            DataColumnCollection oCols = TableColumns(MvarItemKeySub);
+            oValues[sKey] = lngBillKey;
+            if (sKey == "HInterID") oCn.RunProc(ClsModelSql.InsertSql(MvarItemKey, oValues), ref ClsPub.sExeReturnInfo);
+            else
+            {
+                //自增的 HItemID：修改时按原内码更新表头，新增时取新内码
+                oValues.Remove(sKey);
+                if (lngBillKey != 0) oCn.RunProc(ClsModelSql.UpdateSql(MvarItemKey, oValues, sKey + "=" + lngBillKey), ref ClsPub.sExeReturnInfo);
+                else lngBillKey = ClsPub.isLong(oCn.RunProcReturn(ClsModelSql.InsertSql(MvarItemKey, oValues) + " Select scope_identity()", MvarItemKey).Tables[0].Rows[0][0]);
+                ClsModelSql.SetValue(Main, sKey, lngBillKey);
+            }
+            InsertDetail(MvarItemKeySub, ClsModelSql.List(this, "DetailColl"), lngBillKey);
+            InsertDetail(MvarItemKeySub2, ClsModelSql.List(this, "DetailEmpColl", "DetailColl2"), lngBillKey);
+            return lngBillKey;
+        }
+
+        /// <summary>
+        /// 写入一张明细表（明细集合对应的表）
+        /// </summary>
+        private void InsertDetail(string sTable, IList oDetail, long lngBillKey)
+        {
+            if (oDetail == null || sTable == "") return;
+            DataColumnCollection oCols = TableColumns(sTable);
             for (int i = 0; i < oDetail.Count; i++)
             {
-                oValues = ClsModelSql.Values(oDetail[i], oCols);
+                Dictionary<string, object> oValues = ClsModelSql.Values(oDetail[i], oCols);
                 oValues["HInterID"] = lngBillKey;
                 if (ClsPub.isLong(ClsModelSql.GetValue(oDetail[i], "HEntryID")) == 0 && oCols.Contains("HEntryID")) oValues["HEntryID"] = i + 1;
-                oCn.RunProc(ClsModelSql.InsertSql(MvarItemKeySub, oValues), ref ClsPub.sExeReturnInfo);
+                oCn.RunProc(ClsModelSql.InsertSql(sTable, oValues), ref ClsPub.sExeReturnInfo);
             }
         }
 
@@ -78,7 +104,7 @@ namespace DBUtility
         /// </summary>
         public virtual void DeleteBillMain(long lngBillKey)
         {
-            oCn.RunProc("Delete from " + MvarItemKey + " Where HInterID=" + lngBillKey, ref ClsPub.sExeReturnInfo);
+            oCn.RunProc("Delete from " + MvarItemKey + " Where " + MainKey + "=" + lngBillKey, ref ClsPub.sExeReturnInfo);
         }
 
         /// <summary>
@@ -89,12 +115,12 @@ namespace DBUtility
             try
             {
                 long lngBillKey = ClsPub.isLong(ClsModelSql.GetValue(Main, "HInterID"));
-                if (lngBillKey == 0) lngBillKey = ClsPub.CreateBillID(BillType, ref sReturn);
+                if (lngBillKey == 0 && MainKey == "HInterID") lngBillKey = ClsPub.CreateBillID(BillType, ref sReturn);
                 ClsModelSql.SetValue(Main, "HInterID", lngBillKey);
                 if (ClsPub.isStrNull(ClsModelSql.GetValue(Main, "HBillType")) == "") ClsModelSql.SetValue(Main, "HBillType", BillType);
                 if (ClsPub.isStrNull(ClsModelSql.GetValue(Main, "HBillSubType")) == "") ClsModelSql.SetValue(Main, "HBillSubType", HBillSubType);
                 oCn.BeginTran();
-                InsertBill(lngBillKey);
+                lngBillKey = InsertBill(lngBillKey);
                 AddNewRelation(ref sReturn, lngBillKey);
                 oCn.Commit();
                 sReturn = "新增单据成功！";
@@ -109,7 +135,7 @@ namespace DBUtility
         }
 
         /// <summary>
-        /// 修改单据：删除原有表头明细后按原内码重新写入
+        /// 修改单据：删除原有表头明细后按原内码重新写入（按 HItemID 的表头就地更新）
         /// </summary>
         public virtual bool ModifyBill(long lngBillKey, ref string sReturn)
         {
@@ -117,7 +143,8 @@ namespace DBUtility
             {
                 oCn.BeginTran();
                 DeleteRelation(ref sReturn, lngBillKey);
-                DeleteRows(lngBillKey);
+                DeleteBillSub(lngBillKey);
+                if (MainKey == "HInterID") DeleteBillMain(lngBillKey);
                 InsertBill(lngBillKey);
                 AddNewRelation(ref sReturn, lngBillKey);
                 oCn.Commit();
@@ -137,7 +164,7 @@ namespace DBUtility
         /// </summary>
         public virtual bool ShowBill(long lngBillKey, ref string sReturn)
         {
-            DataSet Ds = oCn.RunProcReturn("Select * from " + MvarItemKey + " Where HInterID=" + lngBillKey, MvarItemKey);
+            DataSet Ds = oCn.RunProcReturn("Select * from " + MvarItemKey + " Where " + MainKey + "=" + lngBillKey, MvarItemKey);
             if (Ds.Tables[0].Rows.Count == 0)
             {
                 sReturn = "单据未找到！";

@@ -29,6 +29,20 @@ namespace DAL
         {
             DetailColl = null;
         }
+        /// <summary>
+        /// 源委外工序出库单明细的关联数量加上本单数量
+        /// </summary>
+        public override void AddNewRelation(ref string sReturn, long lngBillKey)
+        {
+            oCn.RunProc("exec h_p_Kf_EntrustProcInUpdateToProcOut " + lngBillKey.ToString());
+        }
+        /// <summary>
+        /// 源委外工序出库单明细的关联数量减回本单数量
+        /// </summary>
+        public override void DeleteRelation(ref string sReturn, long lngBillKey)
+        {
+            oCn.RunProc("exec h_p_Kf_EntrustProcInUpdateToProcOutDelete " + lngBillKey.ToString());
+        }
         //加载单据
         public override bool ShowBill(long lngBillKey, ref string sReturn)
         {

@@ -28,6 +28,20 @@ namespace DAL
             DetailColl = null;
         }
         /// <summary>
+        /// 源工序计划单明细的关联数量加上本单数量
+        /// </summary>
+        public override void AddNewRelation(ref string sReturn, long lngBillKey)
+        {
+            oCn.RunProc("exec " + "h_p_Sc_ProcessPlanUpdateToPlan" + " " + lngBillKey);
+        }
+        /// <summary>
+        /// 源工序计划单明细的关联数量减回本单数量
+        /// </summary>
+        public override void DeleteRelation(ref string sReturn, long lngBillKey)
+        {
+            oCn.RunProc("exec " + "h_p_Sc_ProcessPlanUpdateToPlanDelete" + " " + lngBillKey);
+        }
+        /// <summary>
         /// 删除单据
         /// </summary>
         /// <param name="lngBillKey"></param>

@@ -189,10 +189,12 @@ namespace DAL.Tests
             Assert.True(oBill.AddBill(ref sReturn), sReturn);
             long lngKey = oBill.omodel.HInterID;
 
+            object oBiller = Scalar("select FBillerID from ICStockBill where FInterID = " + lngKey);
             ClsKf_MateOutBill_K3 oModify = new ClsKf_MateOutBill_K3();
             Assert.True(oModify.ShowBill(lngKey, ref sReturn), sReturn);
             Assert.True(oModify.ModifyBill(lngKey, ref sReturn), sReturn);
             Assert.Equal(4m, Related());
+            Assert.Equal(oBiller, Scalar("select FBillerID from ICStockBill where FInterID = " + lngKey));
 
             oModify.DetailColl[0].HQty = 12;
             Assert.False(oModify.ModifyBill(lngKey, ref sReturn));
@@ -201,6 +203,14 @@ namespace DAL.Tests
             ClsKf_MateOutBill_K3 oShow = new ClsKf_MateOutBill_K3();
             Assert.True(oShow.ShowBill(lngKey, ref sReturn), sReturn);
             Assert.Equal(new[] { "4|2" }, oShow.DetailColl.Select(x => x.HQty + "|" + x.HWHID));
+
+            //按领料申请分录（HRequestInterID）超出：单据与领料关联一并撤销
+            ClsKf_MateOutBill_K3 oOver = new ClsKf_MateOutBill_K3();
+            oOver.omodel.HBillNo = "LL-OVER";
+            oOver.omodel.HDate = DateTime.Today;
+            oOver.DetailColl.Add(new Model.ClsKf_MateOutBillSub_K3 { HEntryID = 1, HMaterID = 601, HQty = 12, HQtyMust = 12, HWHID = 2, HBatchNo = "", HRequestInterID = 800001, HRequestEntryID = 1 });
+            Assert.False(oOver.AddBill(ref sReturn));
+            Assert.Equal(0L, Convert.ToInt64(Scalar("select count(*) from KF_K3MOSQ where HMOInterID = " + oOver.omodel.HInterID)));
         }
 
         [Fact]

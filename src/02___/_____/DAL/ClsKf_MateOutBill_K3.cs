@@ -49,6 +49,9 @@ namespace DAL
             try
             {
                 long UserID = 0;
+                DataSet ds = oCnK3.RunProcReturn("select FBillerID from ICStockBill where FInterID=" + lngBillKey.ToString(), "ICStockBill");
+                if (ds.Tables[0].Rows.Count != 0)
+                    UserID = ClsPub.isLong(ds.Tables[0].Rows[0][0]);
                 oCnK3.BeginTran();
                 oCnK3.RunProc("Delete From ICStockBill  where FInterID=" + lngBillKey.ToString());
                 oCnK3.RunProc("Delete From ICStockBillEntry  where FInterID=" + lngBillKey.ToString());
@@ -59,7 +62,7 @@ namespace DAL
                 {
                     ClsKf_MateOutBillSub_K3 obj = item;
                     oCnK3.RunProc("Insert into ICStockBillEntry  (FInterID,FEntryID,FBrNo,FItemID,FAuxPropID,FBatchNo,FQtyMust,FQty,FReProduceType,FCostOBJID,FCostObjGroupID,FUnitID,FAuxQtyMust,Fauxqty,FSecCoefficient,FSecQty,FAuxPlanPrice,FPlanAmount,Fauxprice,Famount,FBomInterID,Fnote,FKFDate,FKFPeriod,FPeriodDate,FSCStockID,FDCSPID,FOperSN,FOperID,FSNListID,FSourceBillNo,FSourceTranType,FSourceInterId,FSourceEntryID,FICMOBillNo,FICMOInterID,FPPBomEntryID,FInStockID,FIsVMI,FEntrySupply,FCostCenterID,FPlanMode,FMTONo,FPositionNo,FItemSize,FItemSuite,FDiscardID) values(" + omodel.HInterID.ToString() + "," + obj.HEntryID.ToString()
-                    + ",'0'," + obj.HMaterID.ToString() + ",0,'" + EscapeSql(obj.HBatchNo.ToString()) + "'," + obj.HQtyMust.ToString() + "," + obj.HQty.ToString() + ",0,0,0," + obj.HUnitID.ToString() + "," + obj.HQtyMust.ToString() + "," + obj.HQty.ToString() + "," + obj.HSecUnitRate.ToString() + ",0,0,0," + obj.HPrice.ToString() + "," + obj.HMoney.ToString() + ",0,'" + EscapeSql(obj.HRemark) + "',null,0,null," + obj.HWHID.ToString() + ",0,0,0,0,'" + EscapeSql(obj.HSourceBillNo) + "','" + EscapeSql(obj.HSourceBillType) + "'," + obj.HSourceInterID.ToString() + "," + obj.HSourceEntryID.ToString() + ",''," + obj.HSourceInterID.ToString() + "," + obj.HSourceEntryID.ToString() + ",0,0,0,0,14036,'','','','',0 )");
+                    + ",'0'," + obj.HMaterID.ToString() + ",0,'" + EscapeSql(obj.HBatchNo.ToString()) + "'," + obj.HQtyMust.ToString() + "," + obj.HQty.ToString() + ",0,0,0," + obj.HUnitID.ToString() + "," + obj.HQtyMust.ToString() + "," + obj.HQty.ToString() + "," + obj.HSecUnitRate.ToString() + ",0,0,0," + obj.HPrice.ToString() + "," + obj.HMoney.ToString() + ",0,'" + EscapeSql(obj.HRemark) + "',null,0,null," + obj.HWHID.ToString() + ",0,0,0,0,'" + EscapeSql(obj.HSourceBillNo) + "','" + EscapeSql(obj.HSourceBillType) + "'," + obj.HSourceInterID.ToString() + "," + obj.HSourceEntryID.ToString() + ",'" + EscapeSql(obj.HICMOBillNo) + "'," + obj.HICMOInterID.ToString() + "," + obj.HSourceEntryID.ToString() + ",0,0,0,0,14036,'','','','',0 )");
                 }
                 oCnK3.RunProc("EXEC p_UpdateBillRelateData " + BillType + "," + omodel.HInterID.ToString() + ",'ICStockBill','ICStockBillEntry'");
                 foreach (ClsKf_MateOutBillSub_K3 item in DetailColl)
@@ -97,6 +100,7 @@ namespace DAL
         /// <returns></returns>
         public override bool AddBill(ref string sReturn)
         {
+            bool MOSQTran = false;
             try
             {
                 long UserID = 0;
@@ -127,6 +131,8 @@ namespace DAL
                 #region -----------------------关联数量
                 oCnK3.RunProc("UPDATE ICStockBill SET FUUID=NEWID() WHERE FInterID=" + omodel.HInterID.ToString());
                 oCnK3.RunProc("EXEC h_p_Kf_MateOutBillRelationQty_K3 " + omodel.HInterID.ToString());
+                oCn.BeginTran();
+                MOSQTran = true;
                 foreach (ClsKf_MateOutBillSub_K3 item in DetailColl)
                 {
                     ClsKf_MateOutBillSub_K3 obj = item;
@@ -144,6 +150,7 @@ namespace DAL
                             if (ClsPub.isDoule(ds.Tables[0].Rows[0]["hmoqty"]) > ClsPub.isDoule(ds.Tables[0].Rows[0]["hsqqty"]))
                             {
                                 oCnK3.RollBack();
+                                oCn.RollBack();
 
                                 sReturn = "关联数量超出，id：" + obj.HRequestInterID;
                                 return false;
@@ -155,12 +162,15 @@ namespace DAL
                 #endregion
                 sReturn = "新增单据成功！";
                 oCnK3.Commit();
+                oCn.Commit();
                 return true;
             }
             catch (Exception e)
             {
                 sReturn = e.Message;
                 oCnK3.RollBack();
+                if (MOSQTran)
+                    oCn.RollBack();
                 return false;
             }
         }  

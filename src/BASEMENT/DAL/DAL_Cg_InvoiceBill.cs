@@ -141,8 +141,8 @@ namespace DAL
                     IEntry.HTaxPrice = ClsPub.isSingle(DsBillDetail.Tables[0].Rows[i]["HTaxPrice"]);
                     IEntry.HDiscountRate = ClsPub.isSingle(DsBillDetail.Tables[0].Rows[i]["HDiscountRate"]);
                     IEntry.HRelTaxPrice = ClsPub.isSingle(DsBillDetail.Tables[0].Rows[i]["HRelTaxPrice"]);
-                    IEntry.HlineTotalBB = ClsPub.isSingle(DsBillDetail.Tables[0].Rows[i]["HlineTotalBB"]);
-                    IEntry.HMoneyBB = ClsPub.isSingle(DsBillDetail.Tables[0].Rows[i]["HMoneyBB"]);
+                    IEntry.HlineTotalBB = ClsPub.isDoule(DsBillDetail.Tables[0].Rows[i]["HlineTotalBB"]);
+                    IEntry.HMoneyBB = ClsPub.isDoule(DsBillDetail.Tables[0].Rows[i]["HMoneyBB"]);
                     IEntry.HPOOrderTaxPrice = ClsPub.isSingle(DsBillDetail.Tables[0].Rows[i]["HPOOrderTaxPrice"]);
                     
                     DetailColl.Add(IEntry);

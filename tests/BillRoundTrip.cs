@@ -172,6 +172,8 @@ namespace DAL.Tests
                 Call(oAgain, "ShowBill", lngKey, "");
                 string sNo = (string)pModify.GetValue(Field(oAgain, "omodel"), null);
                 if (sNo != "MD" + iSeedValue) return oBillType.Name + ": 修改后" + (pModify.Name == "HBillNo" ? "单据号" : pModify.Name) + "为 " + sNo;
+                IList oKept = Field(oAgain, "DetailColl") as IList;
+                if (oDetail != null && oKept != null && oKept.Count != 2) return oBillType.Name + ": 修改后显示明细 " + oKept.Count + " 条，应为 2 条";
             }
 
             object oDelete = Activator.CreateInstance(oBillType);

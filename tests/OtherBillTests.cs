@@ -38,8 +38,6 @@ namespace DAL.Tests
         // 不能工作的类及原因（见报告）：不计入断言
         static readonly Dictionary<string, string> Broken = new Dictionary<string, string>
         {
-            { "ClsYS_ReceiveOtherBill", "AddBill/ModifyBill 的明细循环体为空，分录从不写入" },
-            { "ClsYF_PayMentOtherBill", "AddBill/ModifyBill 的明细循环体为空，分录从不写入" },
         };
 
         // 以文本存日期时间的成员（类按日期显示）：样例文本不是日期，不填

@@ -82,6 +82,7 @@ namespace DAL
                 omodel.HInterID = lngBillKey;
                 foreach (ClsYS_ReceiveOtherBillSub obody in DetailColl)
                 {
+                    this.oCn.RunProc("Insert into YS_ReceiveOtherBillSub (HInterID,HEntryID,HSourceInterID,HSourceEntryID,HSourceBillType,HSourceBillNo,HRelationQty,HRelationMoney,HCloseMan,HCloseType,HEntryCloseDate,HRemark) values(" + omodel.HInterID.ToString() + "," + obody.HEntryID.ToString() + "," + obody.HSourceInterID.ToString() + "," + obody.HSourceEntryID.ToString() + ",'" + SqlText(obody.HSourceBillType) + "','" + SqlText(obody.HSourceBillNo) + "'," + obody.HRelationQty.ToString() + "," + obody.HRelationMoney.ToString() + ",'" + SqlText(obody.HCloseMan) + "','" + obody.HCloseType.ToString() + "','" + obody.HEntryCloseDate.ToString() + "','" + SqlText(obody.HRemark) + "')");
                 }
                 #endregion 
                 sReturn = "修改单据成功！";
@@ -113,7 +114,7 @@ namespace DAL
                 #endregion
                 foreach (ClsYS_ReceiveOtherBillSub obody in DetailColl)
                 {
-                   
+                    this.oCn.RunProc("Insert into YS_ReceiveOtherBillSub (HInterID,HEntryID,HSourceInterID,HSourceEntryID,HSourceBillType,HSourceBillNo,HRelationQty,HRelationMoney,HCloseMan,HCloseType,HEntryCloseDate,HRemark) values(" + omodel.HInterID.ToString() + "," + obody.HEntryID.ToString() + "," + obody.HSourceInterID.ToString() + "," + obody.HSourceEntryID.ToString() + ",'" + SqlText(obody.HSourceBillType) + "','" + SqlText(obody.HSourceBillNo) + "'," + obody.HRelationQty.ToString() + "," + obody.HRelationMoney.ToString() + ",'" + SqlText(obody.HCloseMan) + "','" + obody.HCloseType.ToString() + "','" + obody.HEntryCloseDate.ToString() + "','" + SqlText(obody.HRemark) + "')");
                 }
                 sReturn = "新增单据成功！";
                 this.oCn.Commit();//

@@ -79,7 +79,7 @@ namespace DAL
             catch (System.Exception e)
             {
                 sReturn = e.Message;
-                return true;
+                return false;
             }
         }
 
@@ -125,7 +125,7 @@ namespace DAL
             catch (System.Exception e)
             {
                 sReturn = e.Message;
-                return true;
+                return false;
             }
         }
 
@@ -172,7 +172,7 @@ namespace DAL
             catch (System.Exception e)
             {
                 sReturn = e.Message;
-                return true;
+                return false;
             }
         }
 
@@ -244,7 +244,7 @@ namespace DAL
             catch (System.Exception e)
             {
                 sReturn = e.Message;
-                return true;
+                return false;
             }
         }
     }

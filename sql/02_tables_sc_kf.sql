@@ -1069,7 +1069,7 @@ create table Sc_MouldPlanBillSub (
     HTimes int default 0,
     HQty decimal(18,6) default 0,
     HPrice decimal(18,6) default 0,
-    HMoney int default 0,
+    HMoney decimal(18,6) default 0,
     HProcID int default 0
 )
 GO

@@ -64,7 +64,7 @@ namespace Model
         public long HInterID { get; set; }
         public long HLeaveLife { get; set; }
         public long HMaterID { get; set; }
-        public long HMoney { get; set; }
+        public double HMoney { get; set; }
         public double HPrice { get; set; }
         public long HProcID { get; set; }
         public long HPropertyID { get; set; }

@@ -109,7 +109,7 @@ namespace DAL
                     oSub.HTimes = ClsPub.isLong(oData1.Tables[0].Rows[i]["HTimes"]);
                     oSub.HQty = ClsPub.isDoule(oData1.Tables[0].Rows[i]["HQty"]);
                     oSub.HPrice = ClsPub.isDoule(oData1.Tables[0].Rows[i]["HPrice"]);
-                    oSub.HMoney = ClsPub.isLong(oData1.Tables[0].Rows[i]["HMoney"]);
+                    oSub.HMoney = ClsPub.isDoule(oData1.Tables[0].Rows[i]["HMoney"]);
                     oSub.HProcID = ClsPub.isLong(oData1.Tables[0].Rows[i]["HProcID"]);
                     DetailColl.Add(oSub);
                 }

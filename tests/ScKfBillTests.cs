@@ -141,6 +141,26 @@ namespace DAL.Tests
         }
 
         /// <summary>
+        /// 模具保养计划表审核：生成调拨单失败时审核一并撤销；已审核的再审核被拒，不再生成调拨单
+        /// </summary>
+        [Fact]
+        public void CheckingAMaintainPlanIsUndoneWithItsMoveBillAndNotRepeated()
+        {
+            string sReturn = "";
+            Exec("insert into Sc_MouldMaintainPlanBillMain (HInterID,HBillNo,HChecker) values (93001,'BY1','')");
+            Exec("insert into Sc_MouldMaintainPlanBillSub (HInterID,HEntryID,HMaterID,HQty,HRelationQty) values (93001,1,5,3,3)");
+            Assert.ThrowsAny<Exception>(() => new ClsSc_MouldMaintainPlanBill().CheckBill(93001, ref sReturn));
+            Assert.Equal("", Query("select isnull(HChecker,'') from Sc_MouldMaintainPlanBillMain where HInterID=93001").Rows[0][0]);
+
+            Exec("insert into Sc_MouldMaintainPlanBillSub (HInterID,HEntryID,HMaterID,HQty,HRelationQty) values (93001,2,5,4,0)");
+            Assert.True(new ClsSc_MouldMaintainPlanBill().CheckBill(93001, ref sReturn), sReturn);
+            Exec("insert into Sc_MouldMaintainPlanBillSub (HInterID,HEntryID,HMaterID,HQty,HRelationQty) values (93001,3,5,2,0)");
+            Exception oError = Assert.ThrowsAny<Exception>(() => new ClsSc_MouldMaintainPlanBill().CheckBill(93001, ref sReturn));
+            Assert.Contains("已审核", oError.Message);
+            Assert.Equal(1, Query("select distinct HInterID from Kf_ICStockBillSub where HSourceBillType='3818' and HSourceInterID=93001").Rows.Count);
+        }
+
+        /// <summary>
         /// 返工工序单（由工序计划单下推）：新增、修改时源工序计划单明细的关联数量为本单数量，删除后减回
         /// </summary>
         [Fact]

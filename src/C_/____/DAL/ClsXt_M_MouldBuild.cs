@@ -246,6 +246,9 @@ namespace DAL
                 //1审核
                 string sUserName = ClsPub.CurUserName;
                 string sDate = ClsPub.GetServerDate(-1L);
+                oCn.BeginTran();
+                if (ClsPub.isStrNull(oCn.RunProcReturn("Select HChecker from " + MvarItemKey + " Where HInterID=" + lngBillKey.ToString(), MvarItemKey).Tables[0].Rows[0][0]) != "")
+                    throw new Exception("单据已审核！");
                 oCn.RunProc(" Update " + MvarItemKey + " set HChecker='" + (sUserName ?? "").Replace("'", "''") +
                     "',HCheckDate='" + sDate +
                     "' Where HInterID=" + lngBillKey.ToString());
@@ -255,6 +258,7 @@ namespace DAL
                 string sNewBillCode = ClsPub.CreateBillCode("1207", ref ClsPub.sExeReturnInfo, true);
                 oCn.RunProc("exec h_p_Kf_MoveStockBill_Add " + lngBillKey.ToString() +
                     "," + lNewBillID.ToString() + ",'" + sNewBillCode + "','" + (sUserName ?? "").Replace("'", "''") + "'");
+                oCn.Commit();
 
 
                 
@@ -265,6 +269,7 @@ namespace DAL
             catch (Exception e)
             {
                 sReturn = e.Message;
+                oCn.RollBack();
 
                 throw e;
             }

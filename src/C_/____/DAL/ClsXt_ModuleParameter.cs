@@ -67,7 +67,7 @@ namespace DAL
                         oitem.HEntryID.ToString() + ",'" +
                         (oitem.HCellName ?? "").Replace("'", "''") + "'," +
                         Convert.ToString((oitem.HHideFlag ? 1 : 0)) + ",'" +
-                        oitem.HDuiQi.ToString() + "'," +
+                        (oitem.HDuiQi ?? "").Replace("'", "''") + "'," +
                         oitem.HDecimal.ToString() + ",'" +
                         (oitem.HEditFlag ?? "").Replace("'", "''") + "') ");
 

@@ -132,8 +132,8 @@ namespace DAL
                 omodel.HWorkStatus = ClsPub.isStrNull(dataSet.Tables[0].Rows[0]["HWorkStatus"]);
                 omodel.HAddr = ClsPub.isStrNull(dataSet.Tables[0].Rows[0]["HAddr"]);
                 omodel.HFareMoney = ClsPub.isDoule(dataSet.Tables[0].Rows[0]["HFareMoney"]);
-                omodel.HBeginTime = ClsPub.isDate(dataSet.Tables[0].Rows[0]["HBeginTime"]).ToShortDateString();
-                omodel.HEndTime = ClsPub.isDate(dataSet.Tables[0].Rows[0]["HEndTime"]).ToShortDateString();
+                omodel.HBeginTime = ClsPub.isDate(dataSet.Tables[0].Rows[0]["HBeginTime"]).ToString();
+                omodel.HEndTime = ClsPub.isDate(dataSet.Tables[0].Rows[0]["HEndTime"]).ToString();
                 omodel.HProblem = ClsPub.isStrNull(dataSet.Tables[0].Rows[0]["HProblem"]);
                 omodel.HResolvent = ClsPub.isStrNull(dataSet.Tables[0].Rows[0]["HResolvent"]);
                 omodel.HNote = ClsPub.isStrNull(dataSet.Tables[0].Rows[0]["HNote"]);

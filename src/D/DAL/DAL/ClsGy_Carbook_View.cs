@@ -66,11 +66,11 @@ namespace DAL
                 omodel.HShortNumber = DS.Tables[0].Rows[0]["HShortNumber"].ToString().Trim();
                 omodel.HModel = DS.Tables[0].Rows[0]["HModel"].ToString().Trim();
                 omodel.HColor = DS.Tables[0].Rows[0]["HColor"].ToString().Trim();
-                omodel.HBuyDate = Convert.ToDateTime(DS.Tables[0].Rows[0]["HBuyDate"].ToString().Trim());
-                omodel.HParentID = Convert.ToInt64(DS.Tables[0].Rows[0]["HParentID"]);
-                omodel.HLevel = Convert.ToInt64(DS.Tables[0].Rows[0]["HLevel"]);
-                omodel.HEndFlag = (bool)DS.Tables[0].Rows[0]["HEndFlag"];
-                omodel.HStopflag = (bool)DS.Tables[0].Rows[0]["HStopflag"];
+                omodel.HBuyDate = ClsPub.isDate(DS.Tables[0].Rows[0]["HBuyDate"]);
+                omodel.HParentID = ClsPub.isLong(DS.Tables[0].Rows[0]["HParentID"]);
+                omodel.HLevel = ClsPub.isLong(DS.Tables[0].Rows[0]["HLevel"]);
+                omodel.HEndFlag = ClsPub.isBool(DS.Tables[0].Rows[0]["HEndFlag"]);
+                omodel.HStopflag = ClsPub.isBool(DS.Tables[0].Rows[0]["HStopflag"]);
                 omodel.HRemark = DS.Tables[0].Rows[0]["HRemark"].ToString().Trim();
                 return true;
             }

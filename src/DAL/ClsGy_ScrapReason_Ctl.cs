@@ -62,7 +62,7 @@ namespace DAL
                 oCn.BeginTran();
 
                 oCn.RunProc("Update " + MvarItemKey + " set  HNumber='" + SqlStr(oModel.HNumber) + "',HName='" + SqlStr(oModel.HName) + "',HShortNumber='" + SqlStr(oModel.HShortNumber) +
-                "',HHelpCode='" + SqlStr(oModel.HHelpCode) + "',HLevel=" + oModel.HLevel.ToString() + ",HDeptID=" + oModel.HDeptID.ToString() +
+                "',HHelpCode='" + SqlStr(oModel.HHelpCode) + "',HLevel=" + oModel.HLevel.ToString() + ",HParentID=" + oModel.HParentID.ToString() + ",HDeptID=" + oModel.HDeptID.ToString() +
                 ",HProcID=" + oModel.HProcID.ToString() + ",HDeptNumber='" + SqlStr(oModel.HDeptNumber) + "',HBarCode='" + SqlStr(oModel.HBarCode) +
                 "',HEndflag=" + Convert.ToString(oModel.HEndFlag ? 1 : 0) + ",HStopflag=" + Convert.ToString(oModel.HStopflag ? 1 : 0) +
                 ",HRemark= '" + SqlStr(oModel.HRemark) + "' Where HItemID=" + sItemID, ref Pub_Class.ClsPub.sExeReturnInfo);

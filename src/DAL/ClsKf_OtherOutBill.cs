@@ -49,7 +49,7 @@ namespace DAL
                 omodel.HInterID = lngBillKey;
                 //ICStockBill主档
                 oCnK3.RunProc("INSERT INTO ICStockBill(FInterID,FBillNo,FBrNo,FTranType,FCancellation,FStatus,FUpStockWhenSave,FROB,FHookStatus,Fdate,FSupplyID,FCheckDate,FFManagerID,FSManagerID,FBillerID,FDeptID,FBillTypeID,FMultiCheckDate1,FMultiCheckDate2,FMultiCheckDate3,FMultiCheckDate4,FMultiCheckDate5,FVchInterID,FMultiCheckDate6,FPOOrdBillNo,FRelateBrID,FSelTranType,FBrID,FManagerID,FEmpID,FExplanation,FNote) VALUES (" + omodel.HInterID.ToString() + ",'" + SqlText(omodel.HBillNo) + "','0',29,0,0,1,1,0,'" + omodel.HDate.ToShortDateString() 
-                    + "'," + omodel.HSupplyID + ",Null," + omodel.HFManagerID + "," + omodel.HManagerID + "," + i.ToString() + "," + omodel.HDeptID.ToString() + ",0,Null,Null,Null,Null,Null,0,Null,'',0,0,0," + omodel.HManagerID + "," + omodel.HEmpID + ",'" + SqlText(omodel.HExplanation) + "','" + SqlText(omodel.HRemark) + "') ");
+                    + "'," + omodel.HSupplyID + ",Null," + omodel.HFManagerID + "," + omodel.HSManagerID + "," + omodel.HBillerID.ToString() + "," + omodel.HDeptID.ToString() + ",0,Null,Null,Null,Null,Null,0,Null,'',0,0,0," + omodel.HManagerID + "," + omodel.HEmpID + ",'" + SqlText(omodel.HExplanation) + "','" + SqlText(omodel.HRemark) + "') ");
 
 
                 //ICStockBillEntry明细表
@@ -94,7 +94,7 @@ namespace DAL
 
                 //ICStockBill主档
                 oCnK3.RunProc("INSERT INTO ICStockBill(FInterID,FBillNo,FBrNo,FTranType,FCancellation,FStatus,FUpStockWhenSave,FROB,FHookStatus,Fdate,FSupplyID,FCheckDate,FFManagerID,FSManagerID,FBillerID,FDeptID,FBillTypeID,FMultiCheckDate1,FMultiCheckDate2,FMultiCheckDate3,FMultiCheckDate4,FMultiCheckDate5,FVchInterID,FMultiCheckDate6,FPOOrdBillNo,FRelateBrID,FSelTranType,FBrID,FManagerID,FEmpID,FExplanation,FNote) VALUES (" + omodel.HInterID.ToString() + ",'" + SqlText(omodel.HBillNo) + "','0',29,0,0,1,1,0,'" + omodel.HDate.ToShortDateString()
-                           + "'," + omodel.HSupplyID + ",Null,"+omodel.HFManagerID+ ","+omodel.HManagerID+"," + i.ToString() + "," + omodel.HDeptID.ToString() + ",0,Null,Null,Null,Null,Null,0,Null,'',0,0,0," + 
+                           + "'," + omodel.HSupplyID + ",Null,"+omodel.HFManagerID+ ","+omodel.HSManagerID+"," + omodel.HBillerID.ToString() + "," + omodel.HDeptID.ToString() + ",0,Null,Null,Null,Null,Null,0,Null,'',0,0,0," + 
                            omodel.HManagerID + "," + omodel.HEmpID + ",'" + SqlText(omodel.HExplanation)  + "','" + SqlText(omodel.HRemark) + "') ");
 
 
@@ -147,7 +147,9 @@ namespace DAL
                 omodel.HEmpID = Pub_Class.ClsPub.isLong(dsShow.Tables[0].Rows[0]["FEmpID"].ToString());
                 omodel.HManagerID = Pub_Class.ClsPub.isLong(dsShow.Tables[0].Rows[0]["FManagerID"].ToString());
                 omodel.HSupplyID = Pub_Class.ClsPub.isLong(dsShow.Tables[0].Rows[0]["FSupplyID"].ToString());
-                omodel.HSManagerID = Pub_Class.ClsPub.isLong(dsShow.Tables[0].Rows[0]["FFManagerID"].ToString());
+                omodel.HFManagerID = Pub_Class.ClsPub.isLong(dsShow.Tables[0].Rows[0]["FFManagerID"].ToString());
+                omodel.HSManagerID = Pub_Class.ClsPub.isLong(dsShow.Tables[0].Rows[0]["FSManagerID"].ToString());
+                omodel.HBillerID = Pub_Class.ClsPub.isLong(dsShow.Tables[0].Rows[0]["FBillerID"].ToString());
                 omodel.HSCWHID = Pub_Class.ClsPub.isLong(dsShow.Tables[0].Rows[0]["FDCStockID"].ToString());
                 omodel.HExplanation = Pub_Class.ClsPub.isStrNull(dsShow.Tables[0].Rows[0]["FExplanation"].ToString());
                 omodel.HRedBlueFlag = Pub_Class.ClsPub.isBool(dsShow.Tables[0].Rows[0]["FROB"].ToString());

@@ -23,7 +23,7 @@ namespace DAL
         {
             MvarReportTitle = "车辆厂家设置";
             MvarItemKey = "Gy_Factory";
-            SQLName = "Select HItemID,HNumber 车名代码,HName 车名 from Gy_Car where HStopflag=0 Order by HItemID ";
+            SQLName = "Select HItemID,HNumber 车名代码,HName 车名 from Gy_Factory where HStopflag=0 Order by HItemID ";
         }
 
         public void Dispose()

@@ -424,8 +424,7 @@ namespace DAL.Tests
             Assert.Equal(0, oUser.CheckCzymc("zhang", "bad").Tables[0].Rows.Count);
             Assert.Equal(0, oUser.CheckCzymc("zhang' or '1'='1", "x").Tables[0].Rows.Count);
 
-            // ChangePsd 按 Czymc 匹配 UserCode：调用方把操作员名称放在 UserCode 里
-            ClsUser oChange = new ClsUser { UserCode = "zhang", Psd = "pw2" };
+            ClsUser oChange = new ClsUser { UserCode = "U01", Psd = "pw2" };
             Assert.True(oChange.ChangePsd());
             Assert.Equal(0, oUser.CheckCzymc("zhang", "pw1").Tables[0].Rows.Count);
             Assert.Equal(1, oUser.CheckCzymc("zhang", "pw2").Tables[0].Rows.Count);

@@ -86,7 +86,7 @@ namespace DAL
         {
             try
             {
-                oCn.RunProc("update Gy_Czygl set Czmm='" + SqlStr(this.Psd) + "' where Czymc='" + SqlStr(this.UserCode) + "'");
+                oCn.RunProc("update Gy_Czygl set Czmm='" + SqlStr(this.Psd) + "' where Czybm='" + SqlStr(this.UserCode) + "'");
                 return true;
             }
             catch (Exception)

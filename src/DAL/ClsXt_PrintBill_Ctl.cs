@@ -53,7 +53,7 @@ namespace DAL
             try
             {
                 oCn.BeginTran();
-                oCn.RunProc("Update " + MvarItemKey + " set  HPrintType='" + SqlText(oModel.HPrintType) + "',HPrintMan='" + SqlText(oModel.HPrintMan) + "',HPrintDate='" + SqlText(oModel.HPrintDate) + "',HLevel=" +
+                oCn.RunProc("Update " + MvarItemKey + " set  HPrintType='" + SqlText(oModel.HPrintType) + "',HPrintMan='" + SqlText(oModel.HPrintMan) + "',HPrintDate='" + SqlText(oModel.HPrintDate) + "',HCardID=" +
                 oModel.HCardID + " Where HItemID=" + sItemID, ref ClsPub.sExeReturnInfo);
                 oCn.Commit();
                 return true;

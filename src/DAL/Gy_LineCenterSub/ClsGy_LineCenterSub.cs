@@ -48,14 +48,17 @@ namespace DAL
             {
                 oCn.BeginTran();//开启事务机制
                 oCn.RunProc("delete from  Gy_LineCenterSub where Hitemid=" + lngBillKey.ToString());
+                oCn.RunProc("set identity_insert Gy_LineCenterSub on");
                 for (int Line = 0; Line < DetailColl.Count; Line++)
                 {
-                    oCn.RunProc("Insert into Gy_LineCenterSub  (HLineCenterID,HSourceID,HSno,HUnionFlag,HFstSource,HKeySource) values(" +
+                    oCn.RunProc("Insert into Gy_LineCenterSub  (HItemID,HLineCenterID,HSourceID,HSno,HUnionFlag,HFstSource,HKeySource) values(" +
+                         lngBillKey.ToString() + "," +
                          DetailColl[Line].HLineCenterID.ToString() + "," +
                          DetailColl[Line].HSourceID.ToString() + "," +
                          DetailColl[Line].HSNo.ToString() + "," + Convert.ToString(DetailColl[Line].HUnionFlag ? 1 : 0) + ",'" +
                          SqlStr(DetailColl[Line].HFstSource) + "','" + SqlStr(DetailColl[Line].HKeySource) + "') ");
                 }
+                oCn.RunProc("set identity_insert Gy_LineCenterSub off");
                 sReturn = "修改成功！";
                 oCn.Commit();
                 return true;

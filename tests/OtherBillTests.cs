@@ -30,10 +30,10 @@ namespace DAL.Tests
         // 修改不改单据号的单据：改备注检验修改
         static readonly string[] FixedBillNo = { "ClsCrm_CampaignBill", "ClsCrm_CounterWorkerBill", "ClsCrm_CusCommemorateBill", "ClsCrm_CusServiceBill",
             "ClsCrm_LinkManBill", "ClsCrm_ProdQualityBookBill", "ClsPro_DesignBlueRequestBill", "ClsPro_ProjectCheckBill", "ClsPro_ProjectRequestBill",
-            "ClsCrm_LinkNoteBill", "ClsCrm_SellChanceChangeBill", "ClsCrm_WorkNoteBill", "ClsCrm_WorkPlanBill" };
+            "ClsCrm_LinkNoteBill", "ClsCrm_SellChanceChangeBill", "ClsCrm_WorkNoteBill", "ClsCrm_WorkPlanBill", "ClsOF_WorkInjuryBill" };
 
-        // 不许修改（个人消息）或修改的成员都不显示（工伤记录的修改不改单据号，显示不读备注）：不检验修改
-        static readonly string[] NoModifyCheck = { "ClsOA_EmpMessageBill", "ClsOF_WorkInjuryBill" };
+        // 不许修改（个人消息）：不检验修改
+        static readonly string[] NoModifyCheck = { "ClsOA_EmpMessageBill" };
 
         // 不能工作的类及原因（见报告）：不计入断言
         static readonly Dictionary<string, string> Broken = new Dictionary<string, string>

@@ -143,6 +143,7 @@ namespace DAL
                     omodel.HInjuryReason = ClsPub.isStrNull(Ds.Tables[0].Rows[0]["HInjuryReason"]);
                     omodel.HDiagnose = ClsPub.isStrNull(Ds.Tables[0].Rows[0]["HDiagnose"]);
                     omodel.HConclusion = ClsPub.isStrNull(Ds.Tables[0].Rows[0]["HConclusion"]);
+                    omodel.HRemark = ClsPub.isStrNull(Ds.Tables[0].Rows[0]["HRemark"]);
 
                     omodel.HMaker = Ds.Tables[0].Rows[0]["HMaker"].ToString().Trim();
                     omodel.HMakeDate = Ds.Tables[0].Rows[0]["HMakeDate"].ToString().Trim();

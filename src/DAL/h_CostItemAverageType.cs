@@ -40,10 +40,12 @@ namespace DAL
 				oCn.BeginTran();
                 oCn.RunProc("delete from  Gy_CostItemAverageType where Hitemid=" + lngBillKey );
 				this.omodel.HInterID=lngBillKey;
+				oCn.RunProc("set identity_insert Gy_CostItemAverageType on");
 				foreach (Model.ClsGy_CostItemAverageType_Model obj in DetailColl) 
 				{
-                    oCn.RunProc("Insert into Gy_CostItemAverageType  (HCostItemID,HAverageTypeID,HWIPFlag,HProcName) values(" + obj.HCostItemID + "," + obj.HAverageTypeID + ",'" + (obj.HWIPFlag ?? "").Replace("'", "''") + "','" + (obj.HProcName ?? "").Replace("'", "''") + "') ");
+                    oCn.RunProc("Insert into Gy_CostItemAverageType  (HItemID,HCostItemID,HAverageTypeID,HWIPFlag,HProcName) values(" + lngBillKey + "," + obj.HCostItemID + "," + obj.HAverageTypeID + ",'" + (obj.HWIPFlag ?? "").Replace("'", "''") + "','" + (obj.HProcName ?? "").Replace("'", "''") + "') ");
 				}
+				oCn.RunProc("set identity_insert Gy_CostItemAverageType off");
 				sReturn = "修改成功！";
 				oCn.Commit();
 				return true;

@@ -135,7 +135,7 @@ namespace DBUtility
         }
 
         /// <summary>
-        /// 修改单据：删除原有表头明细后按原内码重新写入（按 HItemID 的表头就地更新）
+        /// 修改单据：删除原有表头及第一、二明细后按原内码重新写入（第三、四明细保留；按 HItemID 的表头就地更新）
         /// </summary>
         public virtual bool ModifyBill(long lngBillKey, ref string sReturn)
         {
@@ -143,7 +143,10 @@ namespace DBUtility
             {
                 oCn.BeginTran();
                 DeleteRelation(ref sReturn, lngBillKey);
-                DeleteBillSub(lngBillKey);
+                string sSub3 = MvarItemKeySub3, sSub4 = MvarItemKeySub4;
+                MvarItemKeySub3 = ""; MvarItemKeySub4 = "";
+                try { DeleteBillSub(lngBillKey); }
+                finally { MvarItemKeySub3 = sSub3; MvarItemKeySub4 = sSub4; }
                 if (MainKey == "HInterID") DeleteBillMain(lngBillKey);
                 InsertBill(lngBillKey);
                 AddNewRelation(ref sReturn, lngBillKey);

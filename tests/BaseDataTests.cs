@@ -98,6 +98,8 @@ namespace DAL.Tests
             Set(oModel, "HName", "名" + sNumber);
             Set(oModel, "HParentID", 0);
             Set(oModel, "HStopflag", false);
+            // 工资项目的数据类型用作列的类型，须是 SQL Server 的类型名
+            Set(oModel, "HDataType", "decimal");
         }
 
         static long IdOf(string sTable, string sNumber)

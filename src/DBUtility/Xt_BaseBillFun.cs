@@ -1,4 +1,6 @@
+using System;
 using System.Data;
+using System.Text.RegularExpressions;
 
 namespace DBUtility
 {
@@ -15,7 +17,9 @@ namespace DBUtility
             DataSet Ds = oCn.RunProcReturn("Select * from Pay_PayMentBillSub Where 1=0", "Pay_PayMentBillSub");
             if (Ds.Tables[0].Columns.Contains(sColumnName)) return;
             string sType = sDataType.ToLower().Contains("char") ? sDataType + "(" + sLength + ")" : sDataType;
-            oCn.RunProc("Alter table Pay_PayMentBillSub add " + sColumnName + " " + sType);
+            if (!Regex.IsMatch(sType, @"^[A-Za-z][A-Za-z0-9]*(\s*\(\s*(\d+|max)\s*(,\s*\d+)?\s*\))?$", RegexOptions.IgnoreCase))
+                throw new ArgumentException("Invalid data type", "sDataType");
+            oCn.RunProc("Alter table Pay_PayMentBillSub add [" + sColumnName.Replace("]", "]]") + "] " + sType);
         }
     }
 }

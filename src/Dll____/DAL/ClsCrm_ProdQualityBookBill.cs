@@ -59,6 +59,8 @@ namespace DAL
                                                                       +omodel.HManager 
                                                                       +",HServiceMan="
                                                                       +omodel.HServiceMan 
+                                                                      +",HCusID="
+                                                                      +omodel.HCusID 
                                                                       +",HLinkManID="
                                                                       +omodel.HLinkManID 
                                                                       +",HLev ='"

@@ -219,7 +219,7 @@ namespace DAL
                     oDetail.HPrice = ClsPub.isDoule(rDataSet.Tables[0].Rows[i]["Fauxprice"].ToString());
                     oDetail.HTaxPrice = ClsPub.isDoule(rDataSet.Tables[0].Rows[i]["FAuxTaxPrice"].ToString());
                     oDetail.HMoney = ClsPub.isDoule(rDataSet.Tables[0].Rows[i]["Famount"].ToString());
-                    oDetail.HTaxRate = ClsPub.isDoule(rDataSet.Tables[0].Rows[i]["FCess"].ToString());
+                    oDetail.HTaxRate = ClsPub.isDoule(rDataSet.Tables[0].Rows[i]["FTaxRate"].ToString());
                     oDetail.HTaxMoney = ClsPub.isDoule(rDataSet.Tables[0].Rows[i]["FTaxAmount"].ToString());
                     oDetail.HlineTotal = ClsPub.isDoule(rDataSet.Tables[0].Rows[i]["FAllAmount"].ToString());
                     oDetail.HDate = Convert.ToDateTime(rDataSet.Tables[0].Rows[i]["FDate"].ToString().Trim());

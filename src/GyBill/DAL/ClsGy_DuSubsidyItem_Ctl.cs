@@ -68,6 +68,8 @@ namespace DAL
                     + ",HParentID=" + oModel.HParentID.ToString() + ",HEndflag=" + Convert.ToString(oModel.HEndFlag == true ? 1 : 0) + ",HStopflag=" + Convert.ToString(oModel.HStopflag == true ? 1 : 0)
                     + ",HSno=" + oModel.HSno.ToString()
                     + ",HType='" + SqlText(oModel.HType) 
+                    + "',HCaption='" + SqlText(oModel.HCaption) + "',HDefaultValue='" + SqlText(oModel.HDefaultValue) + "',HSearch='" + SqlText(oModel.HSearch)
+                    + "',HSearchTable='" + SqlText(oModel.HSearchTable) + "',HTable='" + SqlText(oModel.HTable)
                     + "',HRemark= '" + SqlText(oModel.HRemark)
                     + "' Where HItemID=" + sItemID, ref ClsPub.sExeReturnInfo);
 

@@ -127,8 +127,8 @@ namespace DAL
                     oDetail.HTaxPrice = ClsPub.isSingle(mobjData.Tables[0].Rows[x]["HTaxPrice"]);
                     oDetail.HDiscountRate = ClsPub.isSingle(mobjData.Tables[0].Rows[x]["HDiscountRate"]);
                     oDetail.HRelTaxPrice = ClsPub.isSingle(mobjData.Tables[0].Rows[x]["HRelTaxPrice"]);
-                    oDetail.HlineTotalBB = ClsPub.isSingle(mobjData.Tables[0].Rows[x]["HlineTotalBB"]);
-                    oDetail.HMoneyBB = ClsPub.isSingle(mobjData.Tables[0].Rows[x]["HMoneyBB"]);
+                    oDetail.HlineTotalBB = ClsPub.isDoule(mobjData.Tables[0].Rows[x]["HlineTotalBB"]);
+                    oDetail.HMoneyBB = ClsPub.isDoule(mobjData.Tables[0].Rows[x]["HMoneyBB"]);
                     oDetail.HSeOrderTaxPrice = ClsPub.isSingle(mobjData.Tables[0].Rows[x]["HSeOrderTaxPrice"]);
                     DetailColl.Add(oDetail);
                 }

@@ -23,7 +23,7 @@ namespace DAL.Tests
 
         // 新增只写表头的单据（显示也只读表头，或不显示明细）
         static readonly string[] HeaderOnly = { "ClsCg_SupStatusChangeBill", "ClsCrm_CampaignBill", "ClsCrm_CounterWorkerBill", "ClsCrm_CusCommemorateBill",
-            "ClsCrm_CusServiceBill", "ClsCrm_LinkManBill", "ClsCrm_ProdQualityBookBill", "ClsCrm_SellChanceBill", "ClsOF_GoodsPassBill", "ClsOF_UseCarQuestBill",
+            "ClsCrm_CusServiceBill", "ClsCrm_LinkManBill", "ClsCrm_ProdQualityBookBill", "ClsOF_GoodsPassBill", "ClsOF_UseCarQuestBill",
             "ClsOF_WorkInjuryBill", "ClsPay_ErrWorkTimesRequestBill", "ClsPro_DesignBlueRequestBill", "ClsPro_ProjectCheckBill", "ClsPro_ProjectRequestBill",
             "ClsXs_CusRatingChangeBill", "ClsOA_EmpMessageBill", "ClsCrm_LinkNoteBill", "ClsCrm_SellChanceChangeBill", "ClsCrm_WorkNoteBill", "ClsCrm_WorkPlanBill" };
 

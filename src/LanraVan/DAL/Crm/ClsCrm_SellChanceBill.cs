@@ -57,6 +57,15 @@ namespace DAL
                       "'" + SqlStr(omodel.HSellStatus) + "'," + omodel.HFeasibility.ToString() + ",'" + SqlStr(omodel.HCusName) + "'," +
                       "'" + SqlStr(omodel.HExplanation) + "','" + SqlStr(omodel.HInnerBillNo) + "','" + SqlStr(omodel.HRemark) + "','" + SqlStr(omodel.HSourceInterID) + "','" + SqlStr(omodel.HSourceEntryID) + "') ";
                 oCn.RunProc(sSql);
+                //插入子表
+                foreach (ClsCrm_SellChanceBillSub oSub in DetailColl)
+                {
+                    sSql = "Insert into Crm_SellChanceBillSub (HInterID,HEntryID,HMaterID,HMaterNumber,HUnitID,HUnitNumber,HQty,HPrice,HMoney,HDate,HSourceInterID,HSourceEntryID,HSourceBillType,HSourceBillNo,HRelationQty,HRelationMoney) values(" +
+                          omodel.HInterID.ToString() + "," + oSub.HEntryID.ToString() + "," + oSub.HMaterID.ToString() + ",'" + SqlStr(oSub.HMaterNumber) + "'," + oSub.HUnitID.ToString() + ",'" + SqlStr(oSub.HUnitNumber) + "'," +
+                          oSub.HQty.ToString() + "," + oSub.HPrice.ToString() + "," + oSub.HMoney.ToString() + ",'" + SqlStr(oSub.HSubDate) + "'," + oSub.HSourceInterID.ToString() + "," + oSub.HSourceEntryID.ToString() + "," +
+                          "'" + SqlStr(oSub.HSourceBillType) + "','" + SqlStr(oSub.HSourceBillNo) + "'," + oSub.HRelationQty.ToString() + "," + oSub.HRelationMoney.ToString() + ") ";
+                    oCn.RunProc(sSql);
+                }
 
                 sReturn = "新增单据成功！";
                 oCn.Commit();

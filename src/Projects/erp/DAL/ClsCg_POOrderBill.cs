@@ -104,8 +104,8 @@ namespace DAL
                                 "','" + oMode1Sub.HEntryCloseDate.ToShortDateString() +
                                 "'," + Convert.ToString(oMode1Sub.HCloseType ? 1 : 0) +
                                 ",'" + SqlText(oMode1Sub.HRemark) +
-                                "','" + oMode1Sub.HSourceInterID.ToString() +
-                                "','" + oMode1Sub.HSourceEntryID.ToString() +
+                                "','" + SqlText(oMode1Sub.HSourceInterID) +
+                                "','" + SqlText(oMode1Sub.HSourceEntryID) +
                                 "','" + SqlText(oMode1Sub.HSourceBillNo) +
                                 "','" + SqlText(oMode1Sub.HSourceBillType) +
                                 "'," + oMode1Sub.HRelationQty.ToString() +
@@ -129,16 +129,16 @@ namespace DAL
                 {
                     oCn.RunProc("Delete from Cg_POOrderBill_Extend where HPOOrderInterID=" +
                     omodel.HInterID.ToString() + " and HPOOrderEntryID=" + oMode1Sub.HEntryID.ToString() +
-                    " and HPORequestInterID=" + oMode1Sub.HSourceInterID + " and HPORequestEntryID=" + oMode1Sub.HSourceEntryID);
+                    " and HPORequestInterID='" + SqlText(oMode1Sub.HSourceInterID) + "' and HPORequestEntryID='" + SqlText(oMode1Sub.HSourceEntryID) + "'");
 
                     oCn.RunProc("Insert into Cg_POOrderBill_Extend " +
                     " (HPOOrderInterID,HPOOrderEntryID,HPORequestInterID,HPORequestEntryID,HQty) values(" +
                     omodel.HInterID.ToString() +
                     "," + oMode1Sub.HEntryID.ToString() +
-                    "," + oMode1Sub.HSourceInterID +
-                    "," + oMode1Sub.HSourceEntryID +
-                    "," + oMode1Sub.HSourceQty.ToString() +
-                    ") ");
+                    ",'" + SqlText(oMode1Sub.HSourceInterID) +
+                    "','" + SqlText(oMode1Sub.HSourceEntryID) +
+                    "','" + SqlText(oMode1Sub.HSourceQty) +
+                    "') ");
                 }
 
                 sReturn = "修改单据成功！";
@@ -238,8 +238,8 @@ namespace DAL
                                 "','" + oMode1Sub.HEntryCloseDate.ToShortDateString() +
                                 "'," + Convert.ToString(oMode1Sub.HCloseType ? 1 : 0) +
                                 ",'" + SqlText(oMode1Sub.HRemark) +
-                                "','" + oMode1Sub.HSourceInterID.ToString() +
-                                "','" + oMode1Sub.HSourceEntryID.ToString() +
+                                "','" + SqlText(oMode1Sub.HSourceInterID) +
+                                "','" + SqlText(oMode1Sub.HSourceEntryID) +
                                 "','" + SqlText(oMode1Sub.HSourceBillNo) +
                                 "','" + SqlText(oMode1Sub.HSourceBillType) +
                                 "'," + oMode1Sub.HRelationQty.ToString() +
@@ -263,16 +263,16 @@ namespace DAL
                 {
                     oCn.RunProc("Delete from Cg_POOrderBill_Extend where HPOOrderInterID=" +
                     omodel.HInterID.ToString() + " and HPOOrderEntryID=" + oMode1Sub.HEntryID.ToString() +
-                    " and HPORequestInterID=" + oMode1Sub.HSourceInterID + " and HPORequestEntryID=" + oMode1Sub.HSourceEntryID);
+                    " and HPORequestInterID='" + SqlText(oMode1Sub.HSourceInterID) + "' and HPORequestEntryID='" + SqlText(oMode1Sub.HSourceEntryID) + "'");
 
                     oCn.RunProc("Insert into Cg_POOrderBill_Extend " +
                     " (HPOOrderInterID,HPOOrderEntryID,HPORequestInterID,HPORequestEntryID,HQty) values(" +
                     omodel.HInterID.ToString() +
                     "," + oMode1Sub.HEntryID.ToString() +
-                    "," + oMode1Sub.HSourceInterID +
-                    "," + oMode1Sub.HSourceEntryID +
-                    "," + oMode1Sub.HSourceQty.ToString() +
-                    ") ");
+                    ",'" + SqlText(oMode1Sub.HSourceInterID) +
+                    "','" + SqlText(oMode1Sub.HSourceEntryID) +
+                    "','" + SqlText(oMode1Sub.HSourceQty) +
+                    "') ");
                 }
 
                 sReturn = "新增单据成功！";

@@ -117,6 +117,9 @@ namespace DAL
 
                 if (ds == null || ds.Tables[0].Rows.Count == 0)
                 {                    
+                    cnHelper.RollBack();
+                    cnHelper.CnClose();
+                    cnHelper.CnDispose();
                     return false;
                 }
 
@@ -200,6 +203,9 @@ namespace DAL
 
                 if (ds == null || ds.Tables[0].Rows.Count == 0)
                 {
+                    cnHelper.RollBack();
+                    cnHelper.CnClose();
+                    cnHelper.CnDispose();
                     return false;
                 }
 

@@ -84,6 +84,8 @@ namespace DAL
                     lngBillKey = omain.HInterID;
                     foreach (Model.ClsSc_WorkBillMonthSortBillSub oSub in this.DetailColl)
                     {
+                        if (this.MainColl.Count > 1 && oSub.HInterID != omain.HInterID)
+                            continue;
                         ((ClsSqlHelper)oCn).RunProc("Insert into Sc_WorkBillMonthSortBillSub  (HInterID,HEntryID,HLocked,HMasterDate,HDate,HQty,"
                            + "HTimes,HUseTimes,HStatusTag,HiForeColor,HiBackColor,HRemark,HRelationInterID,HBTimes,HETimes) values(" + omain.HInterID.ToString() + "," + oSub.HEntryID.ToString() + "," + Convert.ToString(oSub.HLocked ? 1 : 0) + ",'"
                            + oSub.HMasterDate.ToShortDateString() + "','" + oSub.HDate.ToShortDateString() + "'," + oSub.HQty.ToString() + "," + oSub.HTimes.ToString() + "," + oSub.HUseTimes.ToString() + ","
@@ -118,6 +120,7 @@ namespace DAL
                     return false;
                 }
                 this.MainColl.Clear();
+                this.DetailColl.Clear();
                 for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
                 {
                     Model.ClsSc_WorkBillMonthSortBillMain oMain = new Model.ClsSc_WorkBillMonthSortBillMain();
@@ -196,7 +199,6 @@ namespace DAL
                     if (oMain.HLocked)
                     {
                         System.Data.DataSet dsSub = ((ClsSqlHelper)oCn).RunProcReturn("Select * from Sc_WorkBillMonthSortBillSub Where HInterID=" + oMain.HInterID.ToString(), "Sc_WorkBillMonthSortBillSub");
-                        DetailColl.Clear();
 
                         for (int z = 0; z < dsSub.Tables[0].Rows.Count; z++)
                         {
@@ -248,6 +250,7 @@ namespace DAL
                     return false;
                 }
                 this.MainColl.Clear();
+                this.DetailColl.Clear();
                 for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
                 {
                     Model.ClsSc_WorkBillMonthSortBillMain oMain = new Model.ClsSc_WorkBillMonthSortBillMain();
@@ -324,7 +327,6 @@ namespace DAL
                     if (oMain.HLocked)
                     {
                         System.Data.DataSet dsSub = ((ClsSqlHelper)oCn).RunProcReturn("Select * from Sc_WorkBillMonthSortBillSub Where HInterID=" + oMain.HInterID.ToString(), "Sc_WorkBillMonthSortBillSub");
-                        DetailColl.Clear();
 
                         for (int z = 0; z < dsSub.Tables[0].Rows.Count; z++)
                         {

@@ -30,7 +30,7 @@ namespace DAL
             switch (VNum)
             {
                 case "12.2":
-                    SQLStr = "INSERT INTO ICStockBill(FInterID,FBillNo,FBrNo,FTranType,FCancellation,FStatus,FUpStockWhenSave,FROB,FHookStatus,Fdate,FDeptID,FCheckDate,FFManagerID,FSManagerID,FBillerID,FMultiCheckDate1,FMultiCheckDate2,FMultiCheckDate3,FMultiCheckDate4,FMultiCheckDate5,FMultiCheckDate6,FVchInterID,FSelTranType,FManageType,FPrintCount,FNote) Values (" + omodel.HInterID.ToString() + ",'" + omodel.HBillNo + "','0','" + omodel.HBillType + "',0,0,0,1,0,'" + omodel.HDate.ToString() + "'," + omodel.FDeptID.ToString() + ",null," + omodel.FFManagerID.ToString() + "," + omodel.FSManagerID.ToString() + "," + omodel.HBillerID + ",null,null,null,null,null,null,0," + omodel.FSelTranType.ToString() + ",0,0,'" + SqlText(omodel.HRemark) + "')";
+                    SQLStr = "INSERT INTO ICStockBill(FInterID,FBillNo,FBrNo,FTranType,FCancellation,FStatus,FUpStockWhenSave,FROB,FHookStatus,Fdate,FDeptID,FCheckDate,FFManagerID,FSManagerID,FBillerID,FMultiCheckDate1,FMultiCheckDate2,FMultiCheckDate3,FMultiCheckDate4,FMultiCheckDate5,FMultiCheckDate6,FVchInterID,FSelTranType,FManageType,FPrintCount,FNote) Values (" + omodel.HInterID.ToString() + ",'" + SqlText(omodel.HBillNo) + "','0','" + omodel.HBillType + "',0,0,0,1,0,'" + omodel.HDate.ToString() + "'," + omodel.FDeptID.ToString() + ",null," + omodel.FFManagerID.ToString() + "," + omodel.FSManagerID.ToString() + "," + omodel.HBillerID + ",null,null,null,null,null,null,0," + omodel.FSelTranType.ToString() + ",0,0,'" + SqlText(omodel.HRemark) + "')";
                     break;
                 case "12.1":
                     SQLStr = "INSERT INTO ICStockBill(FInterID,FBillNo,FBrNo,FTranType,FCancellation,FStatus,FUpStockWhenSave,FROB,FHookStatus,Fdate,FDeptID,FCheckDate,FFManagerID,FSManagerID,FBillerID,FMultiCheckDate1,FMultiCheckDate2,FMultiCheckDate3,FMultiCheckDate4,FMultiCheckDate5,FMultiCheckDate6,FVchInterID,FSelTranType,FManageType,FPrintCount,FNote,FHeadSelfA0228) Values (" + omodel.HInterID.ToString() + ",'" + omodel.HBillNo + "','0','" + omodel.HBillType + "',0,0,0,1,0,'" + omodel.HDate.ToString() + "'," + omodel.FDeptID.ToString() + ",null," + omodel.FFManagerID.ToString() + "," + omodel.FSManagerID.ToString() + "," + omodel.HBillerID + ",null,null,null,null,null,null,0," + omodel.FSelTranType.ToString() + ",0,0,'" + SqlText(omodel.HRemark) + "'," + omodel.HGroupID.ToString() + ")";
@@ -91,8 +91,8 @@ namespace DAL
                               + oSub.HQty.ToString() + "," + oSub.HUnitID.ToString() + "," + oSub.HQtyMust.ToString() + ","
                               + oSub.HAuxQty.ToString() + ",0,0,0,0," + oSub.HPrice.ToString() + "," + oSub.HMoney.ToString()
                               + ",'" + SqlText(oSub.HRemark) + "',null,0,null," + oSub.HWHID.ToString() + "," + oSub.HSPID.ToString() + ",0,0,'"
-                              + oSub.HSourceBillNo + "','" + oSub.HSourceBillType + "'," + oSub.HSourceInterID.ToString() + "," + oSub.HSourceEntryID.ToString() + ",'',0,0,'"
-                              + oSub.HPOOrderBillNo + "'," + oSub.HPOOrderInterID.ToString() + "," + oSub.HPOOrderEntryID.ToString() + ",0,0,0,0,0,0,1058)";
+                              + SqlText(oSub.HSourceBillNo) + "','" + SqlText(oSub.HSourceBillType) + "'," + oSub.HSourceInterID.ToString() + "," + oSub.HSourceEntryID.ToString() + ",'',0,0,'"
+                              + SqlText(oSub.HPOOrderBillNo) + "'," + oSub.HPOOrderInterID.ToString() + "," + oSub.HPOOrderEntryID.ToString() + ",0,0,0,0,0,0,1058)";
 
                     break;
                 case "12.1":
@@ -102,8 +102,8 @@ namespace DAL
                               + oSub.HQty.ToString() + "," + oSub.HUnitID.ToString() + "," + oSub.HQtyMust.ToString() + ","
                               + oSub.HAuxQty.ToString() + ",0,0,0,0," + oSub.HPrice.ToString() + "," + oSub.HMoney.ToString()
                               + ",'" + SqlText(oSub.HRemark) + "',null,0,null," + oSub.HWHID.ToString() + "," + oSub.HSPID.ToString() + ",0,0,'"
-                              + oSub.HSourceBillNo + "','" + oSub.HSourceBillType + "'," + oSub.HSourceInterID.ToString() + "," + oSub.HSourceEntryID.ToString() + ",'',0,0,'"
-                              + oSub.HPOOrderBillNo + "'," + oSub.HPOOrderInterID.ToString() + "," + oSub.HPOOrderEntryID.ToString() + ",0,0,0,0,0,0,0,14036,'',1058)";
+                              + SqlText(oSub.HSourceBillNo) + "','" + SqlText(oSub.HSourceBillType) + "'," + oSub.HSourceInterID.ToString() + "," + oSub.HSourceEntryID.ToString() + ",'',0,0,'"
+                              + SqlText(oSub.HPOOrderBillNo) + "'," + oSub.HPOOrderInterID.ToString() + "," + oSub.HPOOrderEntryID.ToString() + ",0,0,0,0,0,0,0,14036,'',1058)";
                     break;
             }
             return SQLStr;
@@ -121,7 +121,7 @@ namespace DAL
                 case "12.2":
                     SQLStr = "INSERT INTO ICStockBill(FInterID,FBillNo,FBrNo,FTranType,FCancellation,FStatus,FUpStockWhenSave,FROB,FHookStatus,Fdate,FSupplyID,FCheckDate,FFManagerID,FSManagerID,FBillerID,FDeptID,FBillTypeID,FMultiCheckDate1,FMultiCheckDate2,FMultiCheckDate3,FMultiCheckDate4,FMultiCheckDate5,FVchInterID,FMultiCheckDate6,FPOOrdBillNo,FRelateBrID,FSelTranType,FBrID,FManagerID,FEmpID,FExplanation,FNote) "
                            + "VALUES (" + omodel.HInterID.ToString() + ",'" + omodel.HBillNo + "','0'," + omodel.HBillType + ",0,0,0,1,0,'" + omodel.HDate.ToShortDateString() + "',"
-                           + omodel.HSupplyID + ",Null," + omodel.HFManagerID + "," + omodel.HManagerID + "," + omodel.HBillerID.ToString() + "," + omodel.HDeptID.ToString() + ",0,Null,Null,Null,Null,Null,0,Null,'',0,0,0,"
+                           + omodel.HSupplyID + ",Null," + omodel.HFManagerID + "," + omodel.HSManagerID + "," + omodel.HBillerID.ToString() + "," + omodel.HDeptID.ToString() + ",0,Null,Null,Null,Null,Null,0,Null,'',0,0,0,"
                            + omodel.HManagerID + "," + omodel.HEmpID + ",'" + SqlText(omodel.HExplanation) + "','" + SqlText(omodel.HRemark) + "') ";
                     break;
                 case "12.1":
@@ -208,7 +208,7 @@ namespace DAL
                            + oSub.HUnitID.ToString() + "," + oSub.HQty.ToString() + ",0,0,0,0," + oSub.HPrice.ToString() + "," + oSub.HMoney.ToString()
                            + ",0,0,'" + SqlText(oSub.HRemark) + "',null,0,null,"
                            + oSub.HSCWHID.ToString() + "," + oSub.HSCSPID.ToString() + "," + oSub.HWHID.ToString() + "," + oSub.HSPID.ToString() + ",0,'"
-                           + oSub.HSourceBillNo + "','" + oSub.HSourceBillType + "'," + oSub.HSourceInterID.ToString() + "," + oSub.HSourceEntryID.ToString() + ",'',0,0,'',0,0,1058)";
+                           + SqlText(oSub.HSourceBillNo) + "','" + SqlText(oSub.HSourceBillType) + "'," + oSub.HSourceInterID.ToString() + "," + oSub.HSourceEntryID.ToString() + ",'',0,0,'',0,0,1058)";
                     break;
                 case "12.1":
                     SQLStr = "Insert into ICStockBillEntry  (FInterID,FEntryID,FBrNo,FItemID,FAuxPropID "
@@ -221,7 +221,7 @@ namespace DAL
                            + oSub.HUnitID.ToString() + "," + oSub.HQty.ToString() + ",0,0,0,0," + oSub.HPrice.ToString() + "," + oSub.HMoney.ToString()
                            + ",0,0,'" + SqlText(oSub.HRemark) + "',null,0,null,"
                            + oSub.HSCWHID.ToString() + "," + oSub.HSCSPID.ToString() + "," + oSub.HWHID.ToString() + "," + oSub.HSPID.ToString() + ",0,'"
-                           + oSub.HSourceBillNo + "','" + oSub.HSourceBillType + "'," + oSub.HSourceInterID.ToString() + "," + oSub.HSourceEntryID.ToString() + ",'',0,0,'',0,0,14036,'',1058)";
+                           + SqlText(oSub.HSourceBillNo) + "','" + SqlText(oSub.HSourceBillType) + "'," + oSub.HSourceInterID.ToString() + "," + oSub.HSourceEntryID.ToString() + ",'',0,0,'',0,0,14036,'',1058)";
                     break;
             }
             return SQLStr;
@@ -259,11 +259,11 @@ namespace DAL
                                  ",getdate(),0,1052," + omodel.HMaterID.ToString() + "," + omodel.HCostObjID.ToString() +
                                  "," + omodel.HBomID.ToString() + "," + omodel.HRoutingInterID.ToString() + "," + omodel.HDeptID.ToString() + ",0,56" +
                                  "," + omodel.HUnitID.ToString() + "," + omodel.HPlanQty.ToString() + ",'" + omodel.HPlanBeginDate.ToShortDateString() + "','" + omodel.HPlanEndDate.ToShortDateString() + "','" + SqlText(omodel.HRemark) + "'" +
-                                 ",Null," + omodel.HBillerID.ToString() + "," + omodel.HSeOrderInterID.ToString() + ",0,0,'" + ClsPub.isStrNull(omodel.HType) + "'" +
+                                 ",Null," + omodel.HBillerID.ToString() + "," + omodel.HSeOrderInterID.ToString() + ",0,0,'" + SqlText(ClsPub.isStrNull(omodel.HType)) + "'" +
                                  "," + omodel.HSeOrderEntryID.ToString() + ",0,0,0,0," + omodel.HCusID.ToString() +
                                  ",Null,Null,Null,Null,Null,Null,Null,0," + omodel.HPlanQty.ToString() + ",0" +
                                  "," + omodel.HPlanQty.ToString() + ",'" + SqlText(omodel.HBatchNo) + "',0,0,Null" +
-                                 ",14036,'',0,0,1059,0,0,0,Null,14215,'" + omodel.HStockType + "')";
+                                 ",14036,'',0,0,1059,0,0,0,Null,14215,'" + SqlText(omodel.HStockType) + "')";
                     break;
             }
             return SQLStr;

@@ -85,7 +85,11 @@ namespace DAL
 				this.omodel.HInterID = lngBillKey;
 				foreach(ClsYF_PayMentOtherBillSub o in DetailColl)
 				{
-				
+					oCn.RunProc("Insert Into YF_PayMentOtherBillSub "
+						+"  (HInterID,HEntryID,HSourceInterID,HSourceEntryID,HSourceBillType,HSourceBillNo,HRelationQty,HRelationMoney,HCloseMan,HCloseType,HEntryCloseDate,HRemark) "
+						+"  values("+omodel.HInterID.ToString()+","+o.HEntryID.ToString()+","+o.HSourceInterID.ToString()+","+o.HSourceEntryID.ToString()+",'"+SqlStr(o.HSourceBillType)+"','"+SqlStr(o.HSourceBillNo)+"'"
+						+", "+o.HRelationQty.ToString()+","+o.HRelationMoney.ToString()+",'"+SqlStr(o.HCloseMan)+"',"+(o.HCloseType ? 1 : 0).ToString()+",'"+o.HEntryCloseDate.ToShortDateString()+"','"+SqlStr(o.HRemark)+"') "
+					);
 				}
 
 				sReturn="修改单据成功！";
@@ -126,7 +130,11 @@ namespace DAL
 				
 				foreach(ClsYF_PayMentOtherBillSub o in DetailColl)
 				{
-				
+					oCn.RunProc("Insert Into YF_PayMentOtherBillSub "
+						+"  (HInterID,HEntryID,HSourceInterID,HSourceEntryID,HSourceBillType,HSourceBillNo,HRelationQty,HRelationMoney,HCloseMan,HCloseType,HEntryCloseDate,HRemark) "
+						+"  values("+omodel.HInterID.ToString()+","+o.HEntryID.ToString()+","+o.HSourceInterID.ToString()+","+o.HSourceEntryID.ToString()+",'"+SqlStr(o.HSourceBillType)+"','"+SqlStr(o.HSourceBillNo)+"'"
+						+", "+o.HRelationQty.ToString()+","+o.HRelationMoney.ToString()+",'"+SqlStr(o.HCloseMan)+"',"+(o.HCloseType ? 1 : 0).ToString()+",'"+o.HEntryCloseDate.ToShortDateString()+"','"+SqlStr(o.HRemark)+"') "
+					);
 				}
 
 				sReturn="新增单据成功！";

@@ -119,6 +119,7 @@ namespace DAL
 				omodel.HSourceEntryID=ClsPub.isLong(ds.Tables[0].Rows[0]["HSourceEntryID"]);
 				omodel.HSourceBillNo=ClsPub.isStrNull(ds.Tables[0].Rows[0]["HSourceBillNo"]);
 				omodel.HSourceBillType=ClsPub.isStrNull(ds.Tables[0].Rows[0]["HSourceBillType"]);
+				omodel.HSplitNO=ClsPub.isStrNull(ds.Tables[0].Rows[0]["HSplitNO"]);
 				omodel.HRelationInterID=ClsPub.isLong(ds.Tables[0].Rows[0]["HRelationInterID"]);
 				omodel.HRelationEntryID=ClsPub.isLong(ds.Tables[0].Rows[0]["HRelationEntryID"]);
 				omodel.HRelationBillNo=ClsPub.isStrNull(ds.Tables[0].Rows[0]["HRelationBillNo"]);

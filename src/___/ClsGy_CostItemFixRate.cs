@@ -45,10 +45,12 @@ namespace DAL
 
                 omodel.HInterID = lngBillKey;
                 //==========表体信息=============
+                oCn.RunProc("set identity_insert Gy_CostItemFixRate on");
                 foreach (ClsGy_CostItemFixRate_Model Model in DetailColl)
                 {
-                    oCn.RunProc("Insert into Gy_CostItemFixRate  (HCostItemID,HFixRate,HCountRemark,HProcName) values(" + Model.HCostItemID.ToString() + "," + Model.HFixRate.ToString() + ",'" + SqlText(Model.HCountRemark.ToString()) + "','" + SqlText(Model.HProcName) + "') ");
+                    oCn.RunProc("Insert into Gy_CostItemFixRate  (HItemID,HCostItemID,HFixRate,HCountRemark,HProcName) values(" + lngBillKey.ToString() + "," + Model.HCostItemID.ToString() + "," + Model.HFixRate.ToString() + ",'" + SqlText(Model.HCountRemark.ToString()) + "','" + SqlText(Model.HProcName) + "') ");
                 }
+                oCn.RunProc("set identity_insert Gy_CostItemFixRate off");
                 sReturn = "修改成功！";
                 oCn.Commit();
                 return true;

@@ -149,6 +149,7 @@ namespace DAL
                     oDetail.HProcID = Pub_Class.ClsPub.isLong(RsTemp.Tables[0].Rows[i]["HProcID"]);
                     oDetail.HDeptID = Pub_Class.ClsPub.isLong(RsTemp.Tables[0].Rows[i]["HDeptID"]);
                     oDetail.HCostFlag = (bool)RsTemp.Tables[0].Rows[i]["HCostFlag"];
+                    oDetail.HStopflag = (bool)RsTemp.Tables[0].Rows[i]["HStopflag"];
                     oDetail.HBeginDate = Pub_Class.ClsPub.isDate(RsTemp.Tables[0].Rows[i]["HBeginDate"]);
                     oDetail.HEndDate = Pub_Class.ClsPub.isDate(RsTemp.Tables[0].Rows[i]["HEndDate"]);
                     oDetail.HRemark = Pub_Class.ClsPub.isStrNull(RsTemp.Tables[0].Rows[i]["HRemark"]);

@@ -56,7 +56,7 @@ namespace DAL
             switch (sKeyCode)
             {
                 case 118:
-                    switch (grdCondition.Rows[sRow].Cells[Col_Name].Value.ToString())
+                    switch (ClsPub.isStrNull(grdCondition.Rows[sRow].Cells[Col_Name].Value))
                     {
                         case "仓库代码":
                         case "收料仓库代码":

@@ -41,10 +41,12 @@ namespace DAL
                 this.oCn.RunProc("delete from  Gy_WorkTypeSub where Hitemid=" + lngBillKey);
 
                 this.omodel .HInterID = lngBillKey;
+                oCn.RunProc("set identity_insert Gy_WorkTypeSub on");
                 foreach (Model.ClsGy_WorkTypeSub omodelDetail in this.DetailColl)
                 {
-                    oCn.RunProc("Insert into Gy_WorkTypeSub  (HWorkTypeID,HWorkCenterID) values(" + omodelDetail.HWorkTypeID.ToString() + "," + omodelDetail.HWorkCenterID.ToString() + ") ");
+                    oCn.RunProc("Insert into Gy_WorkTypeSub  (HItemID,HWorkTypeID,HWorkCenterID) values(" + lngBillKey.ToString() + "," + omodelDetail.HWorkTypeID.ToString() + "," + omodelDetail.HWorkCenterID.ToString() + ") ");
                 }
+                oCn.RunProc("set identity_insert Gy_WorkTypeSub off");
 
                 sReturn ="修改成功！";
                 this.oCn.Commit();

@@ -61,7 +61,7 @@ namespace DAL
                 this.omodel.HRelationInterID= ClsPub.isLong(DsTemp.Tables[0].Rows[0]["HRelationInterID"]);
                 this.omodel.HRelationEntryID= ClsPub.isLong(DsTemp.Tables[0].Rows[0]["HRelationEntryID"]);
                 this.omodel.HRelationBillNo= ClsPub.isStrNull(DsTemp.Tables[0].Rows[0]["HRelationBillNo"]);
-                this.omodel.HRelationBillType = ClsPub.isStrNull(DsTemp.Tables[0].Rows[0]["HReceiveMan"]);
+                this.omodel.HRelationBillType = ClsPub.isStrNull(DsTemp.Tables[0].Rows[0]["HRelationBillType"]);
                 this.omodel.HMaker = DsTemp.Tables[0].Rows[0]["HMaker"].ToString().Trim();
                 this.omodel.HMakeDate = DsTemp.Tables[0].Rows[0]["HMakeDate"].ToString().Trim();
                 this.omodel.HUpDateDate = DsTemp.Tables[0].Rows[0]["HUpDateDate"].ToString().Trim();

@@ -54,6 +54,10 @@ namespace DAL
                                    ",HDeptID=" + omodel.HDeptID.ToString() +
                                    ",HGroupID=" + omodel.HGroupID.ToString() +
                                    ",HMangerID=" + omodel.HMangerID.ToString() +
+                                   ",HEmpID=" + omodel.HEmpID.ToString() +
+                                   ",HWorkTypeID=" + omodel.HWorkTypeID.ToString() +
+                                   ",HPayMoney=" + omodel.HPayMoney.ToString() +
+                                   ",HRelPay=" + omodel.HRelPay.ToString() +
                                    ",HMaterID=" + omodel.HMaterID.ToString() +
                                    ",HUnitID=" + omodel.HUnitID.ToString() +
                                    ",HPlanQty=" + omodel.HPlanQty.ToString() +

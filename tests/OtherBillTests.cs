@@ -50,6 +50,8 @@ namespace DAL.Tests
         // 按自增 HItemID 存放的记录或分录组：新增后按最大 HItemID 显示、删除
         static readonly string[] ItemRows = { "ClsGy_CostItemAverageType", "ClsGy_CostItemFixRate", "ClsGy_LineCenterSub", "ClsGy_WorkCenterSourceBill",
             "ClsGy_WorkTypeSub", "ClsCB_ItemMoneyBill_Tmp", "ClsOA_EmpMinMessage" };
+        // 其中按上级内码成组存放的分录：工作中心下属资源按 HCenterID
+        static readonly Dictionary<string, string> ItemGroups = new Dictionary<string, string> { { "ClsGy_WorkCenterSourceBill", "HCenterID" } };
 
         // 只新增的类（成本计算结果、产品资料）
         static readonly string[] AddOnly = { "ClsCB_MaterMoneyCost_D", "ClsCB_PayMoneyCost_D", "ClsProduct_Add" };
@@ -101,7 +103,9 @@ namespace DAL.Tests
             }
             if (!Call(oBill, "AddBill", "")) return oType.Name + ": AddBill 返回 false";
             string sTable = oDetail != null ? oBill.MvarItemKeySub : oBill.MvarItemKey;
-            long lngKey = ClsPub.isLong(Rows("select max(HItemID) from " + sTable).Rows[0][0]);
+            string sKey;
+            if (!ItemGroups.TryGetValue(oType.Name, out sKey)) sKey = "HItemID";
+            long lngKey = ClsPub.isLong(Rows("select " + sKey + " from " + sTable + " where HItemID=(select max(HItemID) from " + sTable + ")").Rows[0][0]);
             ClsXt_BaseBill oShow = (ClsXt_BaseBill)Activator.CreateInstance(oType);
             if (!Call(oShow, "ShowBill", lngKey, "")) return oType.Name + ": 新增的 " + lngKey + " 未显示";
             IList oShown = Field(oShow, "DetailColl") as IList;
@@ -109,7 +113,7 @@ namespace DAL.Tests
             if (sDiff != null) return sDiff;
             if (oType.GetMethod("DeleteBill", new[] { typeof(long), typeof(string).MakeByRefType() }).DeclaringType == typeof(ClsXt_BaseBill)) return null;
             Call(oShow, "DeleteBill", lngKey, "");
-            return Rows("select HItemID from " + sTable + " where HItemID=" + lngKey).Rows.Count == 0 ? null : oType.Name + ": 删除后仍在";
+            return Rows("select HItemID from " + sTable + " where " + sKey + "=" + lngKey).Rows.Count == 0 ? null : oType.Name + ": 删除后仍在";
         }
 
         static string AddOnlyRun(Type oType)

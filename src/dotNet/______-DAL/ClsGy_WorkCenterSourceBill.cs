@@ -38,7 +38,7 @@ namespace DAL
             try
             {
                 oCn.BeginTran();
-                oCn.RunProc("delete from  Gy_WorkCenterSub where Hitemid=" + lngBillKey.ToString());
+                oCn.RunProc("delete from  Gy_WorkCenterSub where HCenterID=" + lngBillKey.ToString());
 
                 //从表
                 foreach (ClsGy_WorkCenterSourceBillSub omodelentry in DetailColl)
@@ -86,7 +86,7 @@ namespace DAL
             try
             {
                 omodel.HInterID = lngBillKey;
-                DataSet ds = oCn.RunProcReturn("Select * from Gy_WorkCenterSub Where HItemID=" + lngBillKey.ToString(), "Gy_WorkCenterSub");
+                DataSet ds = oCn.RunProcReturn("Select * from Gy_WorkCenterSub Where HCenterID=" + lngBillKey.ToString(), "Gy_WorkCenterSub");
                 DetailColl.Clear();
                 for (int j = 0; j < ds.Tables[0].Rows.Count; j++)
                 {
@@ -114,7 +114,7 @@ namespace DAL
             try
             {
                 oCn.BeginTran();
-                oCn.RunProc("delete from  Gy_WorkCenterSub where Hitemid=" + lngBillKey.ToString());
+                oCn.RunProc("delete from  Gy_WorkCenterSub where HCenterID=" + lngBillKey.ToString());
 
                 sReturn = "删除成功！";
                 oCn.Commit();

@@ -73,6 +73,8 @@ namespace DAL
                       +",HRelBackRate =" + omodel.HRelBackRate.ToString()
                       +",HYear="+ omodel.HYear.ToString()
                       +",HPeriod="+ omodel.HPeriod.ToString()
+                      +",HExplanation='" + SqlText(omodel.HExplanation) + "'"
+                      +",HInnerBillNo='" + SqlText(omodel.HInnerBillNo) + "'"
                       +",HRemark='" + SqlText(omodel.HRemark) + "'"
                       + ",HUpDater='" + SqlText(ClsPub.CurUserName) + "'"
                       + ",HUpDateDate=getdate() where HInterID=" + lngBillKey.ToString());
@@ -163,8 +165,13 @@ namespace DAL
                 omodel.HManager = ClsPub.isStrNull(oDataSet.Tables[0].Rows[0]["HManager"]);
                 omodel.HProduct = ClsPub.isStrNull(oDataSet.Tables[0].Rows[0]["HProduct"]);
                 omodel.HCampaignType = ClsPub.isStrNull(oDataSet.Tables[0].Rows[0]["HCampaignType"]);
-
+                omodel.HBeginDate = ClsPub.isDate(oDataSet.Tables[0].Rows[0]["HBeginDate"]).ToShortDateString();
                 omodel.HEndDate = ClsPub.isDate(oDataSet.Tables[0].Rows[0]["HEndDate"]).ToShortDateString();
+                omodel.HRelBeginDate = ClsPub.isDate(oDataSet.Tables[0].Rows[0]["HRelBeginDate"]).ToShortDateString();
+                omodel.HRelEndDate = ClsPub.isDate(oDataSet.Tables[0].Rows[0]["HRelEndDate"]).ToShortDateString();
+                omodel.HCampaignContext = ClsPub.isStrNull(oDataSet.Tables[0].Rows[0]["HCampaignContext"]);
+                omodel.HCampaignTag = ClsPub.isStrNull(oDataSet.Tables[0].Rows[0]["HCampaignTag"]);
+                omodel.HCampaignProc = ClsPub.isStrNull(oDataSet.Tables[0].Rows[0]["HCampaignProc"]);
 
                 omodel.HTarget = ClsPub.isStrNull(oDataSet.Tables[0].Rows[0]["HTarget"]);
                 omodel.HTargetArea = ClsPub.isStrNull(oDataSet.Tables[0].Rows[0]["HTargetArea"]);
@@ -180,7 +187,8 @@ namespace DAL
                 omodel.HRelResponseQty = ClsPub.isDoule(oDataSet.Tables[0].Rows[0]["HRelResponseQty"]);
                 omodel.HPlanBackRate = ClsPub.isDoule(oDataSet.Tables[0].Rows[0]["HPlanBackRate"]);
                 omodel.HRelBackRate = ClsPub.isDoule(oDataSet.Tables[0].Rows[0]["HRelBackRate"]);
-
+                omodel.HExplanation = ClsPub.isStrNull(oDataSet.Tables[0].Rows[0]["HExplanation"]);
+                omodel.HInnerBillNo = ClsPub.isStrNull(oDataSet.Tables[0].Rows[0]["HInnerBillNo"]);
                 omodel.HRemark = ClsPub.isStrNull( oDataSet.Tables[0].Rows[0]["HRemark"]);
                 omodel.HMaker = oDataSet.Tables[0].Rows[0]["HMaker"].ToString().Trim();
                 omodel.HMakeDate = oDataSet.Tables[0].Rows[0]["HMakeDate"].ToString().Trim();

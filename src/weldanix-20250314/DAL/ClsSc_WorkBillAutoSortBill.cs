@@ -216,7 +216,7 @@ namespace DAL
 
 
                     DataSet ds2 = oCn.RunProcReturn("Select * from Sc_WorkBillAutoSortBillSub Where HInterID=" + omodel.HInterID.ToString(), "Sc_WorkBillAutoSortBillSub");
-                    DetailColl.Clear();
+                    if (i == 0) DetailColl.Clear();
                     for (int n = 0; n < ds2.Tables[0].Rows.Count; n++)
                     {
                         ClsSc_WorkBillAutoSortBillSub osub = new ClsSc_WorkBillAutoSortBillSub();
@@ -344,7 +344,7 @@ namespace DAL
 
 
                     DataSet ds2 = oCn.RunProcReturn("Select * from Sc_WorkBillAutoSortBillSub Where HInterID=" + omodel.HInterID.ToString()+ " order by hinterid,hentryid", "Sc_WorkBillAutoSortBillSub");
-                    DetailColl.Clear();
+                    if (i == 0) DetailColl.Clear();
                     for (int n = 0; n < ds2.Tables[0].Rows.Count; n++)
                     {
                         ClsSc_WorkBillAutoSortBillSub osub = new ClsSc_WorkBillAutoSortBillSub();

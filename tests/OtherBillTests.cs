@@ -222,6 +222,25 @@ namespace DAL.Tests
             Assert.False(new ClsOA_EmpMinMessage().ShowBill(lngMessage, ref sReturn));
         }
 
+        /// <summary>
+        /// 物品放行单：修改放行原因后保存，显示的是改后的原因
+        /// </summary>
+        [Fact]
+        public void GoodsPassReasonIsSavedWhenTheBillIsModified()
+        {
+            string sReturn = "";
+            ClsOF_GoodsPassBill oBill = new ClsOF_GoodsPassBill();
+            oBill.omodel.HBillNo = "FX-7701";
+            oBill.omodel.HDate = oBill.omodel.HOutComDate = DateTime.Today;
+            oBill.omodel.HReason = "送修";
+            Assert.True(oBill.AddBill(ref sReturn), sReturn);
+            oBill.omodel.HReason = "退货";
+            Assert.True(oBill.ModifyBill(oBill.omodel.HInterID, ref sReturn), sReturn);
+            ClsOF_GoodsPassBill oShow = new ClsOF_GoodsPassBill();
+            Assert.True(oShow.ShowBill(oBill.omodel.HInterID, ref sReturn), sReturn);
+            Assert.Equal("退货", oShow.omodel.HReason);
+        }
+
         // ===== 单用途类 =====
 
         [Fact]

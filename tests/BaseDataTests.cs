@@ -417,6 +417,26 @@ namespace DAL.Tests
             Assert.True(oFails.Count == 0, string.Join("\n", oFails));
         }
 
+        /// <summary>
+        /// 职员：修改签约状态与签约日期后保存，记录里是改后的值
+        /// </summary>
+        [Fact]
+        public void EmployeeSigningIsSavedWhenTheEmployeeIsModified()
+        {
+            ClsGy_Employee_Ctl oCtl = new ClsGy_Employee_Ctl();
+            oCtl.oModel.HNumber = "QY7701";
+            oCtl.oModel.HName = "签约员";
+            Assert.True(oCtl.AddNew());
+            long lngID = IdOf("Gy_Employee", "QY7701");
+            oCtl.HOldNumber = "QY7701";
+            oCtl.oModel.HSignStatus = true;
+            oCtl.oModel.HSignDate = "2026-03-01";
+            Assert.True(oCtl.ModifyByID(lngID));
+            DataRow r = Query("select HSignStatus, HSignDate from Gy_Employee where HItemID=" + lngID).Rows[0];
+            Assert.True(ClsPub.isBool(r[0]));
+            Assert.Equal(new DateTime(2026, 3, 1), ClsPub.isDate(r[1]));
+        }
+
         [Fact]
         public void OperatorIsAddedCheckedChangedUpdatedListedAndDeleted()
         {

@@ -214,6 +214,26 @@ namespace DAL.Tests
         }
 
         [Fact]
+        public void MateOutFromScansKeepsKeeperAndManagerInTheirColumns()
+        {
+            //条码后处理（蓝字、红字）生成的领料单：保管、验收与新增、显示的列相同
+            foreach (bool bRed in new[] { false, true })
+            {
+                ClsKf_MateOutBill_K3 oBill = new ClsKf_MateOutBill_K3();
+                oBill.omodel.HInterID = Convert.ToInt64(Query("declare @InterID int set @InterID=0 exec GetICMaxNum 'ICStockBill', @InterID output, 1 select @InterID").Rows[0][0]);
+                oBill.omodel.HBillNo = bRed ? "LL-PDA-R" : "LL-PDA";
+                oBill.omodel.HKeeperID = 31;
+                oBill.omodel.HSecManagerID = 32;
+                oBill.omodel.HBillerID = UserID;
+                string sReturn = "";
+                Assert.True(bRed ? oBill.AddBill_PDA_Red(ref sReturn) : oBill.AddBill_PDA(ref sReturn), sReturn);
+                ClsKf_MateOutBill_K3 oShow = new ClsKf_MateOutBill_K3();
+                Assert.True(oShow.ShowBill(oBill.omodel.HInterID, ref sReturn), sReturn);
+                Assert.Equal("31|32", oShow.omodel.HKeeperID + "|" + oShow.omodel.HSecManagerID);
+            }
+        }
+
+        [Fact]
         public void K3ForecastAndSalesOrderAreShownAndConfirmed()
         {
             //预测单由 K3 生成：类只显示、确认、删除

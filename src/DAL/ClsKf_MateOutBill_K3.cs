@@ -355,7 +355,7 @@ namespace DAL
                 oCnK3.RunProc("Delete From ICStockBill  where FInterID=" + omodel.HInterID.ToString());
                 oCnK3.RunProc("EXEC h_p_Kf_MateOutBillSub_Insert_K3 " + omodel.HInterID.ToString() + ",'" + EscapeSql(omodel.HBillNo) + "'");
                 oCnK3.RunProc("Insert Into ICStockBill (FInterID,FBillNo,FBrNo,FTranType,FCancellation,FStatus,FUpStockWhenSave,FVchInterID,FROB,FHookStatus,Fdate,Fuse,FCheckDate,FFManagerID,FSManagerID,FBillerID,FAcctID,FMultiCheckDate1,FMultiCheckDate2,FMultiCheckDate3,FMultiCheckDate4,FMultiCheckDate5,FMultiCheckDate6,FPurposeID,FWBINTERID,FSelTranType,FBackFlushed,FDeptID,FManageType,FPrintCount,FHeadSelfB0435)  values(" + omodel.HInterID.ToString() + ",'" + EscapeSql(omodel.HBillNo) + "','0'," + BillType + ",0,0,0,0,1,0,convert(varchar(10),getdate(),120),'" + EscapeSql(omodel.HUse)
-                + "',null," + omodel.HKeeperID.ToString() + "," + omodel.HSecManagerID.ToString() + "," + omodel.HBillerID.ToString() + "," + omodel.HAcctID.ToString() + ",null,null,null,null,null,null," + omodel.HPurposeID.ToString() + ",0,85,0," + omodel.HDeptID.ToString() + ",0,0,convert(varchar(10),getdate(),120)) ");
+                + "',null," + omodel.HSecManagerID.ToString() + "," + omodel.HKeeperID.ToString() + "," + omodel.HBillerID.ToString() + "," + omodel.HAcctID.ToString() + ",null,null,null,null,null,null," + omodel.HPurposeID.ToString() + ",0,85,0," + omodel.HDeptID.ToString() + ",0,0,convert(varchar(10),getdate(),120)) ");
                 oCnK3.RunProc("EXEC h_p_K3_UpdateBillRelateData_MateOut_New " + omodel.HInterID.ToString());
                 oCnK3.RunProc("EXEC h_p_Kf_MateOutBill_Check_K3 " + omodel.HInterID.ToString());
                 sReturn = "新增单据成功！";
@@ -383,7 +383,7 @@ namespace DAL
                 oCnK3.RunProc("Delete From ICStockBill  where FInterID=" + omodel.HInterID.ToString());
                 oCnK3.RunProc("EXEC h_p_Kf_MateOutBillSub_Red_Insert_K3 " + omodel.HInterID.ToString() + ",'" + EscapeSql(omodel.HBillNo) + "'");
                 oCnK3.RunProc("Insert Into ICStockBill (FInterID,FBillNo,FBrNo,FTranType,FCancellation,FStatus,FUpStockWhenSave,FVchInterID,FROB,FHookStatus,Fdate,Fuse,FCheckDate,FFManagerID,FSManagerID,FBillerID,FAcctID,FMultiCheckDate1,FMultiCheckDate2,FMultiCheckDate3,FMultiCheckDate4,FMultiCheckDate5,FMultiCheckDate6,FPurposeID,FWBINTERID,FSelTranType,FBackFlushed,FDeptID,FManageType,FPrintCount,FHeadSelfB0435,FHeadSelfB0436)  values(" + omodel.HInterID.ToString() + ",'" + EscapeSql(omodel.HBillNo) + "','0'," + BillType + ",0,0,0,0,-1,0,convert(varchar(10),getdate(),120),'" + EscapeSql(omodel.HUse)
-                + "',null," + omodel.HKeeperID.ToString() + "," + omodel.HSecManagerID.ToString() + "," + omodel.HBillerID.ToString() + "," + omodel.HAcctID.ToString() + ",null,null,null,null,null,null," + omodel.HPurposeID.ToString() + ",0,24,0," + omodel.HDeptID.ToString() + ",0,0,convert(varchar(10),getdate(),120),null) ");
+                + "',null," + omodel.HSecManagerID.ToString() + "," + omodel.HKeeperID.ToString() + "," + omodel.HBillerID.ToString() + "," + omodel.HAcctID.ToString() + ",null,null,null,null,null,null," + omodel.HPurposeID.ToString() + ",0,24,0," + omodel.HDeptID.ToString() + ",0,0,convert(varchar(10),getdate(),120),null) ");
                 oCnK3.RunProc("EXEC h_p_K3_UpdateBillRelateData_MateOut_New " + omodel.HInterID.ToString());
                 oCnK3.RunProc("EXEC h_p_Kf_MateOutBill_Check_K3 " + omodel.HInterID.ToString());
                 sReturn = "新增单据成功！";

@@ -110,6 +110,33 @@ namespace DAL.Tests
         }
 
         /// <summary>
+        /// 一批多张排产单：每张只存、只显示自己的明细（月排产单按机台显示锁定的明细）
+        /// </summary>
+        [Fact]
+        public void SortBillsOfOneBatchKeepEachHeadersOwnRows()
+        {
+            string sReturn = "";
+            DateTime d = DateTime.Today;
+            ClsSc_WorkBillAutoSortBill oAuto = new ClsSc_WorkBillAutoSortBill();
+            ClsSc_WorkBillMonthSortBill oMonth = new ClsSc_WorkBillMonthSortBill();
+            foreach (long i in new long[] { 1, 2 })
+            {
+                oAuto.MainColl.Add(new ClsSc_WorkBillAutoSortBillMain { HInterID = 91100 + i, HBillNo = "PC" + i, HDate = d, HDeptID = 72, HICMOInterID = 10 + i, HYX = "",
+                    HPlanBeginDate = d, HPlanEndDate = d, HLastBeginDate = d, HLastEndDate = d, HOrderCommitDate = d });
+                oAuto.DetailColl.Add(new ClsSc_WorkBillAutoSortBillSub { HInterID = 91100 + i, HEntryID = 1, HDate = d, HMasterDate = d, HBTimes = d, HETimes = d, HQty = 10 * i });
+                oMonth.MainColl.Add(new ClsSc_WorkBillMonthSortBillMain { HInterID = 92100 + i, HBillNo = "YP" + i, HDate = d, HDeptID = 72, HICMOInterID = 10 + i, HLocked = true,
+                    HPlanBeginDate = d, HPlanEndDate = d, HLastBeginDate = d, HLastEndDate = d, HOrderCommitDate = d });
+                oMonth.DetailColl.Add(new ClsSc_WorkBillMonthSortBillSub { HInterID = 92100 + i, HEntryID = 1, HDate = d, HMasterDate = d, HBTimes = d, HETimes = d, HQty = 10 * i });
+            }
+            Assert.True(oAuto.AddBill(72, 8803, ref sReturn), sReturn);
+            Assert.True(oMonth.AddBill(72, 8804, ref sReturn), sReturn);
+            Assert.Equal(new[] { "91101|10", "91102|20" }, Query("select HInterID, HQty from Sc_WorkBillAutoSortBillSub where HRelationInterID=8803 order by HInterID").Rows.Cast<DataRow>().Select(r => r[0] + "|" + r[1]));
+            ClsSc_WorkBillMonthSortBill oShow = new ClsSc_WorkBillMonthSortBill();
+            Assert.True(oShow.ShowBillByProc(8804, ref sReturn), sReturn);
+            Assert.Equal(new[] { "92101|10", "92102|20" }, oShow.DetailColl.Select(x => x.HInterID + "|" + x.HQty).OrderBy(x => x));
+        }
+
+        /// <summary>
         /// 报废申请单审核生成调拨单：源单明细的关联数量随之增加；再审核（已全部调拨）被拒，不再生成调拨单
         /// </summary>
         [Fact]
@@ -134,8 +161,11 @@ namespace DAL.Tests
             Assert.Equal(4d, oShow.DetailColl.Single().HQty);
             Assert.Equal(6L, oShow.omodel.HSCWHID);
 
+            //再审核失败：审核人随之撤销
+            Exec("update Sc_MateWasterRequestBillMain set HChecker='' where HInterID=" + lngRequest);
             Exception oError = Assert.ThrowsAny<Exception>(() => new ClsSc_MateWasterRequestBill().CheckBill(lngRequest, ref sReturn));
             Assert.Contains("关联数量不能超过", oError.Message);
+            Assert.Equal("", Query("select isnull(HChecker,'') from Sc_MateWasterRequestBillMain where HInterID=" + lngRequest).Rows[0][0]);
             Assert.Equal(1, Query("select HInterID from Kf_ICStockBillSub where HSourceBillType='3735' and HSourceInterID=" + lngRequest).Rows.Count);
             Assert.Equal(4m, Convert.ToDecimal(Query("select HRelationQty from Sc_MateWasterRequestBillSub where HInterID=" + lngRequest).Rows[0][0]));
         }

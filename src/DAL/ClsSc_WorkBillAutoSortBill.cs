@@ -99,6 +99,8 @@ namespace DAL
 
                     foreach (ClsSc_WorkBillAutoSortBillSub osub in DetailColl)
                     {
+                        if (MainColl.Count > 1 && osub.HInterID != omodel.HInterID)
+                            continue;
                         oCn.RunProc("Insert into Sc_WorkBillAutoSortBillSub" +
                             "  (HInterID,HEntryID,HLocked,HMasterDate,HDate,HQty,HTimes,HUseTimes,HStatusTag,HiForeColor,HiBackColor,HRemark" +
                             ",HRelationInterID,HBTimes,HETimes,HInStockDays) values(" +

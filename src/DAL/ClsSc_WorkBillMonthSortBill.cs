@@ -372,7 +372,7 @@ namespace DAL
             try
             {
                 //显示当前机器的成品计划
-                System.Data.DataSet ds = ((ClsSqlHelper)oCn).RunProcReturn("Select distinct hicmointerid,hicmobillno,hmaterid,hunitid,hplanqty,hprodtimes,HYX,hreadyqty,"
+                System.Data.DataSet ds = ((ClsSqlHelper)oCn).RunProcReturn("Select distinct hinterid,hicmointerid,hicmobillno,hmaterid,hunitid,hplanqty,hprodtimes,HYX,hreadyqty,"
                     + "hplanbegindate,hplanenddate,hlastbegindate,hlastenddate,horderneedqty ,hseorderbillno,HOrderCommitDate,"
                     + "HSourceBillNo,HSourceBillType,HLocked,HRemark,HHangUp,Horderlev from h_v_Sc_WorkBillMonthSortBillMain Where HDeleteMan='' and HRelationInterID="
                     + lngBillKey.ToString(), "Sc_WorkBillMonthSortBillMain");
@@ -383,10 +383,11 @@ namespace DAL
                     return false;
                 }
                 this.MainColl.Clear();
+                this.DetailColl.Clear();
                 for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
                 {
                     Model.ClsSc_WorkBillMonthSortBillMain oMain = new Model.ClsSc_WorkBillMonthSortBillMain();
-
+                    oMain.HInterID = ClsPub.isLong(ds.Tables[0].Rows[i]["HInterID"]);
                     oMain.HRemark = ds.Tables[0].Rows[i]["HRemark"].ToString().Trim();
                     oMain.HMaterID = ClsPub.isLong(ds.Tables[0].Rows[i]["HMaterID"]);
                     oMain.HUnitID = ClsPub.isLong(ds.Tables[0].Rows[i]["HUnitID"]);
@@ -413,7 +414,6 @@ namespace DAL
                     if (oMain.HLocked)
                     {
                         System.Data.DataSet dsSub = ((ClsSqlHelper)oCn).RunProcReturn("Select * from Sc_WorkBillMonthSortBillSub Where HInterID=" + oMain.HInterID.ToString(), "Sc_WorkBillMonthSortBillSub");
-                        DetailColl.Clear();
 
                         for (int z = 0; z < dsSub.Tables[0].Rows.Count; z++)
                         {

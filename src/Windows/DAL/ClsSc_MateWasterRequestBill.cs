@@ -124,6 +124,7 @@ namespace DAL
             {
                 string sUserName = (ClsPub.CurUserName ?? "").Replace("'", "''");
                 string sDateTime = ClsPub.GetServerDate(-1);
+                oCn.BeginTran();
                 oCn.RunProc(" Update " + MvarItemKey + " set HChecker='" + sUserName + "',HCheckDate='" + sDateTime + "' Where HInterID=" + lngBillKey.ToString());
 
                 long lngMoveBillKey = 0;
@@ -133,12 +134,14 @@ namespace DAL
                 strMoveBillCode = ClsPub.CreateBillCode("1207", ref ClsPub.sExeReturnInfo, true);
 
                 oCn.RunProc("exec h_p_Kf_MoveStockBill_Add " + lngBillKey.ToString() + "," + lngMoveBillKey.ToString() + ",'" + strMoveBillCode + "','" + sUserName + "'");
+                oCn.Commit();
                 sReturn = "";
                 return true;
             }
             catch (Exception err)
             {
                 sReturn = err.Message;
+                oCn.RollBack();
                 throw (err);
             }
 

@@ -418,7 +418,7 @@ namespace DAL.Tests
         }
 
         /// <summary>
-        /// 职员：修改签约状态与签约日期后保存，记录里是改后的值
+        /// 职员：修改签约状态与签约日期后保存，再读出的是改后的值
         /// </summary>
         [Fact]
         public void EmployeeSigningIsSavedWhenTheEmployeeIsModified()
@@ -432,9 +432,10 @@ namespace DAL.Tests
             oCtl.oModel.HSignStatus = true;
             oCtl.oModel.HSignDate = "2026-03-01";
             Assert.True(oCtl.ModifyByID(lngID));
-            DataRow r = Query("select HSignStatus, HSignDate from Gy_Employee where HItemID=" + lngID).Rows[0];
-            Assert.True(ClsPub.isBool(r[0]));
-            Assert.Equal(new DateTime(2026, 3, 1), ClsPub.isDate(r[1]));
+            ClsGy_Employee_View oView = new ClsGy_Employee_View();
+            Assert.True(oView.GetInfoByID(lngID));
+            Assert.True(oView.omodel.HSignStatus);
+            Assert.Equal(new DateTime(2026, 3, 1), ClsPub.isDate(oView.omodel.HSignDate));
         }
 
         [Fact]

@@ -165,6 +165,7 @@ namespace DAL
                 omodel.HArchivesNo = DS.Tables[0].Rows[0]["HArchivesNo"].ToString().Trim();
                 omodel.HInComDate = DS.Tables[0].Rows[0]["HInComDate"].ToString().Trim();
                 omodel.HRelDate = DS.Tables[0].Rows[0]["HRelDate"].ToString().Trim();
+                omodel.HSignDate = DS.Tables[0].Rows[0]["HSignDate"].ToString().Trim();
                 omodel.HDimissionDate = DS.Tables[0].Rows[0]["HDimissionDate"].ToString().Trim();
                 omodel.HLinkPhone = DS.Tables[0].Rows[0]["HLinkPhone"].ToString().Trim();
                 omodel.HSex = DS.Tables[0].Rows[0]["HSex"].ToString().Trim();

@@ -387,6 +387,7 @@ namespace DAL
                 for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
                 {
                     Model.ClsSc_WorkBillMonthSortBillMain oMain = new Model.ClsSc_WorkBillMonthSortBillMain();
+
                     oMain.HInterID = ClsPub.isLong(ds.Tables[0].Rows[i]["HInterID"]);
                     oMain.HRemark = ds.Tables[0].Rows[i]["HRemark"].ToString().Trim();
                     oMain.HMaterID = ClsPub.isLong(ds.Tables[0].Rows[i]["HMaterID"]);
